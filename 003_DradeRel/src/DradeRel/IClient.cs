@@ -1,0 +1,9 @@
+using System;
+
+namespace DradeRel
+{
+    interface IClient
+    {
+        void StartApplication(Delegate method);
+    }
+}

@@ -1,0 +1,11 @@
+using System.Data.SQLite;
+
+namespace DradeRel
+{
+    interface IDbContext
+    {
+        SQLiteConnection GetControlDBConnection();
+        void OpenConnection();
+        void CloseConnection();
+    }
+}

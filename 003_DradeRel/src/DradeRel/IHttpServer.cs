@@ -1,0 +1,9 @@
+namespace DradeRel
+{
+    interface IHttpServer
+    {
+        void listen();
+
+        void stopListen();
+    }
+}

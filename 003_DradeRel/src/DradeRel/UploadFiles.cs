@@ -1,0 +1,172 @@
+using DradeRel.HelperClasses;
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+
+namespace DradeRel
+{
+    class UploadFiles
+    {
+        ClientStatus _uploadingStatus;
+
+        string _FileName;
+
+        Dictionary<string, string> parameters;
+        ProxySetting _proxySettings;
+        DMServiceWrapper _DMWebService;
+
+        private string GetFilePath()
+        {
+            return parameters["param7"];
+        }
+        private string GetDocumentId()
+        {
+            return parameters["param6"];
+        }
+        private string GetUserId()
+        {
+            return parameters["param5"];
+        }
+        private string GetPracticeId()
+        {
+            return parameters["param4"];
+        }
+        private string GetImageDBName()
+        {
+            return parameters["param3"];
+        }
+        private string GetDBName()
+        {
+            return parameters["param2"];
+        }
+        private string GetServerName()
+        {
+            return parameters["param1"];
+        }
+        private string GetServiceBaseURL()
+        {
+            return parameters["param0"];
+        }
+
+        private string GetCurrentDateTime()
+        {
+            return EnCrypt(DateTime.UtcNow.ToString());
+        }
+
+        public string EnCrypt(string textData)
+        {
+            string EnStr;
+            char temp, temp1;
+            string Ch;
+            string key = "ENCRYPTION_KEY";
+            string msg = "";
+            string result = "";
+
+            EnStr = textData;
+            int j = 0;
+
+            if (EnStr.Length <= 2)
+            {
+                j = 1;
+            }
+
+            for (int i = 0; i < EnStr.Length; i++)
+            {
+                msg += key.Substring(0, j);
+                j++;
+                if (j > key.Length)
+                    j = 0;
+            }
+            for (int i = 0; i < EnStr.Length; i++)
+            {
+                temp = Convert.ToChar(msg.Substring(i, 1));
+                temp1 = Convert.ToChar(EnStr.Substring(i, 1));
+                int t = temp ^ temp1;
+                string s = t.ToString("X");
+                if (s.Length == 1)
+                {
+                    s = "0" + s;
+                }
+                Ch = s;
+                result += Ch;
+            }
+
+            return result;
+        }
+
+        public UploadFiles(Dictionary<string, string> _parameter)
+        {
+            _proxySettings = new ProxySetting();
+            parameters = _parameter;
+            _uploadingStatus = ClientStatus.Instance;
+            _DMWebService = new DMServiceWrapper();
+        }
+
+        public void uploadFile()
+        {
+            try
+            {
+                _uploadingStatus.methodStatus = "Uploading File";
+                byte[] _fileString = ReadFileFromSystem();
+                if (_fileString.Length > 0)
+                {
+                    _DMWebService.FileUploader(GetServerName(), GetDBName(), GetPracticeId(), GetUserId(), GetServiceBaseURL(), GetDocumentId(), GetImageDBName(), _fileString);
+                    _uploadingStatus.methodStatus = "Uploading Completed";
+                }
+                else _uploadingStatus.methodStatus = "Uploading DD_Failed";
+            }
+            catch (Exception _ex)
+            {
+                _uploadingStatus.methodStatus = "Error in uploading: " + _ex.Message;
+                ClientStatus.UpdateErrorLog("Error in Uploading", _ex.Message);
+            }
+        }
+
+        public byte[] ReadFileFromSystem()
+        {
+            try
+            {
+                string fileName = GetFilePath();
+                fileName = DeCrypt(fileName);
+                byte[] rgDocPdf = File.ReadAllBytes(fileName);
+                return rgDocPdf;
+            }
+            catch (Exception e)
+            {
+                _uploadingStatus.methodStatus = "Error in opening file : " + e.Message;
+                ClientStatus.UpdateErrorLog("Error in opening file", e.Message);
+                return new byte[0];
+            }
+        }
+
+        #region Decrypting String...
+        public string DeCrypt(string encrypedText)
+        {
+            char temp, temp1;
+            int temp2;
+            string Ch = "";
+            string msg = "";
+            string key = "ENCRYPTION_KEY";
+
+            int len = encrypedText.Length / 2;
+            int j = 1;
+            for (int i = 0; i < len; i++)
+            {
+                msg += key.Substring(0, j);
+                j++;
+                if (j > key.Length)
+                    j = 0;
+            }
+            for (int i = 0; i < len; i++)
+            {
+                temp = Convert.ToChar(msg.Substring(i, 1));
+                temp1 = Convert.ToChar(int.Parse(encrypedText.Substring(i * 2, 2), NumberStyles.HexNumber));
+                temp2 = temp ^ temp1;
+                Ch = Ch + Convert.ToChar(temp2);
+            }
+            return Ch;
+        }
+        #endregion Decrypting String...
+    }
+}
