@@ -71,7 +71,7 @@ namespace DradeRel
             {
                 try
                 {
-                    WebRequest kill = WebRequest.Create("https://client.localprint.example:" + p.ToString() + "/KillMe");
+                    WebRequest kill = WebRequest.Create("https://client.localserver.example:" + p.ToString() + "/KillMe");
                     TaskList.Add(Task.Factory.FromAsync<WebResponse>(kill.BeginGetResponse, kill.EndGetResponse, null).ContinueWith(task => { }));
                 }
                 catch (Exception ex)
@@ -186,7 +186,7 @@ namespace DradeRel
         /// <param name="UriPort">URI port.</param>
         public void StopOngoingProcesses(int UriPort)
         {
-            WebRequest req = WebRequest.Create("https://client.localprint.example:" + UriPort.ToString() + "/StopMe");
+            WebRequest req = WebRequest.Create("https://client.localserver.example:" + UriPort.ToString() + "/StopMe");
             HttpWebRequest request = (HttpWebRequest)req;
             WebResponse resp = request.GetResponse();
             if (((HttpWebResponse)resp).StatusDescription.ToUpper() == "OK")
@@ -207,7 +207,7 @@ namespace DradeRel
             {
                 try
                 {
-                WebRequest req = WebRequest.Create("https://client.localprint.example:" + portsValues[i].ToString() + "/KillMe");
+                WebRequest req = WebRequest.Create("https://client.localserver.example:" + portsValues[i].ToString() + "/KillMe");
                 HttpWebRequest request = (HttpWebRequest)req;
                 WebResponse resp = request.GetResponse();
                 if (((HttpWebResponse)resp).StatusDescription.ToUpper() == "OK")

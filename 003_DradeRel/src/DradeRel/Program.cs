@@ -1,0 +1,36 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace DradeRel
+{
+    static class Program
+    {
+        /// <summary>
+        /// Starts the tray utility: the data folder, the tray icon and the HTTPS server.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            ClientStatus.CheckDirectoryPath();
+            ProcessIcon processIcon = new ProcessIcon();
+            processIcon.Display();
+            HttpServer httpServer = new HttpServer("client.localserver.example", 1234, new Action<Action<Dictionary<string, string>>, Dictionary<string, string>>(StartOnSTAThread));
+            Thread listenThread = new Thread(new ThreadStart(httpServer.listen));
+            listenThread.IsBackground = true;
+            listenThread.Start();
+            Application.Run();
+        }
+
+        /// <summary>
+        /// Runs a window launcher on its own STA thread; ShowDialog blocks that thread only.
+        /// </summary>
+        static void StartOnSTAThread(Action<Dictionary<string, string>> launcher, Dictionary<string, string> queryString)
+        {
+            Thread thread = new Thread(() => launcher(queryString));
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+        }
+    }
+}

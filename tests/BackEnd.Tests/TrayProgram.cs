@@ -1,0 +1,73 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Threading;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace BackEnd.Tests
+{
+    /// <summary>
+    /// Starts DradeRel.exe under Mono as its users run it, with its own data folder, and talks to
+    /// its HTTPS server. Dispose ends the instance by its id.
+    /// </summary>
+    public sealed class TrayProgram : IDisposable
+    {
+        public readonly Process Process;
+        public readonly string DataFolder = Path.Combine(Path.GetTempPath(), "dradarel-" + Guid.NewGuid().ToString("N"));
+
+        public TrayProgram()
+        {
+            Directory.CreateDirectory(DataFolder);
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DradeRel.exe") + "\"");
+            start.UseShellExecute = false;
+            start.EnvironmentVariables["XDG_CONFIG_HOME"] = DataFolder;
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            Process = Process.Start(start);
+        }
+
+        /// <summary>Waits until this instance answers /getstatus on the given port.</summary>
+        public string WaitForStatus(int port = 1234)
+        {
+            for (int i = 0; i < 120; i++)
+            {
+                try
+                {
+                    string status = Get(port, "/getstatus");
+                    if (!Process.HasExited) return status;
+                }
+                catch (WebException) { }
+                Thread.Sleep(250);
+            }
+            throw new TimeoutException("DradeRel did not answer /getstatus");
+        }
+
+        /// <summary>GET over HTTPS with the system's trust; a 404 comes back as "404".</summary>
+        public static string Get(int port, string pathAndQuery)
+        {
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create("https://client.localserver.example:" + port + pathAndQuery);
+            request.Timeout = 10000;
+            try
+            {
+                using (WebResponse response = request.GetResponse())
+                using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+                    return reader.ReadToEnd();
+            }
+            catch (WebException ex) when (ex.Response is HttpWebResponse)
+            {
+                return ((int)((HttpWebResponse)ex.Response).StatusCode).ToString();
+            }
+        }
+
+        public void Dispose()
+        {
+            if (!Process.HasExited)
+            {
+                Process.Kill();
+                Process.WaitForExit(10000);
+            }
+        }
+    }
+}
