@@ -28,6 +28,19 @@ namespace BackEnd.Tests
             Process = Process.Start(start);
         }
 
+        /// <summary>The document service stand-in's address, from its settings (stubs/start starts it).</summary>
+        public static string DocumentServiceUrl
+        {
+            get
+            {
+                DirectoryInfo folder = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+                while (!File.Exists(Path.Combine(folder.FullName, "stubs", "DMWebService", "appsettings.json")))
+                    folder = folder.Parent;
+                string settings = File.ReadAllText(Path.Combine(folder.FullName, "stubs", "DMWebService", "appsettings.json"));
+                return (string)Newtonsoft.Json.Linq.JObject.Parse(settings)["Urls"];
+            }
+        }
+
         /// <summary>Waits until this instance answers /getstatus on the given port.</summary>
         public string WaitForStatus(int port = 1234)
         {

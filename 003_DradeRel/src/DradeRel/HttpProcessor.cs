@@ -2,8 +2,10 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net.Security;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Security.Authentication;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
@@ -206,10 +208,31 @@ namespace DradeRel
                     writeSuccess();
                     outputStream.Write(statusobj.methodStatus);
                     break;
+                case "/uploadFile":
+                    new UploadFiles(queryString).uploadFile();
+                    writeJson(statusobj.methodStatus);
+                    break;
+                case "/InsertImageInImageDB":
+                case "/InsertImageInDB":
+                    writeJson(call(new DMServiceWrapper(), path.Substring(1)));
+                    break;
                 default:
                     writeFailure();
                     break;
             }
+        }
+
+        /// <summary>
+        /// Calls the public method of that name with its parameters taken from the query by name
+        /// (values unescaped), or with the whole query where it takes the parameter dictionary.
+        /// </summary>
+        private object call(object target, string method)
+        {
+            MethodInfo info = target.GetType().GetMethod(method);
+            object[] arguments = info.GetParameters().Select(p => p.ParameterType == typeof(Dictionary<string, string>)
+                ? (object)queryString
+                : Convert.ChangeType(Uri.UnescapeDataString(queryString[p.Name]), p.ParameterType)).ToArray();
+            return info.Invoke(target, arguments);
         }
 
         private void writeJson(object result)

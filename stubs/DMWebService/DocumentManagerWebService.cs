@@ -1,0 +1,107 @@
+// Stand-in for the product's document service: the SOAP operations that the tray program's web
+// reference calls, with the same names, parameters and namespace, doing their work in DocumentStore.
+using System.ServiceModel;
+using System.Xml.Serialization;
+
+namespace DMWebService;
+
+[ServiceContract(Namespace = "http://tempuri.org/")]
+public class DocumentManagerWebService
+{
+    private readonly DocumentStore store;
+
+    public DocumentManagerWebService(DocumentStore store)
+    {
+        this.store = store;
+    }
+
+    [OperationContract]
+    public void UpdateScanSettings(string serverName, string databaseName, string practiceId, string userId, int resolution, int color, int pageSize, bool showInterface)
+        => store.SaveScanSettings(userId, resolution, color, pageSize, showInterface);
+
+    /// <summary>The insurance id recorded with the document's scan information; 0 when none is.</summary>
+    [OperationContract]
+    public int GetInsuranceCardInformationForScanning(string serverName, string databaseName, string practiceId, string userId, string documentId, string imageDBName)
+        => store.ReadInformation(documentId)?.InsuranceID ?? 0;
+
+    [OperationContract]
+    public void SaveFile(string serverName, string databaseName, string imageDBName, string practiceId, string userId, string documentId, string uploadTime, byte[] fileData)
+        => store.Save(documentId, fileData, ("uploadTime", uploadTime));
+
+    [OperationContract]
+    public int InsertFile(string serverName, string databaseName, string imageDBName, string practiceId, string userId, string uploadTime, byte[] fileData)
+    {
+        int id = store.NewDocument();
+        store.Save(id.ToString(), fileData, ("uploadTime", uploadTime));
+        return id;
+    }
+
+    [OperationContract]
+    public void InsertScannedDocumentInformation(string serverName, string databaseName, string imageDBName, string practiceId, string userId, DocumentInformationView documentInformation)
+        => store.SaveInformation(documentInformation);
+
+    [OperationContract]
+    public void InsertRecording(string serverName, string databaseName, string imageDBName, string practiceId, string userId, string documentId, string uploadTime, byte[] fileData)
+        => store.Save(documentId, fileData, ("uploadTime", uploadTime), ("kind", "recording"));
+
+    [OperationContract]
+    public ByteObject ReadFiles(string serverName, string databaseName, string imageDBName, string practiceId, string userId, string documentId, string fileName)
+        => new ByteObject { FileBytes = store.Read(documentId), FileName = fileName };
+
+    /// <summary>Replaces the document's bytes; 1 when the document was there, 0 when not.</summary>
+    [OperationContract]
+    public int WriteFile(string serverName, string databaseName, string imageDBName, string practiceId, string userId, string documentId, byte[] fileData)
+        => store.Replace(documentId, fileData) ? 1 : 0;
+
+    [OperationContract]
+    public int CompressAndInsertFile(string serverName, string databaseName, string imageDBName, string practiceId, string userId, string uploadTime, string extension, byte[] fileData)
+    {
+        int id = store.NewDocument();
+        store.Save(id.ToString(), fileData, ("uploadTime", uploadTime), ("extension", extension));
+        return id;
+    }
+
+    [OperationContract]
+    public int InsertScannedFile(string serverName, string databaseName, string imageDBName, string practiceId, string userId, string uploadTime, string fileName, byte[] fileData)
+    {
+        int id = store.NewDocument();
+        store.Save(id.ToString(), fileData, ("uploadTime", uploadTime), ("fileName", fileName));
+        return id;
+    }
+}
+
+[XmlType(Namespace = "http://tempuri.org/")]
+public class DocumentInformationView
+{
+    public int DocumentID { get; set; }
+    public int PatientID { get; set; }
+    public int PlanID { get; set; }
+    public int InsuranceID { get; set; }
+    public string Module { get; set; }
+    public string SubModule { get; set; }
+    public string FileName { get; set; }
+    public string Description { get; set; }
+    public bool IsPDF { get; set; }
+    public bool IsCurrentSession { get; set; }
+    public int PagesPerFile { get; set; }
+    public int FileSize { get; set; }
+    public string DocumentType { get; set; }
+    public int RecordID { get; set; }
+    public DateTime DocumentDate { get; set; }
+    public int LogID { get; set; }
+    public DateTime SignDate { get; set; }
+    public bool HasType { get; set; }
+    public int ProviderID { get; set; }
+    [XmlElement(IsNullable = true)]
+    public int? DiagnosisID { get; set; }
+    public int ParentDocumentID { get; set; }
+    public string DicomStudyUID { get; set; }
+    public string SubFolderName { get; set; }
+}
+
+[XmlType(Namespace = "http://tempuri.org/")]
+public class ByteObject
+{
+    public byte[] FileBytes { get; set; }
+    public string FileName { get; set; }
+}

@@ -1,0 +1,79 @@
+// Stand-in for the product's document service: its storage, on disk. A document is a folder named
+// after its id holding the file's bytes (content.bin), what came with them as received
+// (properties.txt: dates, extensions, names stay encrypted as the client sends them) and the
+// scanned-document information (information.xml). Scan settings are kept per user.
+using System.Xml.Serialization;
+
+namespace DMWebService;
+
+public class DocumentStore
+{
+    private readonly string documents;
+    private readonly string scanSettings;
+    private readonly object idLock = new object();
+
+    public DocumentStore(string dataFolder)
+    {
+        documents = Path.Combine(dataFolder ?? "dmdata", "documents");
+        scanSettings = Path.Combine(dataFolder ?? "dmdata", "scansettings");
+        Directory.CreateDirectory(documents);
+        Directory.CreateDirectory(scanSettings);
+    }
+
+    private string Folder(string documentId) => Path.Combine(documents, documentId);
+
+    /// <summary>Gives the next free document id and makes its folder.</summary>
+    public int NewDocument()
+    {
+        lock (idLock)
+        {
+            int id = Directory.GetDirectories(documents).Select(d => int.TryParse(Path.GetFileName(d), out int n) ? n : 0).DefaultIfEmpty(0).Max() + 1;
+            Directory.CreateDirectory(Folder(id.ToString()));
+            return id;
+        }
+    }
+
+    public void Save(string documentId, byte[] data, params (string key, string value)[] properties)
+    {
+        Directory.CreateDirectory(Folder(documentId));
+        File.WriteAllBytes(Path.Combine(Folder(documentId), "content.bin"), data ?? Array.Empty<byte>());
+        File.WriteAllLines(Path.Combine(Folder(documentId), "properties.txt"), properties.Select(p => p.key + "=" + p.value));
+    }
+
+    /// <summary>The stored bytes of a document; empty for an unknown id.</summary>
+    public byte[] Read(string documentId)
+    {
+        string file = Path.Combine(Folder(documentId), "content.bin");
+        return File.Exists(file) ? File.ReadAllBytes(file) : Array.Empty<byte>();
+    }
+
+    /// <summary>Replaces a stored document's bytes, keeping what came with them; false for an unknown id.</summary>
+    public bool Replace(string documentId, byte[] data)
+    {
+        string file = Path.Combine(Folder(documentId), "content.bin");
+        if (!File.Exists(file)) return false;
+        File.WriteAllBytes(file, data ?? Array.Empty<byte>());
+        return true;
+    }
+
+    public void SaveInformation(DocumentInformationView information)
+    {
+        string folder = Folder(information.DocumentID.ToString());
+        Directory.CreateDirectory(folder);
+        using FileStream stream = File.Create(Path.Combine(folder, "information.xml"));
+        new XmlSerializer(typeof(DocumentInformationView)).Serialize(stream, information);
+    }
+
+    public DocumentInformationView ReadInformation(string documentId)
+    {
+        string file = Path.Combine(Folder(documentId), "information.xml");
+        if (!File.Exists(file)) return null;
+        using FileStream stream = File.OpenRead(file);
+        return (DocumentInformationView)new XmlSerializer(typeof(DocumentInformationView)).Deserialize(stream);
+    }
+
+    public void SaveScanSettings(string userId, int resolution, int color, int pageSize, bool showInterface)
+    {
+        File.WriteAllLines(Path.Combine(scanSettings, userId + ".txt"), new[] { "resolution=" + resolution, "color=" + color, "pageSize=" + pageSize, "showInterface=" + showInterface });
+    }
+}
