@@ -1,7 +1,7 @@
 // Stand-in for the product's document service: the SOAP operations that the tray program's web
 // reference calls, with the same names, parameters and namespace, doing their work in DocumentStore.
 using System.ServiceModel;
-using System.Xml.Serialization;
+using DradeRel.DMWebService;
 
 namespace DMWebService;
 
@@ -68,40 +68,4 @@ public class DocumentManagerWebService
         store.Save(id.ToString(), fileData, ("uploadTime", uploadTime), ("fileName", fileName));
         return id;
     }
-}
-
-[XmlType(Namespace = "http://tempuri.org/")]
-public class DocumentInformationView
-{
-    public int DocumentID { get; set; }
-    public int PatientID { get; set; }
-    public int PlanID { get; set; }
-    public int InsuranceID { get; set; }
-    public string Module { get; set; }
-    public string SubModule { get; set; }
-    public string FileName { get; set; }
-    public string Description { get; set; }
-    public bool IsPDF { get; set; }
-    public bool IsCurrentSession { get; set; }
-    public int PagesPerFile { get; set; }
-    public int FileSize { get; set; }
-    public string DocumentType { get; set; }
-    public int RecordID { get; set; }
-    public DateTime DocumentDate { get; set; }
-    public int LogID { get; set; }
-    public DateTime SignDate { get; set; }
-    public bool HasType { get; set; }
-    public int ProviderID { get; set; }
-    [XmlElement(IsNullable = true)]
-    public int? DiagnosisID { get; set; }
-    public int ParentDocumentID { get; set; }
-    public string DicomStudyUID { get; set; }
-    public string SubFolderName { get; set; }
-}
-
-[XmlType(Namespace = "http://tempuri.org/")]
-public class ByteObject
-{
-    public byte[] FileBytes { get; set; }
-    public string FileName { get; set; }
 }

@@ -3,6 +3,7 @@
 // (properties.txt: dates, extensions, names stay encrypted as the client sends them) and the
 // scanned-document information (information.xml). Scan settings are kept per user.
 using System.Xml.Serialization;
+using DradeRel.DMWebService;
 
 namespace DMWebService;
 

@@ -89,43 +89,4 @@ namespace DradeRel.DMWebService
             return ((int)(results[0]));
         }
     }
-
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://tempuri.org/")]
-    public partial class DocumentInformationView
-    {
-        public int DocumentID { get; set; }
-        public int PatientID { get; set; }
-        public int PlanID { get; set; }
-        public int InsuranceID { get; set; }
-        public string Module { get; set; }
-        public string SubModule { get; set; }
-        public string FileName { get; set; }
-        public string Description { get; set; }
-        public bool IsPDF { get; set; }
-        public bool IsCurrentSession { get; set; }
-        public int PagesPerFile { get; set; }
-        public int FileSize { get; set; }
-        public string DocumentType { get; set; }
-        public int RecordID { get; set; }
-        public DateTime DocumentDate { get; set; }
-        public int LogID { get; set; }
-        public DateTime SignDate { get; set; }
-        public bool HasType { get; set; }
-        public int ProviderID { get; set; }
-        [System.Xml.Serialization.XmlElementAttribute(IsNullable = true)]
-        public int? DiagnosisID { get; set; }
-        public int ParentDocumentID { get; set; }
-        public string DicomStudyUID { get; set; }
-        public string SubFolderName { get; set; }
-    }
-
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://tempuri.org/")]
-    public partial class ByteObject
-    {
-        [System.Xml.Serialization.XmlElementAttribute(DataType = "base64Binary")]
-        public byte[] FileBytes { get; set; }
-        public string FileName { get; set; }
-    }
 }
