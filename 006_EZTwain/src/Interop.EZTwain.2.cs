@@ -9,6 +9,10 @@ namespace EZTwain {
     /// </summary>
     [ComImport, ComSourceInterfaces("EZTwain._IImageCollectionEvents\0\0"), ClassInterface(ClassInterfaceType.None), Guid("BD7D915C-91BF-4091-93EA-E5B9A4411FE3"), TypeLibType(TypeLibTypeFlags.FCanCreate)]
     public class ImagesClass : IImages, Images, _IImageCollectionEvents_Event {
+        [DispId(0)]
+        public virtual extern Image this[[In] int index] { [MethodImpl(MethodImplOptions.InternalCall), DispId(0)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        [DispId(1)]
+        public virtual extern int Count { [MethodImpl(MethodImplOptions.InternalCall), DispId(1)] get; }
         /// <summary>
         /// DispId -4 is the standard DISPID_NEWENUM, which lets COM clients enumerate the
         /// collection. An index of -1 is the default value passed when the caller gives no
@@ -83,6 +87,18 @@ namespace EZTwain {
     /// </summary>
     [ComImport, TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable), Guid("9E886B30-583F-495A-9829-D95A4C31359D")]
     public interface IImages {
+        /// <summary>
+        /// Dispatch ID 0 makes this the default member, so COM clients can index the collection
+        /// directly.
+        /// </summary>
+        Image this[[System.Runtime.InteropServices.In()] int index]
+        {
+            [System.Runtime.InteropServices.DispId(0)]
+            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
+            get;
+        }
+        [System.Runtime.InteropServices.DispId(1)]
+        int Count { get; }
         [MethodImpl(MethodImplOptions.InternalCall), DispId(-4)]
         void Add([MarshalAs(UnmanagedType.Interface), In] Image pimage, [In] int index = -1);
         [MethodImpl(MethodImplOptions.InternalCall), DispId(3)]
@@ -326,6 +342,8 @@ namespace EZTwain {
         [MethodImpl(MethodImplOptions.InternalCall), DispId(43)]
         [return: MarshalAs(UnmanagedType.BStr)]
         public virtual extern string AsBase64String([In, MarshalAs(UnmanagedType.BStr)] string format);
+        [DispId(44)]
+        public virtual extern double Darkness { [MethodImpl(MethodImplOptions.InternalCall), DispId(44)] get; }
     }
 
     /// <summary>

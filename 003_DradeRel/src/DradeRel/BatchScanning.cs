@@ -214,6 +214,28 @@ namespace DradeRel
                 axEZTwainX1.ScanDuplex = 0;
             }
         }
+        /// <summary>
+        /// Scans every page in the feeder, one or both sides as chosen, then splits and uploads them.
+        /// </summary>
+        private void StartBatchScanning()
+        {
+            SetDuplex();
+            axEZTwainX1.ScanFeeder = 1;
+            if (axEZTwainX1.AcquireMultipage())
+            {
+                if (axEZTwainX1.ScanDuplex == 1)
+                    AcquireDoneDuplex();
+                else
+                    AcquireDoneSingle();
+            }
+            else
+            {
+                lblScanningStatus.Hide();
+                pbLoader.Hide();
+                btnScan.Enabled = true;
+                btnDevice.Enabled = true;
+            }
+        }
         private void AcquireDoneDuplex()
         {
             axEZTwainX1.AutoContrast();

@@ -387,7 +387,7 @@ namespace DradeRel
             {
                 return 5;
             }
-            else if (index == 5)
+            else if (index == 7)
             {
                 return 6;
             }
@@ -427,9 +427,9 @@ namespace DradeRel
             {
                 return 16;
             }
-            else if (index == 53)
+            else if (index == 18)
             {
-                return 18;
+                return 53;
             }
             else
                 return -1;
@@ -438,6 +438,11 @@ namespace DradeRel
         /// <summary>
         /// Sets Resolution
         /// </summary>
+        private void SetPaperSize()
+        {
+            axEZTwainX2.PaperSize = (EZTwain.PaperSize)GetPageSizeFromDB(cmbPageSize.SelectedIndex);
+        }
+
         private void SetResolution()
         {
             // An empty resolution text leaves ScanDPI as it was.

@@ -297,6 +297,15 @@ namespace DradeRel
             axEZTwainX2.ScanType = _cmbColorDepth; 
         }
         /// <summary>
+        /// The page-size button names its size by the PaperSize member's name; without one the
+        /// scanner takes any size.
+        /// </summary>
+        private void SetPaperSize()
+        {
+            EZTwain.PaperSize paperSize;
+            axEZTwainX2.PaperSize = Enum.TryParse(cmbPageSize.Text, out paperSize) ? paperSize : EZTwain.PaperSize.PS_ANY;
+        }
+        /// <summary>
         /// Maps a button position to a dpi string. Anything outside 0 to 4 falls back to "100".
         /// </summary>
         private string GetDropdownResolution(int index)
@@ -835,7 +844,7 @@ namespace DradeRel
                 // confirmation.
                 if (axEZTwainX2.AcquireMultipage())
                 {
-                    string temp = _proxySettings.GetLocalPath() + "\\DocumentManager\\" + DateTime.Now.ToString("yyyyMMddHHmmss") + getExtension();
+                    string temp = Path.Combine(_proxySettings.GetLocalPath(), "DocumentManager", DateTime.Now.ToString("yyyyMMddHHmmss") + getExtension());
                     // Pages from 0 to PageCount are written to one file. Only its bare file name
                     // is kept, because the upload combines it with _path.
                     axEZTwainX2.SavePagesToFile(0, axEZTwainX2.PageCount, temp);
@@ -887,7 +896,7 @@ namespace DradeRel
                 {
                     for (int j = 0; j < axEZTwainX2.ImageCount; j++) 
                     {
-                        string temp = _proxySettings.GetLocalPath() + "\\DocumentManager\\" + DateTime.Now.ToString("yyyyMMddHHmmss") + j + getExtension();
+                        string temp = Path.Combine(_proxySettings.GetLocalPath(), "DocumentManager", DateTime.Now.ToString("yyyyMMddHHmmss") + j + getExtension());
                         axEZTwainX2.SelectImage(j);
                         axEZTwainX2.SavePageToFile(temp);
                         string filename = Path.GetFileName(temp);
