@@ -9,6 +9,8 @@ using System.Reflection;
 using System.Security.Authentication;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
+using DradeRel.HelperClasses.ProxyHelpers;
+using RemoteStatus.IpHlpApi.ViewModels;
 
 namespace DradeRel
 {
@@ -32,6 +34,7 @@ namespace DradeRel
         public Dictionary<string, string> queryString = new Dictionary<string, string>();
         public Dictionary<string, string> httpHeaders = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         public string postBody = "";
+        private bool responseStarted;
 
         public HttpProcessor(TcpClient s, HttpServer srv)
         {
@@ -73,6 +76,8 @@ namespace DradeRel
             catch (Exception ex)
             {
                 ClientStatus.UpdateErrorLog("Error in HTTP Processor", ex.Message);
+                if (outputStream != null && !responseStarted)
+                    writeError(ex.Message);
             }
             finally
             {
@@ -212,27 +217,62 @@ namespace DradeRel
                     new UploadFiles(queryString).uploadFile();
                     writeJson(statusobj.methodStatus);
                     break;
-                case "/InsertImageInImageDB":
-                case "/InsertImageInDB":
-                    writeJson(call(new DMServiceWrapper(), path.Substring(1)));
-                    break;
                 default:
-                    writeFailure();
+                    Type type;
+                    string job = path.Substring(1);
+                    if (!jobs.TryGetValue(job, out type))
+                        writeFailure();
+                    else if (type == typeof(UILauncher))
+                    {
+                        statusobj.methodPtr.DynamicInvoke(Delegate.CreateDelegate(typeof(Action<Dictionary<string, string>>), type.GetMethod(job)), queryString);
+                        writeJson(true);
+                    }
+                    else
+                        writeJson(call(type, job));
                     break;
             }
         }
 
         /// <summary>
-        /// Calls the public method of that name with its parameters taken from the query by name
-        /// (values unescaped), or with the whole query where it takes the parameter dictionary.
+        /// The public jobs that the web application reaches, each by the route named after its
+        /// method. A window launcher is handed to the start's delegate, which opens it on its own
+        /// thread, and the request answers at once.
         /// </summary>
-        private object call(object target, string method)
+        private static readonly Dictionary<string, Type> jobs = new Dictionary<string, Type>
         {
-            MethodInfo info = target.GetType().GetMethod(method);
-            object[] arguments = info.GetParameters().Select(p => p.ParameterType == typeof(Dictionary<string, string>)
-                ? (object)queryString
+            { "InsertImageInImageDB", typeof(DMServiceWrapper) }, { "InsertImageInDB", typeof(DMServiceWrapper) },
+            { "LaunchScanner", typeof(UILauncher) }, { "LaunchUpdatedScanner", typeof(UILauncher) }, { "LaunchAmyuniPDF", typeof(UILauncher) },
+            { "LaunchBatchScanner", typeof(UILauncher) }, { "LaunchRecorder", typeof(UILauncher) }, { "LaunchPrinter", typeof(UILauncher) },
+            { "DisplayLocalMachineName", typeof(Win32User) }, { "DisplayLocalUserName", typeof(Win32User) }, { "DisplayLocalIPAddress", typeof(Win32User) },
+            { "IsRDPSession", typeof(Win32User) }, { "GetRDSSessionType", typeof(Win32User) }, { "GetRDSSessionIP", typeof(Win32User) },
+            { "GetRDSSessionDomainName", typeof(Win32User) }, { "GetTerminalServerClientNameWTSAPI", typeof(Win32User) },
+            { "GetVpnStatusByAdapter", typeof(VpnInterfaceInfo) },
+            { "GetProcessConnectionProperties", typeof(ProcessScnnner) }, { "GetProcessRunningStatus", typeof(ProcessScnnner) },
+            { "GetAllUserProcessesRunning", typeof(ProcessScnnner) }, { "GetAllProcessesRunning", typeof(ProcessScnnner) },
+            { "isChildWindowOpen", typeof(ProcessScnnner) },
+        };
+
+        /// <summary>
+        /// Calls the public method of that name, on a new instance unless it is static, with its
+        /// parameters taken from the query by name (values unescaped; a list is comma-separated; a
+        /// missing optional one takes its default), or with the whole query where it takes the
+        /// parameter dictionary.
+        /// </summary>
+        private object call(Type type, string method)
+        {
+            MethodInfo info = type.GetMethod(method);
+            object[] arguments = info.GetParameters().Select(p => p.ParameterType == typeof(Dictionary<string, string>) ? queryString
+                : p.IsOptional && !queryString.ContainsKey(p.Name) ? p.DefaultValue
+                : p.ParameterType == typeof(string[]) ? Uri.UnescapeDataString(queryString[p.Name]).Split(',')
                 : Convert.ChangeType(Uri.UnescapeDataString(queryString[p.Name]), p.ParameterType)).ToArray();
-            return info.Invoke(target, arguments);
+            try
+            {
+                return info.Invoke(info.IsStatic ? null : Activator.CreateInstance(type, true), arguments);
+            }
+            catch (TargetInvocationException ex)
+            {
+                throw ex.InnerException;
+            }
         }
 
         private void writeJson(object result)
@@ -243,7 +283,13 @@ namespace DradeRel
 
         public void writeSuccess(string content_type = "text/html")
         {
-            outputStream.Write("HTTP/1.0 200 OK\r\n");
+            writeHeaders("200 OK", content_type);
+        }
+
+        private void writeHeaders(string status, string content_type)
+        {
+            responseStarted = true;
+            outputStream.Write("HTTP/1.0 " + status + "\r\n");
             outputStream.Write("Content-Type: " + content_type + "\r\n");
             outputStream.Write("Access-Control-Allow-Origin: *\r\n");
             outputStream.Write("Connection: close\r\n\r\n");
@@ -251,8 +297,26 @@ namespace DradeRel
 
         public void writeFailure()
         {
+            responseStarted = true;
             outputStream.Write("HTTP/1.0 404 File not found\r\n");
             outputStream.Write("Connection: close\r\n\r\n");
+        }
+
+        /// <summary>
+        /// A job that failed answers 500 with its error as JSON.
+        /// </summary>
+        private void writeError(string message)
+        {
+            try
+            {
+                writeHeaders("500 Internal Server Error", "application/json");
+                outputStream.Write(JsonConvert.SerializeObject(new { error = message }));
+                outputStream.Flush();
+            }
+            catch (Exception ex)
+            {
+                ClientStatus.UpdateErrorLog("Error in HTTP Processor while answering", ex.Message);
+            }
         }
     }
 }

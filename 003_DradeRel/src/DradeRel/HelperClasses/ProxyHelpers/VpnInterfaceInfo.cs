@@ -32,8 +32,8 @@ namespace DradeRel.HelperClasses.ProxyHelpers
                 .Select(x => new VpnInterfaceView
                 {
                     accuracy = GetVpnAccuracy(x.NetworkInterfaceType),
-                    interfaceDescription = x.Name,
-                    interfaceName = x.Description,
+                    interfaceDescription = x.Description,
+                    interfaceName = x.Name,
                     interfaceType = x.NetworkInterfaceType.ToString()
 
                 })

@@ -12,7 +12,7 @@ using System.Management;
 using System.Runtime.InteropServices;
 using RemoteStatus.IpHlpApi.Model;
 using RemoteStatus.IpHlpApi.Models;
-using DradeRel.HelperClasses.IpHlpApi.NativeImports;
+using RemoteStatus.IpHlpApi.NativeImports;
 using RemoteStatus.IpHlpApi.Utilities;
 using RemoteStatus.IpHlpApi.Services;
 
