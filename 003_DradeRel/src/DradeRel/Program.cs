@@ -24,11 +24,22 @@ namespace DradeRel
         }
 
         /// <summary>
-        /// Runs a window launcher on its own STA thread; ShowDialog blocks that thread only.
+        /// Runs a window launcher on its own STA thread; ShowDialog blocks that thread only, and a
+        /// window's failure is logged and ends only that thread.
         /// </summary>
         static void StartOnSTAThread(Action<Dictionary<string, string>> launcher, Dictionary<string, string> queryString)
         {
-            Thread thread = new Thread(() => launcher(queryString));
+            Thread thread = new Thread(() =>
+            {
+                try
+                {
+                    launcher(queryString);
+                }
+                catch (Exception ex)
+                {
+                    ClientStatus.UpdateErrorLog("Error in " + launcher.Method.Name, ex.Message);
+                }
+            });
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
         }
