@@ -67,8 +67,10 @@ namespace BackEnd.Tests
                 using (TrayProgram second = new TrayProgram())
                 {
                     Assert.True(first.Process.WaitForExit(30000));
-                    JObject status = JObject.Parse(second.WaitForStatus());
-                    Assert.Equal("1234", (string)status["port"]);
+                    // The port the first one held may not be free yet: HttpServer then takes the
+                    // next port of its list, where callers look for it.
+                    JObject status = JObject.Parse(second.WaitForStatus(1234, 8080, 8001, 8002, 8003, 8004));
+                    Assert.Contains((string)status["port"], new[] { "1234", "8080", "8001", "8002", "8003", "8004" });
                 }
             }
         }

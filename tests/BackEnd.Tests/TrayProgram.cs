@@ -21,7 +21,7 @@ namespace BackEnd.Tests
         public TrayProgram()
         {
             Directory.CreateDirectory(DataFolder);
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DradeRel.exe") + "\"");
+            ProcessStartInfo start = new ProcessStartInfo("sh", "-c 'exec mono \"$0\" >\"$1\" 2>&1' \"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DradeRel.exe") + "\" \"" + Path.Combine(DataFolder, "output.txt") + "\"");
             start.UseShellExecute = false;
             start.EnvironmentVariables["XDG_CONFIG_HOME"] = DataFolder;
             start.EnvironmentVariables["MONO_IOMAP"] = "all";
@@ -41,20 +41,27 @@ namespace BackEnd.Tests
             }
         }
 
-        /// <summary>Waits until this instance answers /getstatus on the given port.</summary>
-        public string WaitForStatus(int port = 1234)
+        /// <summary>
+        /// Waits (up to 90 s: a first start on a new machine is slow) until this instance answers
+        /// /getstatus on one of the given ports.
+        /// </summary>
+        public string WaitForStatus(params int[] ports)
         {
-            for (int i = 0; i < 120; i++)
+            for (int i = 0; i < 360; i++)
             {
-                try
+                foreach (int port in ports.Length == 0 ? new[] { 1234 } : ports)
                 {
-                    string status = Get(port, "/getstatus");
-                    if (!Process.HasExited) return status;
+                    try
+                    {
+                        string status = Get(port, "/getstatus");
+                        if (!Process.HasExited) return status;
+                    }
+                    catch (WebException) { }
                 }
-                catch (WebException) { }
+                if (Process.HasExited) break;
                 Thread.Sleep(250);
             }
-            throw new TimeoutException("DradeRel did not answer /getstatus");
+            throw new TimeoutException("DradeRel did not answer /getstatus: " + File.ReadAllText(Path.Combine(DataFolder, "output.txt")));
         }
 
         /// <summary>GET over HTTPS with the system's trust; a 404 comes back as "404".</summary>

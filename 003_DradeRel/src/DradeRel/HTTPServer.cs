@@ -165,6 +165,7 @@ namespace DradeRel
         {
             try
             {
+                is_active = false;
                 if (tcp != null)
                 {
                     tcp.Client.Close();
@@ -173,7 +174,6 @@ namespace DradeRel
                 if (listener != null)
                     listener.Stop();
                 listener = null;
-                is_active = false;
             }
             catch (Exception ex)
             {
