@@ -250,6 +250,15 @@ namespace DradeRel
             { "GetProcessConnectionProperties", typeof(ProcessScnnner) }, { "GetProcessRunningStatus", typeof(ProcessScnnner) },
             { "GetAllUserProcessesRunning", typeof(ProcessScnnner) }, { "GetAllProcessesRunning", typeof(ProcessScnnner) },
             { "isChildWindowOpen", typeof(ProcessScnnner) },
+            { "getLocalDrives", typeof(FileExplorer) }, { "GetThisPCFolders", typeof(FileExplorer) }, { "getDrivesFolders", typeof(FileExplorer) },
+            { "getDirectoryFiles", typeof(FileExplorer) }, { "DeleteFile", typeof(FileExplorer) }, { "RenameFile", typeof(FileExplorer) },
+            { "getMachinePrinterList", typeof(Printer) }, { "getDefaultPrinter", typeof(Printer) }, { "setDefaultPrinter", typeof(Printer) },
+            { "setmargins", typeof(Printer) }, { "setOrientation", typeof(Printer) },
+            { "LaunchOncologyClient", typeof(OncologyLauncher) }, { "LaunchOncologyClientUpdated", typeof(OncologyLauncher) },
+            { "LaunchOncologyClientET", typeof(OncologyLauncher) },
+            { "UpdateInstallationURL", typeof(ClientStatus) }, { "UpdateClientInstallationDLL_file", typeof(ClientStatus) },
+            { "UpdateClientInstallationDLL_Cloud", typeof(ClientStatus) },
+            { "AppendHostFile", typeof(HostFile) }, { "ImportCertificate", typeof(HostFile) },
         };
 
         /// <summary>

@@ -61,7 +61,7 @@ namespace DradeRel
             ornKey = ornKey.OpenSubKey("Microsoft", true);
             ornKey = ornKey.OpenSubKey("Internet Explorer", true);
             ornKey = ornKey.OpenSubKey("PageSetup", true);
-            ornKey.SetValue("PageOrientation", mode, RegistryValueKind.String);
+            ornKey.SetValue("PageOrientation", mode.ToString(), RegistryValueKind.String);
         }
 
         #endregion Print setting....
