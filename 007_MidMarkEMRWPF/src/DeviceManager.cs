@@ -11,6 +11,7 @@ using Newtonsoft.Json;
 using SampleEMRWPF.Models;
 using Melvoria.IQconnect.Models;
 using EMRSDK = Melvoria.IQconnect.EMRSDK;
+using DeviceReportInfo = ZalriDex.Models.DeviceReportInfo;
 using Melvoria.Utilities.IQLogUtility;
 using System.Net.Http;
 
@@ -591,7 +592,7 @@ namespace MidMarkEMRWPF
                 var installerPortNumber = objHttpWebRequestManager.InstallerRunning();
 
                 HttpResponseMessage response = objHttpWebRequestManager.HTTPWebRequest(
-                                                                                      new Uri(@"https://client.minonia.example:" +
+                                                                                      new Uri(@"https://client.localserver.example:" +
                                                                                               installerPortNumber + "/midmarkreportstatus?rptId=" + reportStatus),
                                                                                       "GET", "applictaion/json", null, null);
 

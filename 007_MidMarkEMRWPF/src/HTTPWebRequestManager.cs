@@ -81,7 +81,7 @@ namespace MidMarkEMRWPF
 
                 foreach (string port in lPorts)
                 {
-                    var endPoint = new Uri("https://emr-bridge.example:" + port + "/getstatus");
+                    var endPoint = new Uri("https://client.localserver.example:" + port + "/getstatus");
                     var result = HTTPWebRequest(endPoint, "GET", "applictaion/json", null);
 
                     if (result.StatusCode == HttpStatusCode.OK) return Convert.ToInt32(port);

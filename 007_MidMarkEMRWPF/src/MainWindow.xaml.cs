@@ -1,7 +1,7 @@
 using Melvoria.IQconnect;
 using Melvoria.IQconnect.Models;
 using ZalriDex.Models;
-using MidmarkIQconnectModels;
+using DeviceReportInfo = ZalriDex.Models.DeviceReportInfo;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -42,7 +42,7 @@ namespace MidMarkEMRWPF
 
                 var httpWebRequestManager = new HTTPWebRequestManager();
                 var port = httpWebRequestManager.InstallerRunning();
-                var Uri = new System.Uri("https://emr-bridge.example:" + port.ToString() + "/midmarkreportstatus?rptId=" + (reportId.HasValue ? reportId: -999));
+                var Uri = new System.Uri("https://client.localserver.example:" + port.ToString() + "/midmarkreportstatus?rptId=" + (reportId.HasValue ? reportId: -999));
                 var response = httpWebRequestManager.HTTPWebRequest(Uri, "GET",
                                                                      "applictaion/json",null);
                 

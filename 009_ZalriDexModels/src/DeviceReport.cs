@@ -57,7 +57,16 @@ namespace ZalriDex.Models
         AfricanAmerican,
         AfricanEuropean,
         NortheastAsian,
-        SoutheastAsian
+        SoutheastAsian,
+        AmericanIndianOrAlaskaNative,
+        AsianIndian,
+        Chinese,
+        Cuban,
+        Declined,
+        Filipino,
+        HawaiianOrPacificIslander,
+        Mexican,
+        MexicanAmerican
     };
         
     public class PageInfo

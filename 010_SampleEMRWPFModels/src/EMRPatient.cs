@@ -60,8 +60,8 @@ namespace SampleEMRWPF.Models
             result.LastName = this.LastName;
             result.MiddleName = this.MiddleName;
             result.DOB = this.PatientDOB;
-            result.PatientSex = this.PatientSex;
-            result.PatientRaceCode = this.PatientRaceCode;
+            result.PatientSex = (Sex)this.PatientSex;
+            result.PatientRaceCode = Enum.IsDefined(typeof(Race), this.PatientRaceCode.ToString()) ? (Race)Enum.Parse(typeof(Race), this.PatientRaceCode.ToString()) : Race.Unspecified;
             result.HeightInCm = (float?)this.PatientHeightInCm;
             result.WeightInKg = (float?)this.PatientWeightInKg;
 

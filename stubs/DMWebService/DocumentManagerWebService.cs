@@ -2,6 +2,7 @@
 // reference calls, with the same names, parameters and namespace, doing their work in DocumentStore.
 using System.ServiceModel;
 using DradeRel.DMWebService;
+using SampleReportManager.DocumentManagerWebService;
 
 namespace DMWebService;
 
@@ -68,4 +69,35 @@ public class DocumentManagerWebService
         store.Save(id.ToString(), fileData, ("uploadTime", uploadTime), ("fileName", fileName));
         return id;
     }
+
+    [OperationContract]
+    public int MelvoriaReportAdd(DeviceReportInfo deviceReportInfo) => store.AddReport(deviceReportInfo);
+
+    /// <summary>
+    /// Replaces a stored report's data, synopsis, type, status and blood pressure; its id when the
+    /// report was there, 0 when not.
+    /// </summary>
+    [OperationContract]
+    public int MelvoriaReportUpdate(DeviceReportInfo deviceReportInfo)
+    {
+        DeviceReportInfo stored = store.ReadReport(deviceReportInfo.ElectronicReportId);
+        if (stored == null) return 0;
+        stored.ReportData = deviceReportInfo.ReportData;
+        stored.Synopsis = deviceReportInfo.Synopsis;
+        stored.ReportType = deviceReportInfo.ReportType;
+        stored.ReportStatus = deviceReportInfo.ReportStatus;
+        stored.PatientInfo ??= new SampleReportManager.DocumentManagerWebService.PatientInfo();
+        stored.PatientInfo.SystolicBP = deviceReportInfo.PatientInfo?.SystolicBP;
+        stored.PatientInfo.DiastolicBP = deviceReportInfo.PatientInfo?.DiastolicBP;
+        store.SaveReport(stored);
+        return stored.ElectronicReportId;
+    }
+
+    [OperationContract]
+    public DeviceReportInfo MelvoriaReportByID(DeviceReportInfo deviceReportInfo) => store.ReadReport(deviceReportInfo.ElectronicReportId);
+
+    /// <summary>The patient's reports of the asked type.</summary>
+    [OperationContract]
+    public DeviceReportInfo[] MelvoriaReportsByPatientID(DeviceReportInfo deviceReportInfo) =>
+        store.AllReports().Where(r => r.PatientInfo?.PatientId == deviceReportInfo.PatientInfo?.PatientId && r.ReportType == deviceReportInfo.ReportType).ToArray();
 }
