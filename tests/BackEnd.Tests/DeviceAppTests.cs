@@ -93,7 +93,7 @@ namespace BackEnd.Tests
             Assert.Equal(120, report.PatientInfo.SystolicBP);
             Assert.Equal("chest pain", report.ReportInfo.Indication);
             Assert.Equal(File.ReadAllBytes(Path.Combine(host, "Plugins", "Resting ECG", "recording.pdf")), report.ReportData);
-            Assert.True(File.Exists(Path.Combine(host, "Data", "Reports", report.ElectronicReportId + ".pdf")));
+            Assert.Equal("True,True,False", Run("datafile", report.ElectronicReportId.ToString(), ".pdf"));
         }
 
         [Fact]
