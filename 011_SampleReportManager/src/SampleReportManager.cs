@@ -377,8 +377,8 @@ namespace SampleReportManager
             { 
                 objPatientInfo.PatientId = devRpt.PatientId;
                 objPatientInfo.PatientDisplayId = devRpt.PatientInfo.PatientDisplayId;
-                objPatientInfo.PatientRaceCode = (DocumentManagerWebService.Race)Enum.Parse(typeof(DocumentManagerWebService.Race), devRpt.PatientInfo.PatientRaceCode.ToString());
-                objPatientInfo.PatientSex = (DocumentManagerWebService.Sex)Enum.Parse(typeof(DocumentManagerWebService.Sex), devRpt.PatientInfo.PatientSex.ToString());
+                objPatientInfo.PatientRaceCode = (ZalriDex.Models.Race)Enum.Parse(typeof(ZalriDex.Models.Race), devRpt.PatientInfo.PatientRaceCode.ToString());
+                objPatientInfo.PatientSex = (ZalriDex.Models.Sex)Enum.Parse(typeof(ZalriDex.Models.Sex), devRpt.PatientInfo.PatientSex.ToString());
                 // A missing height falls back to the configured default, which is 0 when none was
                 // configured.
                 objPatientInfo.HeightInCm = (!devRpt.PatientInfo.HeightInCm.HasValue) ? heightIncm :  devRpt.PatientInfo.HeightInCm;

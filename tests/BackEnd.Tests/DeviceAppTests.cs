@@ -89,7 +89,7 @@ namespace BackEnd.Tests
             Assert.Equal("-1", Status());
             DeviceReportInfo report = StoredReport();
             Assert.Equal("MRN77", report.PatientInfo.PatientDisplayId);
-            Assert.Equal(Sex.Female, report.PatientInfo.PatientSex);
+            Assert.Equal(ZalriDex.Models.Sex.Female, report.PatientInfo.PatientSex);
             Assert.Equal(120, report.PatientInfo.SystolicBP);
             Assert.Equal("chest pain", report.ReportInfo.Indication);
             Assert.Equal(File.ReadAllBytes(Path.Combine(host, "Plugins", "Resting ECG", "recording.pdf")), report.ReportData);
