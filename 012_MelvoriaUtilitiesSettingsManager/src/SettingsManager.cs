@@ -66,7 +66,11 @@ namespace Melvoria.Utilities.SettingsManager
 
             foreach (string file in filesToMove)
             {
-                File.Move(file, historyPath + Path.GetFileName(file));
+                // An earlier copy of the same name in History is replaced, as SaveSettings does.
+                string historyFile = historyPath + Path.GetFileName(file);
+                if (File.Exists(historyFile))
+                    File.Delete(historyFile);
+                File.Move(file, historyFile);
             }
 
             File.WriteAllBytes(AppDataPath + filename, CalibrationData);

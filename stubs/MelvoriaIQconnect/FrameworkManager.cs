@@ -73,6 +73,7 @@ namespace Melvoria.IQconnect.Core
     {
         private static readonly FrameworkManager instance = new FrameworkManager();
         private readonly List<ReportManager> reportManagers = new List<ReportManager>();
+        private readonly Dictionary<string, DeviceInfo> devices = new Dictionary<string, DeviceInfo>();
         private PatientInfo currentPatient;
 
         public static FrameworkManager Instance { get { return instance; } }
@@ -109,16 +110,25 @@ namespace Melvoria.IQconnect.Core
             return reportManagers.Count > 0;
         }
 
-        /// <summary>The devices in the plug-ins folder (a relative folder is the application's).</summary>
+        /// <summary>
+        /// The devices in the plug-ins folder (a relative folder is the application's): one
+        /// DeviceInfo per device folder, kept, so the callbacks set on it are the ones its test calls.
+        /// </summary>
         public List<DeviceInfo> GetInstalledDevices(bool refresh)
         {
             string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, PlugInsFolder ?? "");
             if (PlugInsFolder == null || !Directory.Exists(folder)) return new List<DeviceInfo>();
-            return Directory.GetDirectories(folder).OrderBy(d => d, StringComparer.Ordinal).Select(d => new DeviceInfo
+            return Directory.GetDirectories(folder).OrderBy(d => d, StringComparer.Ordinal).Select(d =>
             {
-                DeviceName = Path.GetFileName(d),
-                DeviceId = new Guid(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(Path.GetFileName(d)))),
-                Folder = d
+                DeviceInfo device;
+                if (!devices.TryGetValue(d, out device))
+                    devices[d] = device = new DeviceInfo
+                    {
+                        DeviceName = Path.GetFileName(d),
+                        DeviceId = new Guid(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(Path.GetFileName(d)))),
+                        Folder = d
+                    };
+                return device;
             }).ToList();
         }
 
@@ -131,20 +141,19 @@ namespace Melvoria.IQconnect.Core
             DeviceInfo device = GetInstalledDevices(false).First(d => d.DeviceId == deviceId);
             currentPatient = patient;
             string recording = Directory.GetFiles(device.Folder).OrderBy(f => f, StringComparer.Ordinal).FirstOrDefault();
-            DeviceReport report = new DeviceReport
-            {
-                PatientId = patient.PatientId,
-                PatientInfo = patient,
-                ReportInfo = reportInfo,
-                ReportType = device.DeviceName,
-                DeviceId = device.DeviceId,
-                CreateDate = DateTime.Now,
-                ReportData = recording == null ? new byte[0] : File.ReadAllBytes(recording),
-                Technician = reportInfo.Technician ?? List("Technicians").FirstOrDefault(),
-                ReferredBy = reportInfo.ReferredBy ?? List("Physicians").FirstOrDefault(),
-                RequestedBy = reportInfo.RequestedBy,
-                SupervisedBy = reportInfo.SupervisedBy
-            };
+            // A spirometer makes a spirometry report; any other device a plain one.
+            DeviceReport report = device.DeviceName.IndexOf("spiro", StringComparison.OrdinalIgnoreCase) > -1 ? new SpirometryReport() : new DeviceReport();
+            report.PatientId = patient.PatientId;
+            report.PatientInfo = patient;
+            report.ReportInfo = reportInfo;
+            report.ReportType = device.DeviceName;
+            report.DeviceId = device.DeviceId;
+            report.CreateDate = DateTime.Now;
+            report.ReportData = recording == null ? new byte[0] : File.ReadAllBytes(recording);
+            report.Technician = reportInfo.Technician ?? List("Technicians").FirstOrDefault();
+            report.ReferredBy = reportInfo.ReferredBy ?? List("Physicians").FirstOrDefault();
+            report.RequestedBy = reportInfo.RequestedBy;
+            report.SupervisedBy = reportInfo.SupervisedBy;
             foreach (ReportManager manager in reportManagers)
             {
                 string documentId = "";

@@ -105,6 +105,12 @@ namespace Melvoria.IQconnect.Models
         public ReportInfo ReportInfo { get; set; }
     }
 
+    /// <summary>A spirometer's report: a post-bronchodilator test has its date.</summary>
+    public class SpirometryReport : DeviceReport
+    {
+        public DateTime? PostBDReportDate { get; set; }
+    }
+
     /// <summary>A line of a patient's report list.</summary>
     public class DeviceReportInfo
     {

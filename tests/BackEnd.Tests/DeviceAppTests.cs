@@ -1,3 +1,4 @@
+using Melvoria.IQconnect;
 using MidMarkEMRWPF;
 using Newtonsoft.Json.Linq;
 using SampleReportManager.DocumentManagerWebService;
@@ -74,10 +75,10 @@ namespace BackEnd.Tests
             return (string)JObject.Parse(TrayProgram.Get(1234, "/getstatus"))["methodStatus"];
         }
 
-        private DeviceReportInfo StoredReport()
+        private DeviceReportInfo StoredReport(ReportType type = ReportType.ECG)
         {
             DocumentManagerWebService service = new DocumentManagerWebService { Url = TrayProgram.DocumentServiceUrl + "/DMWebService/DocumentManagerWebService.asmx" };
-            DeviceReportInfo[] reports = service.MelvoriaReportsByPatientID(new DeviceReportInfo { ReportType = ReportType.ECG, PatientInfo = new PatientInfo { PatientId = patientId } });
+            DeviceReportInfo[] reports = service.MelvoriaReportsByPatientID(new DeviceReportInfo { ReportType = type, PatientInfo = new PatientInfo { PatientId = patientId } });
             return service.MelvoriaReportByID(new DeviceReportInfo { ElectronicReportId = reports.Single().ElectronicReportId });
         }
 
@@ -94,6 +95,39 @@ namespace BackEnd.Tests
             Assert.Equal("chest pain", report.ReportInfo.Indication);
             Assert.Equal(File.ReadAllBytes(Path.Combine(host, "Plugins", "Resting ECG", "recording.pdf")), report.ReportData);
             Assert.Equal("True,True,False", Run("datafile", report.ElectronicReportId.ToString(), ".pdf"));
+        }
+
+        [Fact]
+        public void Test_OnASpirometer_SavesTheSpirometryReportWhole_AndReviewsIt()
+        {
+            Directory.CreateDirectory(Path.Combine(host, "Plugins", "Spirometer SX"));
+            File.WriteAllText(Path.Combine(host, "Plugins", "Spirometer SX", "flow.csv"), "FEV1,FVC\n3.1,4.0\n" + patientId);
+            Run(CommonFunc.EnCrypt(Order("spiro")));
+
+            Assert.Equal("-1", Status());
+            DeviceReportInfo report = StoredReport(ReportType.Spiro);
+            Assert.Equal("MRN77", report.PatientInfo.PatientDisplayId);
+            Assert.Equal("Pre-BD", report.ReportStatus);
+            Assert.Equal(File.ReadAllBytes(Path.Combine(host, "Plugins", "Spirometer SX", "flow.csv")), report.ReportData);
+            TrayProgram.Get(1234, "/midmarkreportstatus?rptId=0");
+            Run(CommonFunc.EnCrypt(Order("spiro", report.ElectronicReportId)));
+            Assert.Equal("-1", Status());
+        }
+
+        /// <summary>The SDK facade (008): callbacks set on an installed device fire when its test ends.</summary>
+        [Fact]
+        public void DeviceSDK_StartTest_CallsTheReportReadyAndEndTestCallbacksSetOnTheDevice()
+        {
+            EMRSDK.PlugInsFolder = Path.Combine(host, "Plugins");
+            Melvoria.IQconnect.Models.DeviceInfo ecg = DeviceSDK.GetInstalledDevices().Single(d => d.DeviceName == "Resting ECG");
+            Melvoria.IQconnect.Models.DeviceReport ready = null;
+            bool ended = false;
+            DeviceSDK.SetReportReady(ecg, r => ready = r);
+            DeviceSDK.SetEndTest(ecg, () => ended = ready != null);
+
+            DeviceSDK.StartTest(DeviceSDK.GetInstalledDevices().Single(d => d.DeviceName == "Resting ECG"), new Melvoria.IQconnect.Models.PatientInfo { PatientId = patientId }, new Melvoria.IQconnect.Models.ReportInfo());
+            Assert.Equal(File.ReadAllBytes(Path.Combine(host, "Plugins", "Resting ECG", "recording.pdf")), ready.ReportData);
+            Assert.True(ended);
         }
 
         [Fact]

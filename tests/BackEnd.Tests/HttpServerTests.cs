@@ -55,6 +55,8 @@ namespace BackEnd.Tests
                 program.WaitForStatus();
                 Assert.Equal("Killed", TrayProgram.Get(1234, "/KillMe"));
                 Assert.True(program.Process.WaitForExit(10000));
+                Assert.Equal(0, program.Process.ExitCode);
+                Assert.DoesNotContain("UNHANDLED EXCEPTION", System.IO.File.ReadAllText(System.IO.Path.Combine(program.DataFolder, "output.txt")));
             }
         }
 

@@ -48,22 +48,44 @@ namespace BackEnd.Tests
         }
 
         [Fact]
-        public void Calibration_TheLatestOfTwoSavesReadsBack_AndTheEarlierGoesToHistory()
+        public void Calibration_ThreeSavesInARow_TheLatestReadsBack_AndEarlierOnesGoToHistory()
         {
-            store.SaveCalibration("Spirometer", "SN-1", Encoding.UTF8.GetBytes("<CalibrationValues><Gain>1</Gain></CalibrationValues>"), site);
-            store.SaveCalibration("Spirometer", "SN-1", Encoding.UTF8.GetBytes("<CalibrationValues><Gain>2</Gain></CalibrationValues>"), site);
+            for (int gain = 1; gain <= 3; gain++)
+                store.SaveCalibration("Spirometer", "SN-1", Encoding.UTF8.GetBytes("<CalibrationValues><Gain>" + gain + "</Gain></CalibrationValues>"), site);
 
-            Assert.Equal(2, store.GetCalibration<CalibrationValues>("Spirometer", "SN-1", site).Gain);
-            Assert.Single(Directory.GetFiles(StoreFolder("Plugins", "Spirometer", "Calibration", "SN-1", "History")));
+            Assert.Equal(3, store.GetCalibration<CalibrationValues>("Spirometer", "SN-1", site).Gain);
+            Assert.NotEmpty(Directory.GetFiles(StoreFolder("Plugins", "Spirometer", "Calibration", "SN-1", "History")));
             Assert.Null(store.GetCalibration("Spirometer", "SN-2", site));
         }
 
+        /// <summary>
+        /// RegisterActiveX runs regsvr32 (found on PATH here, the system folder being empty under
+        /// Mono) for each file of its install folder, from that folder.
+        /// </summary>
         [Fact]
-        public void RegisterActiveX_WithoutWindowsRegsvr32_ReturnsAndKeepsTheCurrentDirectory()
+        public void RegisterActiveX_RunsRegsvr32ForEachFile_FromTheInstallFolder()
         {
-            string current = Directory.GetCurrentDirectory();
-            new ActiveXRegistration().RegisterActiveX();
-            Assert.Equal(current, Directory.GetCurrentDirectory());
+            string current = Directory.GetCurrentDirectory(), path = Environment.GetEnvironmentVariable("PATH");
+            string install = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CureMDInstall");
+            string bin = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "regsvr-" + Guid.NewGuid().ToString("N"))).FullName;
+            Directory.CreateDirectory(install);
+            File.WriteAllText(Path.Combine(bin, "regsvr32.exe"), "#!/bin/sh\necho \"$@\" >> " + bin + "/calls\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + bin + "/regsvr32.exe").WaitForExit();
+            try
+            {
+                Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+                new ActiveXRegistration().RegisterActiveX();
+                Assert.Equal(install, Directory.GetCurrentDirectory());
+                for (int i = 0; i < 100 && (!File.Exists(bin + "/calls") || File.ReadAllLines(bin + "/calls").Length < 46); i++)
+                    System.Threading.Thread.Sleep(100);
+                Assert.Contains(File.ReadAllLines(bin + "/calls"), call => call.StartsWith("-s ") && call.EndsWith("CureMDInstall/EZTwainX.ocx"));
+                Assert.Equal(46, File.ReadAllLines(bin + "/calls").Length);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+                Directory.SetCurrentDirectory(current);
+            }
         }
     }
 }

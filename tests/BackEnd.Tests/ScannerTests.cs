@@ -101,9 +101,19 @@ namespace BackEnd.Tests
             Scanning photo = new Scanning(Query("photos"));
             photo.Show();
             Click(photo, "btnScan");
+            PictureBox preview = (PictureBox)photo.Controls.Find("pcResult", true)[0];
+            Size page = preview.Image.Size;
+            foreach (string mouse in new[] { "OnMouseDown", "OnMouseMove", "OnMouseUp" })
+                typeof(Control).GetMethod(mouse, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(preview, new object[] { new MouseEventArgs(MouseButtons.Left, 1, mouse == "OnMouseDown" ? 10 : 60, mouse == "OnMouseDown" ? 10 : 30, 0) });
+            Click(photo, "btnCrop");
+            Size cropped = preview.Image.Size;
             Click(photo, "btnAccept");
             using (Image uploaded = Image.FromStream(new MemoryStream(ReadBack(documentId))))
-                Assert.True(uploaded.Width > 0);
+            {
+                Assert.Equal(cropped, uploaded.Size);
+                Assert.NotEqual(page, uploaded.Size);
+            }
 
             Feed(false, false);
             Scanning card = new Scanning(Query("insurancecards"));

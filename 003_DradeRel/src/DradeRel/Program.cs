@@ -16,6 +16,10 @@ namespace DradeRel
             ClientStatus.CheckDirectoryPath();
             ProcessIcon processIcon = new ProcessIcon();
             processIcon.Display();
+            // Exit (menu or /KillMe) ends the process through Environment.Exit: the icon leaves
+            // the tray then, on this thread that owns it, not in a finalizer after the display is gone.
+            SynchronizationContext uiThread = SynchronizationContext.Current;
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) => uiThread.Send(state => processIcon.Dispose(), null);
             HttpServer httpServer = new HttpServer("client.localserver.example", 1234, new Action<Action<Dictionary<string, string>>, Dictionary<string, string>>(StartOnSTAThread));
             Thread listenThread = new Thread(new ThreadStart(httpServer.listen));
             listenThread.IsBackground = true;

@@ -20,7 +20,7 @@ namespace DradeRel
         private String _tempFilePath; //Temp File Path
         private String _folderName;
         private Dictionary<String, String> parameters;
-        private const String SYSTEM_FOLDERPATH = @"\DocumentManager\";
+        private static readonly String SYSTEM_FOLDERPATH = Path.DirectorySeparatorChar + "DocumentManager" + Path.DirectorySeparatorChar;
         private const String TEMP_FILENAME = @"\temp.jpeg";
         private ProxySetting _proxySettings;
         private DMServiceWrapper _DMWebService;
