@@ -4,20 +4,23 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using System.Net;
 using System.Net.NetworkInformation;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 namespace BackEnd.Tests
 {
     /// <summary>
-    /// What the tray program tells about the client: user and machine, processes and VPN adapters.
-    /// Windows-only calls answer through their error path while the server goes on.
+    /// What the tray program tells about the client: user, machine and session, processes and VPN
+    /// adapters.
     /// </summary>
     public class ClientHelperTests
     {
         [Fact]
-        public void UserRoutes_NameThisMachine_AndWindowsOnlyOnesAnswerTheirError()
+        public void UserAndSessionRoutes_NameThisMachine_AndItsConsoleSession()
         {
             using (TrayProgram program = new TrayProgram())
             {
@@ -25,26 +28,52 @@ namespace BackEnd.Tests
                 Assert.Equal("\"" + Environment.MachineName + "\"", TrayProgram.Get(1234, "/DisplayLocalMachineName"));
                 Assert.Equal("\"" + Environment.UserName + "\"", TrayProgram.Get(1234, "/DisplayLocalUserName"));
                 Assert.Matches("^\"\\d+\\.\\d+\\.\\d+\\.\\d+\"$", TrayProgram.Get(1234, "/DisplayLocalIPAddress"));
-                Assert.Equal("500", TrayProgram.Get(1234, "/IsRDPSession"));
-                Assert.Equal("500", TrayProgram.Get(1234, "/GetRDSSessionIP"));
-                Assert.Contains("version", TrayProgram.Get(1234, "/getstatus"));
+                Assert.Equal("false", TrayProgram.Get(1234, "/IsRDPSession"));
+                Assert.Equal("\"Console\"", TrayProgram.Get(1234, "/GetRDSSessionType"));
+                Assert.Equal("\"0.0.0.0\"", TrayProgram.Get(1234, "/GetRDSSessionIP"));
+                Assert.Equal("\"" + Environment.MachineName + "\"", TrayProgram.Get(1234, "/GetRDSSessionDomainName"));
+                Assert.Equal("\"" + Environment.MachineName + "\"", TrayProgram.Get(1234, "/GetTerminalServerClientNameWTSAPI"));
             }
         }
 
+        /// <summary>
+        /// The process routes find what the test itself runs: a process with its owner, a connection
+        /// it holds open to a port it listens on, and a window it shows.
+        /// </summary>
         [Fact]
-        public void ProcessRoutes_NameAProcessThatRuns_AndTheConnectionTableAnswersItsError()
+        public void ProcessRoutes_FindTheTestsProcessItsConnectionAndItsWindow()
         {
+            Process self = Process.GetCurrentProcess();
+            // Mono names another Mono process after its runtime's file (/proc/<id>/exe).
+            Process readlink = Process.Start(new ProcessStartInfo("readlink", "-f /proc/" + self.Id + "/exe") { UseShellExecute = false, RedirectStandardOutput = true });
+            string name = System.IO.Path.GetFileNameWithoutExtension(readlink.StandardOutput.ReadToEnd().Trim());
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            string title = "Window " + Guid.NewGuid().ToString("N");
             using (Process sleeper = Process.Start(new ProcessStartInfo("sleep", "60") { UseShellExecute = false }))
+            using (TcpClient client = new TcpClient("127.0.0.1", port))
+            using (TcpClient accepted = listener.AcceptTcpClient())
+            using (Form window = new Form { Text = title })
             using (TrayProgram program = new TrayProgram())
             {
+                window.Show();
+                Application.DoEvents();
                 program.WaitForStatus();
                 Assert.Contains(" sleep ", " " + TrayProgram.Get(1234, "/GetAllProcessesRunning").Trim('"').Replace(" - ", "  ") + " ");
-                Assert.Equal("[]", TrayProgram.Get(1234, "/GetProcessRunningStatus?processes=nosuchprocess,another"));
-                Assert.Equal("false", TrayProgram.Get(1234, "/isChildWindowOpen?parentProcessName=nosuchprocess&childWindowName=x"));
-                Assert.Equal("500", TrayProgram.Get(1234, "/GetProcessConnectionProperties?processes=sleep"));
+                JToken running = JArray.Parse(TrayProgram.Get(1234, "/GetProcessRunningStatus?processes=sleep,nosuchprocess")).Single(p => (int)p["ProcessId"] == sleeper.Id);
+                Assert.True((bool)running["IsRunning"]);
+                Assert.Equal(Environment.MachineName + "\\" + Environment.UserName, (string)running["Owner"]);
+
+                JArray connections = JArray.Parse(TrayProgram.Get(1234, "/GetProcessConnectionProperties?processes=" + name));
+                Assert.Contains(connections, c => (int)c["ProcessId"] == self.Id && (string)c["LocalAddress"] == "127.0.0.1:" + port && (string)c["State"] == "ESTABLISHED");
+
+                Assert.Equal("true", TrayProgram.Get(1234, "/isChildWindowOpen?parentProcessName=" + name + "&childWindowName=" + Uri.EscapeDataString(title)));
+                Assert.Equal("false", TrayProgram.Get(1234, "/isChildWindowOpen?parentProcessName=" + name + "&childWindowName=nosuchwindow"));
                 Assert.StartsWith("[", TrayProgram.Get(1234, "/GetVpnStatusByAdapter"));
                 sleeper.Kill();
             }
+            listener.Stop();
         }
 
         private class Adapter : NetworkInterface

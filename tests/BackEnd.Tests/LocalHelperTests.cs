@@ -4,6 +4,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
 using System.Xml.Linq;
@@ -43,7 +44,7 @@ namespace BackEnd.Tests
         }
 
         [Fact]
-        public void FileExplorer_ListsFoldersShortcutsAndFiles_RenamesAndAnswersDeletesWithItsOwnMessage()
+        public void FileExplorer_ListsFoldersShortcutsAndFiles_RenamesAndDeletesIntoTheTrash()
         {
             string root = Path.Combine(Path.GetTempPath(), "tree-" + Guid.NewGuid().ToString("N"));
             string target = root + "-target";
@@ -69,7 +70,11 @@ namespace BackEnd.Tests
 
                 Assert.Equal("\"rename\"", TrayProgram.Get(1234, "/RenameFile?oldpath=" + Escape(Path.Combine(root, "note.txt")) + "&newpath=" + Escape(Path.Combine(root, "kept.txt"))));
                 Assert.True(File.Exists(Path.Combine(root, "kept.txt")));
-                Assert.Contains("shell32", TrayProgram.Get(1234, "/DeleteFile?path=" + Escape(Path.Combine(root, "report.pdf"))));
+                Assert.Equal("\"deleted\"", TrayProgram.Get(1234, "/DeleteFile?path=" + Escape(Path.Combine(root, "report.pdf"))));
+                Assert.False(File.Exists(Path.Combine(root, "report.pdf")));
+                string trash = Path.Combine(Environment.GetEnvironmentVariable("HOME"), ".local", "share", "Trash");
+                string info = Directory.GetFiles(Path.Combine(trash, "info")).Single(f => File.ReadAllText(f).Contains("Path=" + Path.Combine(root, "report.pdf") + "\n"));
+                Assert.Equal("p", File.ReadAllText(Path.Combine(trash, "files", Path.GetFileNameWithoutExtension(info))));
                 Assert.StartsWith("[{", TrayProgram.Get(1234, "/getLocalDrives"));
             }
         }
@@ -134,7 +139,7 @@ namespace BackEnd.Tests
         }
 
         [Fact]
-        public void InstallationUrlAndClientDll_AreKeptInTheDataFolder_AndHostFileCallsAnswerTheirError()
+        public void InstallationUrlAndClientDll_AreKeptInTheDataFolder_AndACertificateIsImportedIntoTheMachineStore()
         {
             byte[] dll = Encoding.ASCII.GetBytes("MZ client " + Guid.NewGuid());
             HttpListener server = new HttpListener();
@@ -156,7 +161,23 @@ namespace BackEnd.Tests
                 Assert.Equal("https://install.example/app", File.ReadAllText(Path.Combine(data, "InstallationURL.txt")));
                 Assert.Equal(dll, File.ReadAllBytes(Path.Combine(data, "DradeRel.dll")));
                 Assert.Equal("500", TrayProgram.Get(1234, "/AppendHostFile"));
-                Assert.Equal("500", TrayProgram.Get(1234, "/ImportCertificate?filePathR=cert.pfx"));
+
+                // certutil (its stand-in on PATH) imports a PFX the test made into LocalMachine\My.
+                string pfx = Path.Combine(program.DataFolder, "import.pfx");
+                System.Diagnostics.Process.Start("sh", "-c 'openssl req -x509 -newkey rsa:2048 -nodes -subj /CN=import-" + Guid.NewGuid().ToString("N") + " -keyout \"$0.key\" -out \"$0.crt\" 2>/dev/null && openssl pkcs12 -export -legacy -in \"$0.crt\" -inkey \"$0.key\" -out \"$0\" -passout pass:PFX_PASSWORD_PLACEHOLDER' " + pfx).WaitForExit();
+                X509Certificate2 made = new X509Certificate2(pfx + ".crt");
+                TrayProgram.Get(1234, "/ImportCertificate?filePathR=" + Escape(pfx));
+                X509Store store = new X509Store(StoreName.My, StoreLocation.LocalMachine);
+                store.Open(OpenFlags.ReadWrite);
+                for (int i = 0; i < 60 && store.Certificates.Find(X509FindType.FindByThumbprint, made.Thumbprint, false).Count == 0; i++)
+                {
+                    Thread.Sleep(250);
+                    store.Close();
+                    store.Open(OpenFlags.ReadWrite);
+                }
+                Assert.Single(store.Certificates.Find(X509FindType.FindByThumbprint, made.Thumbprint, false));
+                store.Remove(made);
+                store.Close();
             }
             server.Stop();
         }

@@ -302,7 +302,9 @@ namespace RemoteStatus.IpHlpApi.ViewModels
             List<ProcessThread> threads = process.Threads.Cast<ProcessThread>().Select(entry => entry).ToList();
             foreach (var entry in threads)
             {
-                int threadId = entry.Id;
+                // Mono lists a process's threads without their objects (null): the main thread's
+                // id is then the process id.
+                int threadId = entry != null ? entry.Id : process.Id;
 
                 User32DllImports.EnumThreadWindows(threadId,
                     (hWnd, lParam) => EnumThreadCallback(hWnd, lParam), IntPtr.Zero);
