@@ -91,6 +91,30 @@ int GetSystemMetrics(int index)
 
 typedef int (*EnumThreadDelegate)(intptr_t window, intptr_t parameter);
 
+/* A window may go while it is read: its errors are ignored, not left to Xlib's handler, which ends
+   the process; the program's own handler comes back afterwards. */
+static XErrorHandler previous_handler;
+
+static int ignore_error(Display *display, XErrorEvent *error)
+{
+    return 0;
+}
+
+static Display *open_display(void)
+{
+    Display *display = XOpenDisplay(NULL);
+    if (display)
+        previous_handler = XSetErrorHandler(ignore_error);
+    return display;
+}
+
+static void close_display(Display *display)
+{
+    XSync(display, False);
+    XSetErrorHandler(previous_handler);
+    XCloseDisplay(display);
+}
+
 /* The process whose main thread this is, or 0 for any other thread. */
 static pid_t main_thread_process(int thread)
 {
@@ -113,7 +137,7 @@ int EnumThreadWindows(int thread, EnumThreadDelegate callback, intptr_t paramete
     Display *display;
     Window root, parent, *children = NULL;
     unsigned int count, i;
-    if (!process || !(display = XOpenDisplay(NULL)))
+    if (!process || !(display = open_display()))
         return 0;
     if (XQueryTree(display, DefaultRootWindow(display), &root, &parent, &children, &count)) {
         for (i = 0; i < count; i++) {
@@ -132,27 +156,27 @@ int EnumThreadWindows(int thread, EnumThreadDelegate callback, intptr_t paramete
         }
         XFree(children);
     }
-    XCloseDisplay(display);
+    close_display(display);
     return 1;
 }
 
 int IsWindowVisible(int window)
 {
-    Display *display = XOpenDisplay(NULL);
+    Display *display = open_display();
     XWindowAttributes attributes;
     int visible = 0;
     if (!display)
         return 0;
     if (XGetWindowAttributes(display, (Window)(uint32_t)window, &attributes))
         visible = attributes.map_state == IsViewable;
-    XCloseDisplay(display);
+    close_display(display);
     return visible;
 }
 
 /* Copies the window's name (_NET_WM_NAME, else WM_NAME) as UTF-16; returns its length. */
 int GetWindowText(int window, uint16_t *text, int max_count)
 {
-    Display *display = XOpenDisplay(NULL);
+    Display *display = open_display();
     XTextProperty property;
     unsigned char *name;
     int length = 0;
@@ -172,7 +196,7 @@ int GetWindowText(int window, uint16_t *text, int max_count)
         text[length] = 0;
         XFree(property.value);
     }
-    XCloseDisplay(display);
+    close_display(display);
     return length;
 }
 

@@ -59,21 +59,62 @@ namespace BackEnd.Tests
             }
         }
 
-        [Fact]
-        public void Recorder_SavesTheWavThroughInsertRecording()
+        private static void Press(Form form, string button)
         {
-            string wav = Path.Combine(ClientStatus.filepaths, "ClientConfiguration", "DocumentManager", "take.wav");
-            using (WaveFileWriter writer = new WaveFileWriter(wav, new WaveFormat(8000, 16, 1)))
-                writer.Write(new byte[16000], 0, 16000);
-            byte[] recorded = File.ReadAllBytes(wav);
+            form.Invoke((Action)(() => ((Button)form.Controls.Find(button, true)[0]).PerformClick()));
+        }
 
-            AudioRecorder recorder = new AudioRecorder(Query());
-            typeof(AudioRecorder).GetField("outPutFileName", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(recorder, wav);
-            typeof(AudioRecorder).GetMethod("saveRecording_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(recorder, new object[] { null, EventArgs.Empty });
+        private static T OnItsThread<T>(Form form, Func<T> read)
+        {
+            return (T)form.Invoke(read);
+        }
+
+        /// <summary>
+        /// The recorder as UILauncher opens it, its microphone a feed file: Record, Pause, Resume,
+        /// Stop and Save store one WAV, the two pieces joined (each piece reads the feed from its start).
+        /// </summary>
+        [Fact]
+        public void Recorder_RecordsPausesResumesStops_AndSaveUploadsThePiecesJoined()
+        {
+            byte[] sound = new byte[16000 * 4];
+            new Random(7).NextBytes(sound);
+            string feed = Path.Combine(ClientStatus.filepaths, "microphone.wav");
+            using (WaveFileWriter writer = new WaveFileWriter(feed, new WaveFormat(8000, 16, 1)))
+                writer.Write(sound, 0, sound.Length);
+            Environment.SetEnvironmentVariable("NAUDIO_MICROPHONE", feed);
+            Thread launcher = new Thread(() => UILauncher.LaunchRecorder(Query()));
+            launcher.SetApartmentState(ApartmentState.STA);
+            launcher.Start();
+            AudioRecorder recorder = null;
+            for (int i = 0; i < 80 && (recorder == null || !recorder.IsHandleCreated || !OnItsThread(recorder, () => recorder.Visible)); i++, Thread.Sleep(100))
+                recorder = Application.OpenForms.OfType<AudioRecorder>().FirstOrDefault();
+
+            Press(recorder, "recordAudio");
+            Thread.Sleep(700);
+            Press(recorder, "pauseRecording");
+            for (int i = 0; i < 50 && OnItsThread(recorder, () => recorder.Controls.Find("pauseRecording", true)[0].Text) != "Resume"; i++) Thread.Sleep(100);
+            string pieces = (string)typeof(AudioRecorder).GetField("directoryName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(recorder);
+            int first;
+            using (WaveFileReader piece = new WaveFileReader(Path.Combine(pieces, "0.wav")))
+                first = (int)piece.Length;
+            Press(recorder, "pauseRecording");
+            Thread.Sleep(400);
+            Press(recorder, "stopRecording");
+            Press(recorder, "saveRecording");
+            Assert.True(launcher.Join(10000));
+            Environment.SetEnvironmentVariable("NAUDIO_MICROPHONE", null);
 
             Assert.Equal("Uploading Complete", ClientStatus.Instance.methodStatus);
-            Assert.Equal(recorded, ReadBack());
-            Assert.False(File.Exists(wav));
+            using (WaveFileReader stored = new WaveFileReader(new MemoryStream(ReadBack())))
+            {
+                byte[] joined = new byte[stored.Length];
+                stored.Read(joined, 0, joined.Length);
+                Assert.Equal(new WaveFormat(8000, 16, 1), stored.WaveFormat);
+                Assert.InRange(first, 8000, 16000);
+                Assert.InRange(joined.Length - first, 3200, 9600);
+                Assert.Equal(sound.Take(first), joined.Take(first));
+                Assert.Equal(sound.Take(joined.Length - first), joined.Skip(first));
+            }
         }
 
         [Fact]

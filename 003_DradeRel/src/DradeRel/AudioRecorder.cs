@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Media;
 using System.Windows.Forms;
 
@@ -605,7 +606,8 @@ namespace DradeRel
             if (Directory.Exists(searchPath) && Directory.GetFiles(searchPath).Length > 0)
             {
                 string currentFile;
-                foreach (string fileName in Directory.GetFiles(searchPath))
+                // By name, as Windows lists them (Linux lists a folder in no set order).
+                foreach (string fileName in Directory.GetFiles(searchPath).OrderBy(f => f, StringComparer.OrdinalIgnoreCase))
                 {
                     currentFile = fileName;
                     files.Add(currentFile);
