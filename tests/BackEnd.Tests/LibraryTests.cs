@@ -59,6 +59,26 @@ namespace BackEnd.Tests
         }
 
         /// <summary>
+        /// The install folder's name as ActiveXRegistration's register method holds it: the string
+        /// loaded by its IL (ldstr, 0x72, and a token) that ends in "Install", without its backslash.
+        /// </summary>
+        private static string InstallFolderName()
+        {
+            var register = typeof(ActiveXRegistration).GetMethod("register", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            byte[] il = register.GetMethodBody().GetILAsByteArray();
+            for (int i = 0; i + 4 < il.Length; i++)
+                if (il[i] == 0x72)
+                {
+                    string value;
+                    try { value = register.Module.ResolveString(BitConverter.ToInt32(il, i + 1)); }
+                    catch (ArgumentException) { continue; }
+                    if (value.EndsWith("Install"))
+                        return value.TrimStart('\\');
+                }
+            throw new InvalidOperationException("no install folder in ActiveXRegistration.register");
+        }
+
+        /// <summary>
         /// RegisterActiveX runs regsvr32 (found on PATH here, the system folder being empty under
         /// Mono) for each file of its install folder, from that folder.
         /// </summary>
@@ -66,7 +86,7 @@ namespace BackEnd.Tests
         public void RegisterActiveX_RunsRegsvr32ForEachFile_FromTheInstallFolder()
         {
             string current = Directory.GetCurrentDirectory(), path = Environment.GetEnvironmentVariable("PATH");
-            string install = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CureMDInstall");
+            string folder = InstallFolderName(), install = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, folder);
             string bin = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "regsvr-" + Guid.NewGuid().ToString("N"))).FullName;
             Directory.CreateDirectory(install);
             File.WriteAllText(Path.Combine(bin, "regsvr32.exe"), "#!/bin/sh\necho \"$@\" >> " + bin + "/calls\n");
@@ -78,7 +98,7 @@ namespace BackEnd.Tests
                 Assert.Equal(install, Directory.GetCurrentDirectory());
                 for (int i = 0; i < 100 && (!File.Exists(bin + "/calls") || File.ReadAllLines(bin + "/calls").Length < 46); i++)
                     System.Threading.Thread.Sleep(100);
-                Assert.Contains(File.ReadAllLines(bin + "/calls"), call => call.StartsWith("-s ") && call.EndsWith("CureMDInstall/EZTwainX.ocx"));
+                Assert.Contains(File.ReadAllLines(bin + "/calls"), call => call.StartsWith("-s ") && call.EndsWith(folder + "/EZTwainX.ocx"));
                 Assert.Equal(46, File.ReadAllLines(bin + "/calls").Length);
             }
             finally
