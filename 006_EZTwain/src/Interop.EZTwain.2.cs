@@ -14,11 +14,9 @@ namespace EZTwain {
         [DispId(1)]
         public virtual extern int Count { [MethodImpl(MethodImplOptions.InternalCall), DispId(1)] get; }
         /// <summary>
-        /// DispId -4 is the standard DISPID_NEWENUM, which lets COM clients enumerate the
-        /// collection. An index of -1 is the default value passed when the caller gives no
-        /// position.
+        /// An index of -1 is the default value passed when the caller gives no position.
         /// </summary>
-        [MethodImpl(MethodImplOptions.InternalCall), DispId(-4)]
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(2)]
         public virtual extern void Add([MarshalAs(UnmanagedType.Interface), In] Image pimage, [In] int index = -1);
         /// <summary>
         /// Count defaults to -1 when omitted. The component decides what -1 means; this wrapper
@@ -99,7 +97,7 @@ namespace EZTwain {
         }
         [System.Runtime.InteropServices.DispId(1)]
         int Count { get; }
-        [MethodImpl(MethodImplOptions.InternalCall), DispId(-4)]
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(2)]
         void Add([MarshalAs(UnmanagedType.Interface), In] Image pimage, [In] int index = -1);
         [MethodImpl(MethodImplOptions.InternalCall), DispId(3)]
         void Remove([In] int index, [In] int Count = -1);
