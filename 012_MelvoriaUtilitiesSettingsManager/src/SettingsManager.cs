@@ -54,7 +54,7 @@ namespace Melvoria.Utilities.SettingsManager
             // and hardware, never per user.
             string AppDataPath = string.Format("{0}{1}\\Plugins\\{2}\\{3}\\{4}\\", this.getSettingsRootPah(), SiteID ?? "Site", PluginID, "Calibration", HardwareID);
 
-            string filename = "Calibration" + DateTime.Now.ToString("yyyyMMdd_hhmmss") + this.CalibrationFileExt;
+            string filename = "Calibration" + DateTime.Now.ToString("yyyyMMdd_HHmmss") + this.CalibrationFileExt;
 
             AppDataPath = this.validatePath(AppDataPath);
 
@@ -178,9 +178,10 @@ namespace Melvoria.Utilities.SettingsManager
 
                 //save file to appdata for settings storage
                 XmlSerializer serializer = new XmlSerializer(settingsClass.GetType());
-                StreamWriter sw = new StreamWriter(AppDataPath + filename);
-                serializer.Serialize(sw, settingsClass);
-                sw.Close();
+                using (StreamWriter sw = new StreamWriter(AppDataPath + filename))
+                {
+                    serializer.Serialize(sw, settingsClass);
+                }
 
                 return 0;
             }
