@@ -47,9 +47,12 @@ namespace SampleEMRWPF.Models
                     return ((List<EMRReport>)formatter.Deserialize(stream));
                 }
             }
-            catch
+            catch (FileNotFoundException)
             {
-                //  If the file isn't there or has other problems...
+                //  If the file isn't there...
+            }
+            catch (DirectoryNotFoundException)
+            {
             }
             //  Return an empty list
             return new List<EMRReport>();
