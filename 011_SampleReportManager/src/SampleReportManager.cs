@@ -48,18 +48,16 @@ namespace SampleReportManager
             }
             catch (Exception ex)
             {
-                // This dereferences devRpt, so a null report that throws here raises a
-                // NullReferenceException out of the catch. The -8 report id marks a failed save.
+                // The -8 report id marks a failed save.
                 devRpt.Saved = false;
                 devRpt.ReportId = Convert.ToString(-8);
                 IQLog.LogInformation(this.GetType().ToString() + ".SaveReport() - Entered Catch Block - Exception: " + Convert.ToString(ex));
             }
 
-            // When devRpt is null this line throws, because the null check above only guards the
-            // save itself.
-            IQLog.LogInformation(this.GetType().ToString() + " - Device Saved = [" + devRpt.Saved.ToString() + "]");
+            bool saved = devRpt != null && devRpt.Saved;
+            IQLog.LogInformation(this.GetType().ToString() + " - Device Saved = [" + saved.ToString() + "]");
 
-            return devRpt.Saved;
+            return saved;
         }
 
         public override DeviceReport GetReport(string electronicReportId, string format = "NATIVE")
@@ -178,10 +176,11 @@ namespace SampleReportManager
                 if(!isGet)
                 {
                     Int32 resInt;
-                    // Any ReportId that parses as an Int32 switches SaveReport to update mode. A
-                    // null or non-numeric id means the report is new and is added. Get calls skip
-                    // this, so isUpdateMode keeps whatever the last save set.
-                    isUpdateMode = Int32.TryParse(devRpt.ReportId, out resInt);
+                    // A ReportId that parses as a positive Int32 switches SaveReport to update mode.
+                    // A null, non-numeric or non-positive id (a failed add's code) means the report
+                    // is new and is added. Get calls skip this, so isUpdateMode keeps whatever the
+                    // last save set.
+                    isUpdateMode = Int32.TryParse(devRpt.ReportId, out resInt) && resInt > 0;
                 }
 
                 IQLog.LogInformation(this.GetType().ToString() + " Update Mode = [" + isUpdateMode.ToString() + "]");
@@ -222,12 +221,11 @@ namespace SampleReportManager
                     reportType = DocumentManagerWebService.ReportType.ECG;
 
                 Object PostBDReportObj = null;
-                // PostBDReportObj is never assigned, so spirometry reports are always sent with
-                // status "Pre-BD". The reflection call throws if the report type has no
-                // PostBDReportDate property.
+                // A spirometry report with a PostBDReportDate is sent with status "Post-BD". The
+                // reflection call throws if the report type has no PostBDReportDate property.
                 if (rptType.IndexOf("spiro", StringComparison.OrdinalIgnoreCase) > -1)
                 {
-                    var PostBDReportDate = devRpt.GetType().GetProperty("PostBDReportDate").GetValue(devRpt);
+                    PostBDReportObj = devRpt.GetType().GetProperty("PostBDReportDate").GetValue(devRpt);
                 }
 
                 DocumentManagerWebService.DeviceReportInfo objDeviceReportInfo = new DocumentManagerWebService.DeviceReportInfo();
@@ -309,7 +307,7 @@ namespace SampleReportManager
                 Object PostBDReportObj = null;
                 if (rptType.IndexOf("spiro", StringComparison.OrdinalIgnoreCase) > -1)
                 {
-                    var PostBDReportDate = devRpt.GetType().GetProperty("PostBDReportDate").GetValue(devRpt);
+                    PostBDReportObj = devRpt.GetType().GetProperty("PostBDReportDate").GetValue(devRpt);
                 }
 
                 objDeviceReportInfo.LastReviewedDate = devRpt.ReviewDate; 
@@ -337,8 +335,8 @@ namespace SampleReportManager
             { 
                 int addreportid = documentManagerWebService.MelvoriaReportAdd(objDeviceReportInfo);
                 // ReportId takes the id returned by the service even when it is zero or negative,
-                // so a failed add leaves a non-positive numeric id. Because that id parses as an
-                // integer, the next save runs in update mode.
+                // so a failed add leaves a non-positive numeric id, which keeps the next save in
+                // add mode.
                 devRpt.ReportId = Convert.ToString(addreportid);
                 devRpt.Saved = (addreportid > 0) ? true : false;
 
