@@ -85,22 +85,25 @@ namespace cmdHTTPServer
                 Directory.SetCurrentDirectory(exe_path);
                 string file_path = Path.Combine(exe_path, name);
 
-                Process sys_process = new Process();
-                ProcessStartInfo sys_start_info = new ProcessStartInfo();
-                sys_start_info.WindowStyle = ProcessWindowStyle.Maximized;
-                // regsvr32 is taken from the Windows system folder rather than resolved through
-                // PATH.
-                sys_start_info.FileName = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.System), "regsvr32.exe");
-                // The -s switch keeps regsvr32 from showing its result dialogs, and the quotes
-                // keep a folder path containing spaces as one argument.
-                sys_start_info.Arguments = "-s \"" + file_path + "\"";
-                sys_start_info.CreateNoWindow = true;
-                sys_start_info.Verb = "runas";
-                sys_start_info.UseShellExecute = false;
-                sys_process.StartInfo = sys_start_info;
-                // Start does not wait for regsvr32 to finish, so several registrations and the
-                // settings helper can run at the same time.
-                sys_process.Start();
+                using (Process sys_process = new Process())
+                {
+                    ProcessStartInfo sys_start_info = new ProcessStartInfo();
+                    sys_start_info.WindowStyle = ProcessWindowStyle.Maximized;
+                    // regsvr32 is taken from the Windows system folder rather than resolved through
+                    // PATH.
+                    sys_start_info.FileName = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.System), "regsvr32.exe");
+                    // The -s switch keeps regsvr32 from showing its result dialogs, and the quotes
+                    // keep a folder path containing spaces as one argument.
+                    sys_start_info.Arguments = "-s \"" + file_path + "\"";
+                    sys_start_info.CreateNoWindow = true;
+                    // The runas verb (elevation) is honoured only through the shell.
+                    sys_start_info.Verb = "runas";
+                    sys_start_info.UseShellExecute = true;
+                    sys_process.StartInfo = sys_start_info;
+                    // Start does not wait for regsvr32 to finish, so several registrations and the
+                    // settings helper can run at the same time.
+                    sys_process.Start();
+                }
             }
             catch (Exception)
             {
@@ -114,16 +117,18 @@ namespace cmdHTTPServer
                 string iesettings_path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\CureMDInstall";
                 Directory.SetCurrentDirectory(iesettings_path);
 
-                Process sys_process = new Process();
-                ProcessStartInfo sys_start_info = new ProcessStartInfo();
-                sys_start_info.WindowStyle = ProcessWindowStyle.Maximized;
-                sys_start_info.FileName = iesettings_path + @"\ieShell.exe";
-                sys_start_info.Arguments = "";
-                sys_start_info.CreateNoWindow = true;
-                sys_start_info.Verb = "runas";
-                sys_start_info.UseShellExecute = false;
-                sys_process.StartInfo = sys_start_info;
-                sys_process.Start();
+                using (Process sys_process = new Process())
+                {
+                    ProcessStartInfo sys_start_info = new ProcessStartInfo();
+                    sys_start_info.WindowStyle = ProcessWindowStyle.Maximized;
+                    sys_start_info.FileName = iesettings_path + @"\ieShell.exe";
+                    sys_start_info.Arguments = "";
+                    sys_start_info.CreateNoWindow = true;
+                    sys_start_info.Verb = "runas";
+                    sys_start_info.UseShellExecute = true;
+                    sys_process.StartInfo = sys_start_info;
+                    sys_process.Start();
+                }
             }
 
             catch (Exception)
