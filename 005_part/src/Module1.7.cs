@@ -102,7 +102,7 @@ internal partial class Module1
             {
                 bounded = position;
             }
-            clamped = bounded;
+            clamped = System.Math.Max(bounded, FieldAt(view, RulerMinOffset));
         }
         int result = clamped;
         ᜂ(view, result, false);
