@@ -29,9 +29,9 @@ namespace MidMarkEMRWPF
                                          " - Arguments are null.");
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-              
+                IQLog.LogInformation(this.GetType().ToString() + ".OnStartup() - Entered Catch Block - Exception: " + Convert.ToString(ex));
             }
 
         }

@@ -27,7 +27,7 @@ namespace MidMarkEMRWPF
         {
             try
             {
-                IQLog.LogInformation(this.GetType().ToString() + " - Inside DeviceManager(). Args[0] = [" + strDecrypt + "]");
+                IQLog.LogInformation(this.GetType().ToString() + " - Inside DeviceManager().");
 
                 SetPluginsFolder();
                 SetReportManagersFolder();
@@ -591,17 +591,18 @@ namespace MidMarkEMRWPF
                 var objHttpWebRequestManager = new HTTPWebRequestManager();
                 var installerPortNumber = objHttpWebRequestManager.InstallerRunning();
 
-                HttpResponseMessage response = objHttpWebRequestManager.HTTPWebRequest(
+                using (HttpResponseMessage response = objHttpWebRequestManager.HTTPWebRequest(
                                                                                       new Uri(@"https://client.localserver.example:" +
                                                                                               installerPortNumber + "/midmarkreportstatus?rptId=" + reportStatus),
-                                                                                      "GET", "applictaion/json", null, null);
-
-                if (response.StatusCode == HttpStatusCode.OK)
+                                                                                      "GET", "applictaion/json", null, null))
                 {
-                    IQLog.LogInformation(this.GetType().ToString() + " - Request Sent to Client Utility.");
+                    if (response.StatusCode == HttpStatusCode.OK)
+                    {
+                        IQLog.LogInformation(this.GetType().ToString() + " - Request Sent to Client Utility.");
+                    }
+                    else
+                        IQLog.LogInformation(this.GetType().ToString() + " - Request could not be sent to Client Utility. StatusCode = [" + response.StatusCode + "]");
                 }
-                else
-                    IQLog.LogInformation(this.GetType().ToString() + " - Request could not be sent to Client Utility. StatusCode = [" + response.StatusCode + "]");
             }
             catch (Exception e)
             {

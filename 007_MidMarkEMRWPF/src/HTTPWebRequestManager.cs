@@ -42,6 +42,7 @@ namespace MidMarkEMRWPF
             }
             catch(WebException wex)
             {
+                if (wex.Response != null) wex.Response.Close();
                 response.StatusCode = HttpStatusCode.InternalServerError;
                 response.Content = new ObjectContent(wex.GetType(), wex, new JsonMediaTypeFormatter());
                 return response;
@@ -62,7 +63,7 @@ namespace MidMarkEMRWPF
                 }
 
                 _HttpResponseMessage.StatusCode = resp.StatusCode;                
-                _HttpResponseMessage.Content = new StringContent(respbody, Encoding.UTF8, "plain/text");
+                _HttpResponseMessage.Content = new StringContent(respbody, Encoding.UTF8, "text/plain");
 
             }
             catch(Exception Ex)

@@ -1,5 +1,6 @@
 using Melvoria.IQconnect;
 using Melvoria.IQconnect.Models;
+using Melvoria.Utilities.IQLogUtility;
 using ZalriDex.Models;
 using DeviceReportInfo = ZalriDex.Models.DeviceReportInfo;
 using System;
@@ -12,7 +13,7 @@ namespace MidMarkEMRWPF
     public partial class MainWindow : Window
     {
         public DeviceReportInfo objDeviceReportInfo { get; set; }
-        private int? reportId = 0;
+        private int? reportId;
         public MainWindow()
         {
             InitializeComponent();
@@ -46,15 +47,14 @@ namespace MidMarkEMRWPF
                 var response = httpWebRequestManager.HTTPWebRequest(Uri, "GET",
                                                                      "applictaion/json",null);
                 
-               if(response.StatusCode == System.Net.HttpStatusCode.OK) {}
-                    
-
-                Close();
+               if(response.StatusCode != System.Net.HttpStatusCode.OK)
+                    IQLog.LogInformation(this.GetType().ToString() + " - Request could not be sent to Client Utility. StatusCode = [" + response.StatusCode + "]");
             }
-            catch 
+            catch (Exception ex)
             {
-
+                IQLog.LogInformation(this.GetType().ToString() + ".EMRSDK_evEndTest() - Entered Catch Block - Exception: " + Convert.ToString(ex));
             }
+            Close();
         }
 
         private void SendRequest()
