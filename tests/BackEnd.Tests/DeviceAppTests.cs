@@ -85,6 +85,7 @@ namespace BackEnd.Tests
         [Fact]
         public void Test_OnAnInstalledDevice_SavesTheReportWithThePatient_AndSendsReportSaved()
         {
+            File.Delete(Path.Combine(host, "IQLog.txt"));
             Run(CommonFunc.EnCrypt(Order("ecg")));
 
             Assert.Equal("-1", Status());
@@ -95,6 +96,29 @@ namespace BackEnd.Tests
             Assert.Equal("chest pain", report.ReportInfo.Indication);
             Assert.Equal(File.ReadAllBytes(Path.Combine(host, "Plugins", "Resting ECG", "recording.pdf")), report.ReportData);
             Assert.Equal("True,True,False", Run("datafile", report.ElectronicReportId.ToString(), ".pdf"));
+            Assert.DoesNotContain("MRN77", File.ReadAllText(Path.Combine(host, "IQLog.txt")));
+        }
+
+        /// <summary>
+        /// The report manager as the SDK calls it: a spirometry report saved again after a failed
+        /// add (id 0) is added, with its post-bronchodilator status.
+        /// </summary>
+        [Fact]
+        public void SaveReport_AfterAFailedAdd_AddsTheSpirometryReport_AsPostBD()
+        {
+            SampleReportManager.SampleReportManager manager = new SampleReportManager.SampleReportManager
+            {
+                CommonSettings = new Melvoria.IQconnect.Models.MySettings { Database = "5352-4442-" + TrayProgram.DocumentServiceUrl + "-37-797F-11-12-170" }
+            };
+            Melvoria.IQconnect.Models.SpirometryReport spiro = new Melvoria.IQconnect.Models.SpirometryReport
+            {
+                ReportId = "0", ReportType = "Spirometer SX", PatientId = patientId, PostBDReportDate = DateTime.Now, ReportData = new byte[] { 1, 2 },
+                PatientInfo = new Melvoria.IQconnect.Models.PatientInfo { PatientId = patientId }, ReportInfo = new Melvoria.IQconnect.Models.ReportInfo()
+            };
+            string documentId = "";
+
+            Assert.True(manager.SaveReport(spiro, ref documentId));
+            Assert.Equal("Post-BD", StoredReport(ReportType.Spiro).ReportStatus);
         }
 
         [Fact]
@@ -158,6 +182,18 @@ namespace BackEnd.Tests
             Run("reports", patientId, "R1");
             Run("reports", "P-other", "R9");
             Assert.Equal("R1,R2", Run("reports", patientId, "R2"));
+            string list = Path.Combine(host, "Data", "ReportList.dat");
+            byte[] stored = File.ReadAllBytes(list);
+            File.WriteAllBytes(list, new byte[] { 1, 2, 3 });
+            try
+            {
+                Run("reports", patientId, "R3");
+                Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(list));
+            }
+            finally
+            {
+                File.WriteAllBytes(list, stored);
+            }
         }
     }
 }
