@@ -40,7 +40,7 @@ static int query_session(int info_class, int wide, void **buffer, uint32_t *byte
     struct passwd *user;
     switch (info_class) {
     case WTSSessionId: size = 4; break;
-    case WTSClientAddress: size = 28; break;
+    case WTSClientAddress: size = 24; break;
     case WTSClientProtocolType: size = 2; break;
     case WTSUserName:
         user = getpwuid(getuid());

@@ -392,6 +392,7 @@ namespace DradeRel
             player = new WaveOut();
             player.Init(stream);
             player.PlaybackStopped += onPlayBackStopped;
+            player.PlaybackStopped += (s, args) => stream.Dispose();
             player.Play();
         }
 
@@ -606,8 +607,8 @@ namespace DradeRel
             if (Directory.Exists(searchPath) && Directory.GetFiles(searchPath).Length > 0)
             {
                 string currentFile;
-                // By name, as Windows lists them (Linux lists a folder in no set order).
-                foreach (string fileName in Directory.GetFiles(searchPath).OrderBy(f => f, StringComparer.OrdinalIgnoreCase))
+                // By piece number (0.wav, 1.wav, ... 10.wav), the order they were recorded in.
+                foreach (string fileName in Directory.GetFiles(searchPath).OrderBy(f => int.Parse(Path.GetFileNameWithoutExtension(f))))
                 {
                     currentFile = fileName;
                     files.Add(currentFile);

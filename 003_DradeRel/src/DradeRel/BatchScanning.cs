@@ -271,6 +271,7 @@ namespace DradeRel
                         this.FormClosing -= Form1_FormClosing;
                         ClientStatus.UpdateErrorLog("Error in Uploading Files", ex.Message);
                         Close();
+                        return;
                     }
                     uploadpage++;
                 }
@@ -310,6 +311,7 @@ namespace DradeRel
                         this.FormClosing -= Form1_FormClosing;
                         ClientStatus.UpdateErrorLog("Error in Uploading Files", ex.Message);
                         Close();
+                        return;
                     }
                     uploadpage++;
                 }

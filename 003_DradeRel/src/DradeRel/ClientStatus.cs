@@ -149,7 +149,7 @@ namespace DradeRel
             DirectorySecurity dSecurity = dInfo.GetAccessControl();
 
             // Add the FileSystemAccessRule to the security settings.
-            dSecurity.AddAccessRule(new FileSystemAccessRule(new SecurityIdentifier(WellKnownSidType.WorldSid, null), FileSystemRights.FullControl, InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit, PropagationFlags.NoPropagateInherit, AccessControlType.Allow));
+            dSecurity.AddAccessRule(new FileSystemAccessRule(WindowsIdentity.GetCurrent().User, FileSystemRights.FullControl, InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit, PropagationFlags.NoPropagateInherit, AccessControlType.Allow));
 
             // Set the new access settings.
             dInfo.SetAccessControl(dSecurity);

@@ -39,8 +39,8 @@ namespace DradeRel
             if (isServerConfigurationLoaded == false)
             {
                 isServerConfigurationLoaded = true;
-                ServerConfiguration ServerConfigurationDialog = new ServerConfiguration();
-                ServerConfigurationDialog.ShowDialog();
+                using (ServerConfiguration ServerConfigurationDialog = new ServerConfiguration())
+                    ServerConfigurationDialog.ShowDialog();
                 isServerConfigurationLoaded = false;
             }
         }

@@ -95,6 +95,7 @@ namespace DradeRel
             catch (Exception ex)
             {
                 ClientStatus.UpdateErrorLog("Error in Uploading File", ex.Message);
+                throw;
             }
         }
         public byte[] ReadFileFromSystem(string fileName)
@@ -187,7 +188,7 @@ namespace DradeRel
                     ClientStatus.UpdateErrorLog("Batch Scan Uploading Exception: ", "Zero file size cannot be uploaded.");
                     _scanningStatus.methodStatus = "Uploading Failed";
                 }
-                File.Delete(path + fileName);
+                File.Delete(Path.Combine(path, fileName));
             }
             catch (Exception ex)
             {
@@ -336,6 +337,7 @@ namespace DradeRel
                 {
                     insertDocumentId = DMWebService.InsertScannedFile(_serverName, _databaseName, _imageDBName, _practiseID, _userID, GetCurrentDateTime(), fileName, buffer);
                     DMWebService.InsertScannedDocumentInformation(_serverName, _databaseName, _imageDBName, _practiseID, _userID, ScanInformation(insertDocumentId, fileName, buffer.Length, folderName));
+                    _scanningStatus.methodStatus = "Uploading Complete";
                 }
                 else
                 {
@@ -343,7 +345,7 @@ namespace DradeRel
                     _scanningStatus.methodStatus = "Uploading Failed";
                 }
                 ClientStatus.UpdateErrorLog("path + fileName----", path + fileName);
-                File.Delete(path + fileName);
+                File.Delete(Path.Combine(path, fileName));
                 return insertDocumentId;
             }
             catch (Exception ex)

@@ -60,34 +60,36 @@ namespace DradeRel
                 SQLiteCommand cmd = con.CreateCommand();
 
                 cmd.CommandText = "Select * from ProxySettings";
-                SQLiteDataReader reader = cmd.ExecuteReader();
-                
-                if (reader.Read())
+                using (SQLiteDataReader reader = cmd.ExecuteReader())
                 {
-                    proxySettings.id = Convert.ToInt32(reader["id"].ToString());
-                    if (reader["isProxyEnabled"].ToString() == "1")
+                    if (reader.Read())
                     {
-                        proxySettings.isProxyEnabled = true;
+                        proxySettings.id = Convert.ToInt32(reader["id"].ToString());
+                        if (reader["isProxyEnabled"].ToString() == "1")
+                        {
+                            proxySettings.isProxyEnabled = true;
+                        }
+                        else
+                        {
+                            proxySettings.isProxyEnabled = false;
+                        }
+                        proxySettings.loginName = reader["loginName"].ToString();
+                        proxySettings.proxyServer = reader["proxyServer"].ToString();
+                        proxySettings.proxyPort = reader["proxyPort"].ToString();
+                        proxySettings.password = reader["password"].ToString();
                     }
                     else
-                    {
-                        proxySettings.isProxyEnabled = false;
-                    }
-                    proxySettings.loginName = reader["loginName"].ToString();
-                    proxySettings.proxyServer = reader["proxyServer"].ToString();
-                    proxySettings.proxyPort = reader["proxyPort"].ToString();
-                    proxySettings.password = reader["password"].ToString();
+                        proxySettings.id = -1;
                 }
-                else
-                    proxySettings.id = -1;
-
-                reader.Close();
-                CloseConnection();
-
             }
             catch (Exception ex)
             {
                 ClientStatus.UpdateErrorLog("Error in ReadSettings", ex.Message);
+            }
+            finally
+            {
+                if (con != null)
+                    CloseConnection();
             }
             return proxySettings;
         }
@@ -109,15 +111,16 @@ namespace DradeRel
                 cmd.Parameters.AddWithValue("@id", settings.id);
 
                 cmd.ExecuteNonQuery();
-                
-                CloseConnection();
-               
-
             }
 
             catch (Exception ex)
             {
                 ClientStatus.UpdateErrorLog("Error in Updating DALSettings", ex.Message);
+            }
+            finally
+            {
+                if (con != null)
+                    CloseConnection();
             }
         }    
 
@@ -151,11 +154,15 @@ namespace DradeRel
                 cmd.Parameters.AddWithValue("@isProxyEnabled", settings.isProxyEnabled);
 
                 cmd.ExecuteNonQuery();
-                CloseConnection();
             }
             catch (Exception ex)
             {
                 ClientStatus.UpdateErrorLog("Error in InsertSettings", ex.Message);
+            }
+            finally
+            {
+                if (con != null)
+                    CloseConnection();
             }
         }
 

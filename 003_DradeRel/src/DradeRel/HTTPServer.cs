@@ -66,13 +66,12 @@ namespace DradeRel
             ClientStatus.UpdateLogs("HTTP Listener", "Killing2...");
             List<Task> TaskList = new List<Task>();
             TaskFactory taskFactory = new TaskFactory();
-            string[] portsValues = new string[] { "1234", "8080", "8081", "8082", "8083", "8084" };
-            foreach (string p in portsValues)
+            foreach (int p in portsValues)
             {
                 try
                 {
                     WebRequest kill = WebRequest.Create("https://client.localserver.example:" + p.ToString() + "/KillMe");
-                    TaskList.Add(Task.Factory.FromAsync<WebResponse>(kill.BeginGetResponse, kill.EndGetResponse, null).ContinueWith(task => { }));
+                    TaskList.Add(Task.Factory.FromAsync<WebResponse>(kill.BeginGetResponse, kill.EndGetResponse, null).ContinueWith(task => { if (task.Status == TaskStatus.RanToCompletion) task.Result.Close(); }));
                 }
                 catch (Exception ex)
                 {
@@ -136,7 +135,8 @@ namespace DradeRel
                     IsListening = false;
                 }
             }
-            while (is_active)
+            // With no port bound there is nothing to accept on.
+            while (is_active && IsListening)
             {
                 ClientStatus.UpdateLogs("HTTP Listener", "Listener is Active");
                 try
@@ -188,13 +188,15 @@ namespace DradeRel
         {
             WebRequest req = WebRequest.Create("https://client.localserver.example:" + UriPort.ToString() + "/StopMe");
             HttpWebRequest request = (HttpWebRequest)req;
-            WebResponse resp = request.GetResponse();
-            if (((HttpWebResponse)resp).StatusDescription.ToUpper() == "OK")
+            using (WebResponse resp = request.GetResponse())
             {
-                using (Stream stream = resp.GetResponseStream())
+                if (((HttpWebResponse)resp).StatusDescription.ToUpper() == "OK")
                 {
-                    StreamReader sr = new StreamReader(stream);
-                    string response = sr.ReadToEnd();
+                    using (Stream stream = resp.GetResponseStream())
+                    {
+                        StreamReader sr = new StreamReader(stream);
+                        string response = sr.ReadToEnd();
+                    }
                 }
             }
         }
@@ -209,13 +211,15 @@ namespace DradeRel
                 {
                 WebRequest req = WebRequest.Create("https://client.localserver.example:" + portsValues[i].ToString() + "/KillMe");
                 HttpWebRequest request = (HttpWebRequest)req;
-                WebResponse resp = request.GetResponse();
-                if (((HttpWebResponse)resp).StatusDescription.ToUpper() == "OK")
+                using (WebResponse resp = request.GetResponse())
                 {
-                    using (Stream stream = resp.GetResponseStream())
+                    if (((HttpWebResponse)resp).StatusDescription.ToUpper() == "OK")
                     {
-                        StreamReader sr = new StreamReader(stream);
-                        string response = sr.ReadToEnd();
+                        using (Stream stream = resp.GetResponseStream())
+                        {
+                            StreamReader sr = new StreamReader(stream);
+                            string response = sr.ReadToEnd();
+                        }
                     }
                 }
                 }
@@ -258,7 +262,7 @@ namespace DradeRel
                 ClientStatus.GrantRights(System.IO.Path.Combine(fileLocationsWithConfiguration, "ClientConfiguration"));
                 ClientStatus.CreateDataFile(fileLocationsWithConfiguration);
                 if (!System.IO.File.Exists(ClientStatus.GetInstallFilePath()))
-                    File.Create(System.IO.Path.Combine(fileLocationsWithConfiguration, "ClientConfiguration\\InstallationURL.txt"));
+                    File.Create(System.IO.Path.Combine(fileLocationsWithConfiguration, "ClientConfiguration\\InstallationURL.txt")).Dispose();
             }
             catch (Exception ex)
             {

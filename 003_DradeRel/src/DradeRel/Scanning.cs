@@ -603,6 +603,8 @@ namespace DradeRel
                         ShowScannedDocument(_images.Count - 1);
                         SetAfterScanningUI();
                     }
+                    else
+                        btnScan.Enabled = true;
                 }
                 else
                 {
@@ -626,6 +628,8 @@ namespace DradeRel
                         BindEvents();
                         SetAfterScanningUI();
                     }
+                    else
+                        btnScan.Enabled = true;
                 }
 
             }
@@ -639,8 +643,10 @@ namespace DradeRel
         private Image ConvertBytesToImage(byte[] byteArrayIn)
         {
             using (var ms = new MemoryStream(byteArrayIn))
+            using (Image image = Image.FromStream(ms))
             {
-                return Image.FromStream(ms);
+                // A copy, which needs no stream once this one is disposed.
+                return new Bitmap(image);
             }
         }
 
@@ -771,6 +777,7 @@ namespace DradeRel
                     drawtool.Height = (drawtool.Height * -2) + drawtool.Height;
                 }
                 e.Graphics.DrawRectangle(imgSelectionColor, drawtool);
+                imgSelectionColor.Dispose();
             }
         }
 
@@ -837,10 +844,13 @@ namespace DradeRel
             fileInfo.Delete();
             MemoryStream fileStrm = new MemoryStream(fileBuffer, 0, fileBuffer.Length);
             fileStrm.Write(fileBuffer, 0, fileBuffer.Length);
+            fileStrm.Position = 0;
             // The decoded image is copied into a new Bitmap at the picture box size.
             // Image.FromStream needs its stream kept for the image's lifetime, and the copy
             // doesn't. The size here affects only the preview, not the saved file.
-            Bitmap sourceImg = new Bitmap((Image.FromStream(fileStrm, true)), new System.Drawing.Size(pcResult.Width, pcResult.Height));
+            Bitmap sourceImg;
+            using (Image decoded = Image.FromStream(fileStrm, true))
+                sourceImg = new Bitmap(decoded, new System.Drawing.Size(pcResult.Width, pcResult.Height));
            
             return sourceImg;
 
@@ -852,7 +862,8 @@ namespace DradeRel
             // preview is built.
             axEZTwainX2.Images[0].WriteToFile(_outputFileName);
             _images.Add(convertTwainImageToImage(axEZTwainX2.Images[0]));
-            ShowScannedDocument(_images.Count - 1);
+            _imageCounter = _images.Count - 1;
+            ShowScannedDocument(_imageCounter);
             DialogResult id;
             if (axEZTwainX2.IsFeederLoaded())
             {
@@ -1118,7 +1129,7 @@ namespace DradeRel
                         // For photos, the preview is saved over the scanned .jpg, so a crop is
                         // what gets uploaded. For other folders, the file written during scanning
                         // is uploaded as it is.
-                        pcResult.Image.Save(_outputFileName + ".jpg");
+                        pcResult.Image.Save(_outputFileName + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
 
                     }                 
 

@@ -513,9 +513,9 @@ namespace DradeRel
             {
                 return 16;
             }
-            else if (index == 53)
+            else if (index == 18)
             {
-                return 18;
+                return 53;
             }
             return -1;
         }
@@ -702,7 +702,6 @@ namespace DradeRel
                     axEZTwainX2.ScanDuplex = 0;
                     if (axEZTwainX2.AcquireSingleImage())
                     {
-                        _outputFileName += ".jpg";
                         axEZTwainX2.Images[0].WriteToFile(_outputFileName + ".jpg");
                         _images.Add(convertTwainImageToImage(axEZTwainX2.Images[0]));
                         ShowScannedDocument(_images.Count - 1);
@@ -717,15 +716,15 @@ namespace DradeRel
             }
         }
         /// <summary>
-        /// The stream is disposed once the image is built. GDI+ may need the stream open for the
-        /// image's lifetime, so callers should treat the result with care.
+        /// The stream and the decoded image are disposed once a copy is made; the copy needs
+        /// neither.
         /// </summary>
         private Image ConvertBytesToImage(byte[] byteArrayIn)
         {
             using (var ms = new MemoryStream(byteArrayIn))
+            using (Image returnImage = Image.FromStream(ms))
             {
-                Image returnImage = Image.FromStream(ms);
-                return returnImage;
+                return new Bitmap(returnImage);
             }
         }
         private void btnUndo_Click(object sender, EventArgs e)
@@ -819,6 +818,7 @@ namespace DradeRel
                     r.Height = (r.Height * -2) + r.Height;
                 }
                 e.Graphics.DrawRectangle(pen, r);
+                pen.Dispose();
             }
         }
         /// <summary>
@@ -838,7 +838,7 @@ namespace DradeRel
                 _scanningStatus.methodStatus = "Fast Scanning in progress";
                 if (a == 1)
                 {
-                    axEZTwainX2.ScanDuplex = 0;
+                    axEZTwainX2.ScanDuplex = 1;
                 }
                 // A false result is treated as cancellation. The form closes without asking for
                 // confirmation.
@@ -947,7 +947,10 @@ namespace DradeRel
             fi.Delete();
             System.IO.MemoryStream mStream = new System.IO.MemoryStream(docBytes, 0, docBytes.Length);
             mStream.Write(docBytes, 0, docBytes.Length);
-            Bitmap bmp = new Bitmap(System.Drawing.Image.FromStream(mStream, true), new Size(pcResult.Width, pcResult.Height));
+            mStream.Position = 0;
+            Bitmap bmp;
+            using (System.Drawing.Image decoded = System.Drawing.Image.FromStream(mStream, true))
+                bmp = new Bitmap(decoded, new Size(pcResult.Width, pcResult.Height));
             return bmp;
         }
         /// <summary>
@@ -1062,7 +1065,7 @@ namespace DradeRel
             for (int i = 0; i < axEZTwainX2.Images.Count; i++)
             {
                 tempPath = _proxySettings.GetLocalPath() + "\\DocumentManager\\" + DateTime.Now.ToString("yyyyMMddHHmmss") + i + ".pdf";
-                axEZTwainX2.Images[i].WriteToFile(tempPath + i);
+                axEZTwainX2.Images[i].WriteToFile(tempPath);
                 _images.Add(convertTwainImageToImage(axEZTwainX2.Images[i]));
             }
             ShowScannedDocument(_images.Count - 1);

@@ -52,7 +52,6 @@ namespace DradeRel
         [StructLayout(LayoutKind.Sequential)]
         private struct WTS_CLIENT_ADDRESS
         {
-            public int iAddressFamily;
             public int AddressFamily;
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 20)]
             public byte[] bAddress;
@@ -148,6 +147,7 @@ namespace DradeRel
             if (WTSQuerySessionInformation(server, -1, WTS_INFO_CLASS.WTSWinStationName, out buffer, out bytesReturned))
             {
                 sessionDetail = Marshal.PtrToStringAnsi(buffer);
+                WTSFreeMemory(buffer);
             }
             return sessionDetail;   
         }
@@ -163,6 +163,7 @@ namespace DradeRel
             {
                 objClt = (WTS_CLIENT_ADDRESS)Marshal.PtrToStructure(buffer, objClt.GetType());
                 resultValue = objClt.bAddress[2] + "." + objClt.bAddress[3] + "." + objClt.bAddress[4] + "." + objClt.bAddress[5];
+                WTSFreeMemory(buffer);
             }
             return resultValue;
         }
@@ -180,6 +181,7 @@ namespace DradeRel
             if (WTSQuerySessionInformation(server, -1, WTS_INFO_CLASS.WTSDomainName, out buffer, out bytesReturned))
             {
                 sessionDetail = Marshal.PtrToStringAnsi(buffer);
+                WTSFreeMemory(buffer);
             }
             return sessionDetail;
         }

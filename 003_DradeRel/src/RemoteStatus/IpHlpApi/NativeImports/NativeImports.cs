@@ -16,6 +16,9 @@ namespace RemoteStatus.IpHlpApi.NativeImports
 
         [DllImport("Wtsapi32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
         public static extern bool WTSQuerySessionInformationW(IntPtr hServer, int sessionId, int wtsInfoClass, out IntPtr ppBuffer, out IntPtr pBytesReturned);
+
+        [DllImport("Wtsapi32.dll")]
+        public static extern void WTSFreeMemory(IntPtr pMemory);
     }
 
     /// <summary>

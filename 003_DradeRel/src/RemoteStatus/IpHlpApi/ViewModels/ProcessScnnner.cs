@@ -188,7 +188,8 @@ namespace RemoteStatus.IpHlpApi.ViewModels
                 string[] ipParts = ipAddress.Split(new string[] { "." }, StringSplitOptions.RemoveEmptyEntries);
                 int[] byteIp = ipParts.Select(s => int.Parse(s)).ToArray();
 
-                if (byteIp[0] == 10 ||
+                if (byteIp[0] == 10 || byteIp[0] == 127 || byteIp[0] == 0 ||
+                (byteIp[0] == 169 && byteIp[1] == 254) ||
                 (byteIp[0] == 192 && byteIp[1] == 168) ||
                 (byteIp[0] == 172 && (byteIp[1] >= 16 && byteIp[1] <= 31)))
                     return false;
@@ -284,6 +285,7 @@ namespace RemoteStatus.IpHlpApi.ViewModels
                 if (Wtsapi32IDllImports.WTSQuerySessionInformationW(Wtsapi32IDllImports.WTS_CURRENT_SERVER_HANDLE, proc.SessionId, Wtsapi32IDllImports.WTS_UserName, out wtsOut, out wtsBytesOut))
                 {
                     userName = Marshal.PtrToStringUni(wtsOut);
+                    Wtsapi32IDllImports.WTSFreeMemory(wtsOut);
                     return string.IsNullOrEmpty(userName) ? "SYSTEM" : userName;
                 }
                 return string.Empty;
