@@ -1,6 +1,9 @@
 using Newtonsoft.Json.Linq;
 using System;
+using System.IO;
 using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using Xunit;
 
 namespace BackEnd.Tests
@@ -57,6 +60,38 @@ namespace BackEnd.Tests
                 Assert.True(program.Process.WaitForExit(10000));
                 Assert.Equal(0, program.Process.ExitCode);
                 Assert.DoesNotContain("UNHANDLED EXCEPTION", System.IO.File.ReadAllText(System.IO.Path.Combine(program.DataFolder, "output.txt")));
+            }
+        }
+
+        /// <summary>With every port of its list taken, the server gives up instead of looping.</summary>
+        [Fact]
+        public void AllPortsTaken_TheServerStopsTrying()
+        {
+            System.Collections.Generic.List<TcpListener> taken = new System.Collections.Generic.List<TcpListener>();
+            foreach (int port in new[] { 1234, 8080, 8001, 8002, 8003, 8004 })
+            {
+                TcpListener other = new TcpListener(IPAddress.Loopback, port);
+                other.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+                other.Start();
+                taken.Add(other);
+                // Its callers are answered by a closed connection.
+                new Thread(() => { try { while (true) other.AcceptTcpClient().Close(); } catch (Exception) { } }) { IsBackground = true }.Start();
+            }
+            try
+            {
+                using (TrayProgram program = new TrayProgram())
+                {
+                    string log = Path.Combine(program.DataFolder, "ClientConfiguration", "UserLogFile.txt");
+                    for (int i = 0; i < 300 && !(File.Exists(log) && File.ReadAllText(log).Contains("Starting...")); i++)
+                        Thread.Sleep(100);
+                    Thread.Sleep(2000);
+                    Assert.DoesNotContain("Listener is Active", File.ReadAllText(log));
+                    Assert.False(program.Process.HasExited);
+                }
+            }
+            finally
+            {
+                taken.ForEach(other => other.Stop());
             }
         }
 

@@ -68,6 +68,15 @@ namespace BackEnd.Tests
             return new DMServiceWrapper().LorrovioPDF_Read(service, "srv", "db", "imgdb", "7", "42", id, "scan").FileBytes;
         }
 
+        /// <summary>The scan settings the document service keeps for the query's user.</summary>
+        private static string[] ScanSettings()
+        {
+            DirectoryInfo folder = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!Directory.Exists(Path.Combine(folder.FullName, "stubs", "DMWebService")))
+                folder = folder.Parent;
+            return File.ReadAllLines(Path.Combine(folder.FullName, "stubs", "DMWebService", "bin", "Debug", "net10.0", "dmdata", "scansettings", new DMServiceWrapper().EnCrypt("42") + ".txt"));
+        }
+
         private static int PdfPages(byte[] pdf)
         {
             return PdfReader.Open(new MemoryStream(pdf), PdfDocumentOpenMode.Import).PageCount;
@@ -86,10 +95,12 @@ namespace BackEnd.Tests
             Feed(false, false, false);
             Scanning window = new Scanning(Query("documents"));
             window.Show();
+            ((ComboBox)window.Controls.Find("cmbPageSize", true)[0]).SelectedIndex = 7;
             Click(window, "btnScan");
             Click(window, "btnAccept");
 
             Assert.Equal(3, PdfPages(ReadBack(documentId)));
+            Assert.Contains("pageSize=6", ScanSettings());
             Assert.Equal("Uploading Complete", ClientStatus.Instance.methodStatus);
             Assert.False(Directory.EnumerateFiles(feeder).Any());
         }
@@ -109,6 +120,7 @@ namespace BackEnd.Tests
             Click(photo, "btnCrop");
             Size cropped = preview.Image.Size;
             Click(photo, "btnAccept");
+            Assert.Equal(new byte[] { 0xFF, 0xD8 }, ReadBack(documentId).Take(2));
             using (Image uploaded = Image.FromStream(new MemoryStream(ReadBack(documentId))))
             {
                 Assert.Equal(cropped, uploaded.Size);
@@ -121,6 +133,7 @@ namespace BackEnd.Tests
             ((CheckBox)card.Controls.Find("chkDuplex", true)[0]).Checked = true;
             Click(card, "btnScan");
             Click(card, "btnAccept");
+            Assert.Contains("pageSize=53", ScanSettings());
             byte[] front = ReadBack(documentId), back = ReadBack(new DMServiceWrapper().EnCrypt("0"));
             Assert.Equal(new byte[] { 0xFF, 0xD8 }, front.Take(2));
             Assert.Equal(new byte[] { 0xFF, 0xD8 }, back.Take(2));
@@ -133,7 +146,9 @@ namespace BackEnd.Tests
             Feed(false, false);
             ScanningUpdated allInOne = new ScanningUpdated(Query("temp"));
             allInOne.Show();
+            Click(allInOne, "pgSideDouble");
             Click(allInOne, "btnScan");
+            Assert.Equal(1, ((AxEZTwain.AxEZTwainX)typeof(ScanningUpdated).GetField("axEZTwainX2", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(allInOne)).ScanDuplex);
             Click(allInOne, "btnAccept");
             string[] uploaded = ClientStatus.Instance.methodStatus.Split('|');
             Assert.Equal("Uploading Complete", uploaded[0]);

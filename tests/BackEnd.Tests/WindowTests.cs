@@ -91,12 +91,22 @@ namespace BackEnd.Tests
 
             Press(recorder, "recordAudio");
             Thread.Sleep(700);
-            Press(recorder, "pauseRecording");
-            for (int i = 0; i < 50 && OnItsThread(recorder, () => recorder.Controls.Find("pauseRecording", true)[0].Text) != "Resume"; i++) Thread.Sleep(100);
-            string pieces = (string)typeof(AudioRecorder).GetField("directoryName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(recorder);
-            int first;
-            using (WaveFileReader piece = new WaveFileReader(Path.Combine(pieces, "0.wav")))
-                first = (int)piece.Length;
+            // Eleven pieces (0.wav to 10.wav), each longer than the one before.
+            List<int> lengths = new List<int>();
+            for (int k = 0; k < 11; k++)
+            {
+                if (k > 0)
+                {
+                    Press(recorder, "pauseRecording");
+                    Thread.Sleep(100 + 100 * k);
+                }
+                Press(recorder, "pauseRecording");
+                for (int i = 0; i < 50 && OnItsThread(recorder, () => recorder.Controls.Find("pauseRecording", true)[0].Text) != "Resume"; i++) Thread.Sleep(100);
+                string pieces = (string)typeof(AudioRecorder).GetField("directoryName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(recorder);
+                using (WaveFileReader piece = new WaveFileReader(Path.Combine(pieces, k + ".wav")))
+                    lengths.Add((int)piece.Length);
+            }
+            int first = lengths[0];
             Press(recorder, "pauseRecording");
             Thread.Sleep(400);
             Press(recorder, "stopRecording");
@@ -111,9 +121,9 @@ namespace BackEnd.Tests
                 stored.Read(joined, 0, joined.Length);
                 Assert.Equal(new WaveFormat(8000, 16, 1), stored.WaveFormat);
                 Assert.InRange(first, 8000, 16000);
-                Assert.InRange(joined.Length - first, 3200, 9600);
-                Assert.Equal(sound.Take(first), joined.Take(first));
-                Assert.Equal(sound.Take(joined.Length - first), joined.Skip(first));
+                Assert.InRange(joined.Length - lengths.Sum(), 3200, 9600);
+                // In the order recorded: each piece starts the microphone's sound again.
+                Assert.Equal(lengths.SelectMany(n => sound.Take(n)).Concat(sound.Take(joined.Length - lengths.Sum())), joined);
             }
         }
 
