@@ -32,6 +32,7 @@ public static class UILauncher {
         form.BringToFront();
         form.Focus();
         form.ShowDialog();
+        form.Dispose();
     }
 
     public static void LaunchBatchScanner(Dictionary<string, string> queryString) {
