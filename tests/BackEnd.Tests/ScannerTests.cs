@@ -71,10 +71,7 @@ namespace BackEnd.Tests
         /// <summary>The scan settings the document service keeps for the query's user.</summary>
         private static string[] ScanSettings()
         {
-            DirectoryInfo folder = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(folder.FullName, "stubs", "DMWebService")))
-                folder = folder.Parent;
-            return File.ReadAllLines(Path.Combine(folder.FullName, "stubs", "DMWebService", "bin", "Debug", "net10.0", "dmdata", "scansettings", new DMServiceWrapper().EnCrypt("42") + ".txt"));
+            return File.ReadAllLines(Path.Combine(TrayProgram.DocumentServiceFolder, "bin", "Debug", "net10.0", "dmdata", "scansettings", new DMServiceWrapper().EnCrypt("42") + ".txt"));
         }
 
         private static int PdfPages(byte[] pdf)

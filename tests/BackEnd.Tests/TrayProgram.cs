@@ -33,11 +33,20 @@ namespace BackEnd.Tests
         {
             get
             {
+                string settings = File.ReadAllText(Path.Combine(DocumentServiceFolder, "appsettings.json"));
+                return (string)Newtonsoft.Json.Linq.JObject.Parse(settings)["Urls"];
+            }
+        }
+
+        /// <summary>The document service stand-in's folder (stubs/DMWebService).</summary>
+        public static string DocumentServiceFolder
+        {
+            get
+            {
                 DirectoryInfo folder = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
                 while (!File.Exists(Path.Combine(folder.FullName, "stubs", "DMWebService", "appsettings.json")))
                     folder = folder.Parent;
-                string settings = File.ReadAllText(Path.Combine(folder.FullName, "stubs", "DMWebService", "appsettings.json"));
-                return (string)Newtonsoft.Json.Linq.JObject.Parse(settings)["Urls"];
+                return Path.Combine(folder.FullName, "stubs", "DMWebService");
             }
         }
 

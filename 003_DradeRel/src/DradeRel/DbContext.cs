@@ -48,7 +48,8 @@ namespace DradeRel
 
         public void CloseConnection()
         {
-            con.Close();
+            if (con != null)
+                con.Close();
         }
         public ProxySetting ReadSettings()
         {
@@ -88,8 +89,7 @@ namespace DradeRel
             }
             finally
             {
-                if (con != null)
-                    CloseConnection();
+                CloseConnection();
             }
             return proxySettings;
         }
@@ -119,8 +119,7 @@ namespace DradeRel
             }
             finally
             {
-                if (con != null)
-                    CloseConnection();
+                CloseConnection();
             }
         }    
 
@@ -161,8 +160,7 @@ namespace DradeRel
             }
             finally
             {
-                if (con != null)
-                    CloseConnection();
+                CloseConnection();
             }
         }
 
