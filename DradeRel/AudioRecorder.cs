@@ -416,7 +416,7 @@ namespace DradeRel
                 statusobj.methodStatus = "Saving File";
                 string imageFileName = outPutFileName;
                 byte[] fileBytes = ReadFileFromSystem(imageFileName);
-                _DMWebService.ThorwFileToDMWebService(GetServerName(), GetDBName(), GetImageDBName(), GetPracticeId(), GetUserId(), GetDocumentId(),
+                _DMWebService.ThrowFileToDMWebService(GetServerName(), GetDBName(), GetImageDBName(), GetPracticeId(), GetUserId(), GetDocumentId(),
                     GetServiceBaseURL(), GetCurrentDateTime(), fileBytes, imageFileName);
                 // The local file is removed only when the upload call returned without throwing.
                 // On failure it stays on disk.
@@ -751,37 +751,36 @@ namespace DradeRel
         /// </summary>
         public string EnCrypt(string textData)
         {
-            char e, d;
+            char keyChar, textChar;
+            string keyStream = "";
+            string key = "MinoNia";
             string result = "";
-            string slocalsalt;
-            string encrypted = "";
-            slocalsalt = "MinoNia";
-            int y = 0;
+            int keyLength = 0;
             // For inputs of up to 2 characters, starting with a 1-character prefix makes the key
             // stream long enough. Starting at 0 would give 0+1 = 1 key character for 2 input
             // characters, and Substring would throw.
-            if (!(textData.Length > 2)) y = 1;
+            if (!(textData.Length > 2)) keyLength = 1;
 
-            for (int ii = 0; ii < textData.Length; ii++)
+            for (int i = 0; i < textData.Length; i++)
             {
-                result += slocalsalt.Substring(0, y);
-                y++;
-                // Once the full salt has been appended, the prefix length wraps back to 0.
-                if (y > slocalsalt.Length) y = 0;
+                keyStream += key.Substring(0, keyLength);
+                keyLength++;
+                // Once the full key has been appended, the prefix length wraps back to 0.
+                if (keyLength > key.Length) keyLength = 0;
             }
-            for (int ii = 0; ii < textData.Length; ii++)
+            for (int i = 0; i < textData.Length; i++)
             {
-                e = Convert.ToChar(result.Substring(ii, 1));
-                d = Convert.ToChar(textData.Substring(ii, 1));
-                int ch = (e ^ d);
-                string hx = ch.ToString("X");
-                if (hx.Length == 1)
+                keyChar = Convert.ToChar(keyStream.Substring(i, 1));
+                textChar = Convert.ToChar(textData.Substring(i, 1));
+                int xor = keyChar ^ textChar;
+                string hex = xor.ToString("X");
+                if (hex.Length == 1)
                 {
-                    hx = "0" + hx;
+                    hex = "0" + hex;
                 }
-                encrypted += hx;
+                result += hex;
             }
-            return encrypted;
+            return result;
         }
 
 

@@ -354,53 +354,52 @@ namespace DradeRel
         }
         public string EnCrypt(string textData)
         {
-            char c, text;
-            string s = "", text2, text3 = "";
-            text2 = "MinoNia";
-            int j = 0;
+            char keyChar, textChar;
+            string keyStream = "", key = "MinoNia", result = "";
+            int keyLength = 0;
             if (textData.Length<= 2)
-                j = 1;
+                keyLength = 1;
             for (int i = 0; i < textData.Length; i++)
             {
-               s = s + text2.Substring(0, j);
-                j++;
-                if (j > text2.Length)
-                    j = 0;
+               keyStream = keyStream + key.Substring(0, keyLength);
+                keyLength++;
+                if (keyLength > key.Length)
+                    keyLength = 0;
             }
             for (int i = 0; i < textData.Length; i++)
             {
-                c =  Convert.ToChar(s.Substring(i, 1));
-                text = Convert.ToChar(textData.Substring(i, 1));
-                int xorcrypt = c ^ text;
-                string Convert16 = xorcrypt.ToString("X");
-                if (Convert16.Length == 1)
-                    Convert16 = "0" + Convert16;
-                text3 = text3 + Convert16;
+                keyChar =  Convert.ToChar(keyStream.Substring(i, 1));
+                textChar = Convert.ToChar(textData.Substring(i, 1));
+                int xor = keyChar ^ textChar;
+                string hex = xor.ToString("X");
+                if (hex.Length == 1)
+                    hex = "0" + hex;
+                result = result + hex;
             }
-            return text3;
+            return result;
         }
         public string DeCrypt(string encrypedText)
         {
-            char c, text;
-            int xorcrypt;
-            string s = "", text3 = "", text2 = "MinoNia";
+            char keyChar, textChar;
+            int xor;
+            string result = "", keyStream = "", key = "MinoNia";
             int len = encrypedText.Length / 2;
-            int j = 1;
+            int keyLength = 1;
             for (int i = 0; i < len; i++)
             {
-                text3 = text3 + text2.Substring(0, j);
-                j++;
-                if (j > text2.Length)
-                    j = 0;
+                keyStream = keyStream + key.Substring(0, keyLength);
+                keyLength++;
+                if (keyLength > key.Length)
+                    keyLength = 0;
             }
             for (int i = 0; i < len; i++)
             {
-                c = Convert.ToChar(text3.Substring(i, 1));
-                text = Convert.ToChar(int.Parse(encrypedText.Substring((i * 2), 2), System.Globalization.NumberStyles.HexNumber));
-                xorcrypt = c ^ text;
-                s = s + Convert.ToChar(xorcrypt);
+                keyChar = Convert.ToChar(keyStream.Substring(i, 1));
+                textChar = Convert.ToChar(int.Parse(encrypedText.Substring((i * 2), 2), System.Globalization.NumberStyles.HexNumber));
+                xor = keyChar ^ textChar;
+                result = result + Convert.ToChar(xor);
             }
-            return s;
+            return result;
         }
         #endregion
 

@@ -129,7 +129,7 @@ namespace DradeRel
                 try
                 {
                     // Try to create the directory.
-                    DirectoryInfo di = Directory.CreateDirectory(logsDirectory);
+                    Directory.CreateDirectory(logsDirectory);
                     GrantRights(logsDirectory);
                     CreateDataFile(filepaths);
                 }

@@ -29,8 +29,7 @@ namespace DradeRel
                 {
                     if (!String.IsNullOrEmpty(_proxySettings.proxyServer))
                     {
-                        var port = 0;
-                        port = Convert.ToInt32(_proxySettings.proxyPort);
+                        var port = Convert.ToInt32(_proxySettings.proxyPort);
                         var proxyObject = new WebProxy(_proxySettings.proxyServer, port);
                         proxyObject.Credentials = new NetworkCredential(_proxySettings.loginName, _proxySettings.password);
                         DMWebService.Proxy = proxyObject;
@@ -107,35 +106,32 @@ namespace DradeRel
 
         public String EnCrypt(String textData)
         {
-            char d, k;
-            string Eda
-                   = "", mdkey = "", result = "";
+            char keyChar, textChar;
+            string keyStream = "", key = "MinoNia", result = "";
 
-            mdkey = "MinoNia";
-
-            int keypos = 0;
+            int keyLength = 0;
             if (textData.Length <= 2)
-                keypos = 1;
+                keyLength = 1;
 
             for (int i = 0; i < textData.Length; i++)
             {
-                Eda += mdkey.Substring(0, keypos);
-                keypos++;
-                if (keypos > mdkey.Length)
-                    keypos = 0;
+                keyStream += key.Substring(0, keyLength);
+                keyLength++;
+                if (keyLength > key.Length)
+                    keyLength = 0;
             }
 
             for (int i = 0; i < textData.Length; i++)
             {
-                d = Convert.ToChar(Eda.Substring(i, 1));
-                k = Convert.ToChar(textData.Substring(i, 1));
-                int hex = d ^ k;
-                String hex1 = hex.ToString("X");
-                if (hex1.Length == 1)
+                keyChar = Convert.ToChar(keyStream.Substring(i, 1));
+                textChar = Convert.ToChar(textData.Substring(i, 1));
+                int xor = keyChar ^ textChar;
+                String hex = xor.ToString("X");
+                if (hex.Length == 1)
                 {
-                    hex1 = "0" + hex1;
+                    hex = "0" + hex;
                 }
-                result += hex1;
+                result += hex;
             }
 
 
@@ -144,24 +140,22 @@ namespace DradeRel
         }
         private String GetCurrentDateTime()
         {
-            return EnCrypt((DateTime.UtcNow.ToString()));
+            return EnCrypt(DateTime.UtcNow.ToString());
         }
         public byte[] ReadFileFromSystemForBatchScanning(string path, string fileName)
         {
             try
             {
-                byte[] buffer;
                 string tempPath = _proxySettings.GetLocalPath() + "\\DocumentManager\\" + fileName;
                 string combineTempPath = Path.Combine(path, fileName);
-                buffer = File.ReadAllBytes(combineTempPath);
+                byte[] buffer = File.ReadAllBytes(combineTempPath);
                 ClientStatus.UpdateLogs("File Size :", buffer.Length.ToString());
                 return buffer;
             }
             catch (IOException ex)
             {
                 ClientStatus.UpdateErrorLog("Batch Scan Exception :", ex.Message);
-                var buffer = new byte[0];
-                return buffer;
+                return new byte[0];
             }
 
         }
@@ -199,40 +193,38 @@ namespace DradeRel
         public DocumentInformationView BatchScanInformation(int documentId, string fileName, int fileSize)
         {
             DocumentInformationView objScan = new DocumentInformationView();
-            objScan.DocumentID = Convert.ToInt32(documentId);
-            objScan.PatientID = Convert.ToInt32(0);
-            objScan.PlanID = Convert.ToInt32(0);
-            objScan.InsuranceID = Convert.ToInt32(0);
+            objScan.DocumentID = documentId;
+            objScan.PatientID = 0;
+            objScan.PlanID = 0;
+            objScan.InsuranceID = 0;
             objScan.Module = "user";
             objScan.SubModule = "batchscan";
             objScan.FileName = fileName;
             objScan.Description = "";
             objScan.IsPDF = true;
             objScan.IsCurrentSession = true;
-            objScan.PagesPerFile = Convert.ToInt32(0);
-            objScan.FileSize = Convert.ToInt32(fileSize);
+            objScan.PagesPerFile = 0;
+            objScan.FileSize = fileSize;
             objScan.DocumentType = "Scanned";
-            objScan.RecordID = Convert.ToInt32(0);
+            objScan.RecordID = 0;
             objScan.DocumentDate = System.DateTime.Now;
-            objScan.LogID = Convert.ToInt32(0);
+            objScan.LogID = 0;
             objScan.SignDate = System.DateTime.Now;
             objScan.HasType = false;
-            objScan.ProviderID = Convert.ToInt32(0);
+            objScan.ProviderID = 0;
             objScan.DiagnosisID = null;
-            objScan.ParentDocumentID = Convert.ToInt32(0);
+            objScan.ParentDocumentID = 0;
             objScan.DicomStudyUID = "";
             objScan.SubFolderName = "";
 
             return objScan;
         }
-        public void ThorwFileToDMWebService(string _serverName, string _databaseName, string _databaseImage, string _practiseID, string _userID, string _documentID, string _serviceURL, string upTime, byte[] wavFile, string fileName)
+        public void ThrowFileToDMWebService(string _serverName, string _databaseName, string _databaseImage, string _practiseID, string _userID, string _documentID, string _serviceURL, string upTime, byte[] wavFile, string fileName)
         {
-            byte[] buffer = wavFile;
-
             DocumentManagerWebService DMWebService = new DocumentManagerWebService();
             DMWebService.Url = _serviceURL + "/DMWebService/DocumentManagerWebService.asmx";
             DMWebService = GetProxySettings(DMWebService);
-            DMWebService.InsertRecording(_serverName, _databaseName, _databaseImage, _practiseID, _userID, _documentID, upTime, buffer);
+            DMWebService.InsertRecording(_serverName, _databaseName, _databaseImage, _practiseID, _userID, _documentID, upTime, wavFile);
         }
 
         public void FileUploader(string _serverName, string _databaseName, string _practiseID, string _userID, string _serviceURL, string documentID, string _imageDBName, byte[] _outputFile)
@@ -298,25 +290,25 @@ namespace DradeRel
         public DocumentInformationView ScanInformation(int documentId, string fileName, int fileSize, string folderName)
         {
             DocumentInformationView objScan = new DocumentInformationView();
-            objScan.DocumentID = Convert.ToInt32(documentId);
-            objScan.PatientID = Convert.ToInt32(0);
-            objScan.PlanID = Convert.ToInt32(0);
-            objScan.InsuranceID = Convert.ToInt32(0);
+            objScan.DocumentID = documentId;
+            objScan.PatientID = 0;
+            objScan.PlanID = 0;
+            objScan.InsuranceID = 0;
             objScan.Module = "Patient";
             objScan.SubModule = folderName;
             objScan.FileName = fileName;
             objScan.Description = "";
             objScan.IsCurrentSession = true;
-            objScan.PagesPerFile = Convert.ToInt32(0);
-            objScan.FileSize = Convert.ToInt32(fileSize);
+            objScan.PagesPerFile = 0;
+            objScan.FileSize = fileSize;
             objScan.DocumentType = "Scanned";
-            objScan.RecordID = Convert.ToInt32(0);
+            objScan.RecordID = 0;
             objScan.DocumentDate = System.DateTime.Now;
-            objScan.LogID = Convert.ToInt32(0);
+            objScan.LogID = 0;
             objScan.HasType = false;
-            objScan.ProviderID = Convert.ToInt32(0);
+            objScan.ProviderID = 0;
             objScan.DiagnosisID = null;
-            objScan.ParentDocumentID = Convert.ToInt32(0);
+            objScan.ParentDocumentID = 0;
             objScan.DicomStudyUID = "";
             objScan.SubFolderName = "";
 

@@ -41,10 +41,10 @@ namespace DradeRel
             foreach (string drive in Environment.GetLogicalDrives())
             {
                 Console.WriteLine("Working");
-                DriveInfo drives = new DriveInfo(drive);
+                DriveInfo driveInfo = new DriveInfo(drive);
                 UserDriveDirectory TempDrive = new UserDriveDirectory();
-                TempDrive.DrivePath = drives.RootDirectory.ToString();
-                TempDrive.DriveName = drives.Name.ToString();
+                TempDrive.DrivePath = driveInfo.RootDirectory.ToString();
+                TempDrive.DriveName = driveInfo.Name;
                 liDrive.Add(TempDrive);
             }
 
@@ -57,8 +57,7 @@ namespace DradeRel
             int count = 0;
             foreach (Environment.SpecialFolder item in Enum.GetValues(typeof(Environment.SpecialFolder)))
             {
-                Environment.SpecialFolder folder = item;
-                folders[count] = Environment.GetFolderPath(folder);
+                folders[count] = Environment.GetFolderPath(item);
                 count += 1;
             }
             return folders;
@@ -91,12 +90,12 @@ namespace DradeRel
             foreach (DirectoryInfo key in di.GetDirectories().Where(hiddenDir => (hiddenDir.Attributes & FileAttributes.Hidden) == 0).ToArray())
             {
                 UserFolderDirectory tmpDir = new UserFolderDirectory();
-                tmpDir.Directory = drive.ToString();
-                tmpDir.DirectoryPath = drive + key.Name.ToString() + "\\";
-                tmpDir.ChildDirectory = key.Name.ToString();
+                tmpDir.Directory = drive;
+                tmpDir.DirectoryPath = drive + key.Name + "\\";
+                tmpDir.ChildDirectory = key.Name;
                 liFolder.Add(tmpDir);
             }
-            FileInfo[] link = di.GetFiles("*.lnk").ToArray().Where(hiddenDir => (hiddenDir.Attributes & FileAttributes.Hidden) == 0).ToArray();
+            FileInfo[] link = di.GetFiles("*.lnk").Where(hiddenDir => (hiddenDir.Attributes & FileAttributes.Hidden) == 0).ToArray();
             foreach (FileInfo key in link)
             {
                 var extension = "";
@@ -104,13 +103,12 @@ namespace DradeRel
                     extension = key.Extension.Substring(1).ToLower();
                 if (File.Exists(drive + key.Name))
                 {
-                    WshShell shell;
-                    shell = new WshShell();
+                    WshShell shell = new WshShell();
                     IWshShortcut shortcut = (IWshShortcut)shell.CreateShortcut(drive + key.Name);
                     if (Path.GetExtension(shortcut.TargetPath) == "")
                     {
                         UserFolderDirectory tmpDir = new UserFolderDirectory();
-                        tmpDir.Directory = drive.ToString();
+                        tmpDir.Directory = drive;
                         tmpDir.DirectoryPath = shortcut.TargetPath + "\\";
                         tmpDir.ChildDirectory = key.Name.Replace(".lnk", "");
                         liFolder.Add(tmpDir);
@@ -161,7 +159,7 @@ namespace DradeRel
                     extension = key.Extension.Substring(1).ToLower();
                 UserFileDirectory tmpDir = new UserFileDirectory();
                 tmpDir.FileName = key.Name;
-                tmpDir.FilePath = drive + key.Name.ToString();
+                tmpDir.FilePath = drive + key.Name;
                 tmpDir.FilePath = tmpDir.FilePath.Replace("\\", "\\\\"); // to handle special character path
                 tmpDir.FileExt = extension;
                 tmpDir.FileSizeinKB = (key.Length / 1024).ToString();

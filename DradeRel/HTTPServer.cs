@@ -186,8 +186,7 @@ namespace DradeRel
         /// <param name="UriPort">URI port.</param>
         public void StopOngoingProcesses(int UriPort)
         {
-            WebRequest req = WebRequest.Create("https://client.localserver.example:" + UriPort.ToString() + "/StopMe");
-            HttpWebRequest request = (HttpWebRequest)req;
+            WebRequest request = WebRequest.Create("https://client.localserver.example:" + UriPort.ToString() + "/StopMe");
             using (WebResponse resp = request.GetResponse())
             {
                 if (((HttpWebResponse)resp).StatusDescription.ToUpper() == "OK")
@@ -209,8 +208,7 @@ namespace DradeRel
             {
                 try
                 {
-                WebRequest req = WebRequest.Create("https://client.localserver.example:" + portsValues[i].ToString() + "/KillMe");
-                HttpWebRequest request = (HttpWebRequest)req;
+                WebRequest request = WebRequest.Create("https://client.localserver.example:" + portsValues[i].ToString() + "/KillMe");
                 using (WebResponse resp = request.GetResponse())
                 {
                     if (((HttpWebResponse)resp).StatusDescription.ToUpper() == "OK")

@@ -14,11 +14,11 @@ namespace DradeRel
         public bool LaunchOncologyClient(Dictionary<string,string> parameter)
         {
             parameters = parameter;
-            string key = "";
+            string clientFolder = "";
             string subkey = @"SOFTWARE\Oncology\";
-            RegistryKey hklmkey1 = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64).OpenSubKey(subkey);
-            RegistryKey hklmkey2 = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32).OpenSubKey(subkey);
-            var hklmkey = hklmkey1 ?? hklmkey2;
+            RegistryKey hklmKey64 = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64).OpenSubKey(subkey);
+            RegistryKey hklmKey32 = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32).OpenSubKey(subkey);
+            var hklmkey = hklmKey64 ?? hklmKey32;
             if (hklmkey != null)
             {
                 var value = hklmkey.GetValue("MinoNia");
@@ -28,18 +28,18 @@ namespace DradeRel
                 }
                 if (value != null)
                 {
-                    key = value.ToString();
+                    clientFolder = value.ToString();
                 }
             }
             string parameterString = " " + QuoteArgument("UserName=" + GetUserName()) + " " + QuoteArgument("SessionID=" + GetSessionID()) + " " + QuoteArgument("PatientID=" + GetPatientID()) + " "
       + QuoteArgument("ServerURL=" + GetServerURL()) + " " + QuoteArgument("LocalizationToken=" + GetLocalizationToken(1)) + " " + QuoteArgument("JSONString=" + GetJSONString());
-            if (key!="")
+            if (clientFolder!="")
             {
                 if (LaunchClient())
                 {
-                    key = key.Replace("\"", "");
-                    key = key.Replace("'", "");
-                    Directory.SetCurrentDirectory(key);
+                    clientFolder = clientFolder.Replace("\"", "");
+                    clientFolder = clientFolder.Replace("'", "");
+                    Directory.SetCurrentDirectory(clientFolder);
                     System.Diagnostics.Process.Start("SmartRunner.exe", parameterString);
                 }
                 return true;
@@ -51,11 +51,11 @@ namespace DradeRel
         public bool LaunchOncologyClientUpdated(Dictionary<string, string> parameter)
         {
             parameters = parameter;
-            string key = "";
+            string clientFolder = "";
             string subkey = @"SOFTWARE\Oncology\";
-            RegistryKey hklmkey1 = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64).OpenSubKey(subkey);
-            RegistryKey hklmkey2 = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32).OpenSubKey(subkey);
-            var hklmkey = hklmkey1 ?? hklmkey2;
+            RegistryKey hklmKey64 = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64).OpenSubKey(subkey);
+            RegistryKey hklmKey32 = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32).OpenSubKey(subkey);
+            var hklmkey = hklmKey64 ?? hklmKey32;
             if (hklmkey != null)
             {
                 var value = hklmkey.GetValue("MinoNia");
@@ -65,18 +65,18 @@ namespace DradeRel
                 }
                 if (value != null)
                 {
-                    key = value.ToString();
+                    clientFolder = value.ToString();
                 }
             }
             string parameterString = " " + QuoteArgument("UserName=" + GetUserName()) + " " + QuoteArgument("SessionID=" + GetSessionID()) + " " + QuoteArgument("PatientID=" + GetPatientID()) + " "
       + QuoteArgument("ServerURL=" + GetServerURL()) + " " + QuoteArgument("ExchangeToken=" + GetExchangeToken()) + " " + QuoteArgument("AspNetApplicationCookie=" + GetLocalizationToken(2)) + " " + QuoteArgument("JSONString=" + GetJSONString());
-            if (key != "")
+            if (clientFolder != "")
             {
                 if (LaunchClient())
                 {
-                    key = key.Replace("\"", "");
-                    key = key.Replace("'", "");
-                    Directory.SetCurrentDirectory(key);
+                    clientFolder = clientFolder.Replace("\"", "");
+                    clientFolder = clientFolder.Replace("'", "");
+                    Directory.SetCurrentDirectory(clientFolder);
                     System.Diagnostics.Process.Start("SmartRunner.exe", parameterString);
                 }
                 return true;
@@ -88,11 +88,11 @@ namespace DradeRel
         public bool LaunchOncologyClientET(Dictionary<string, string> parameter)
         {
             parameters = parameter;
-            string key = "";
+            string clientFolder = "";
             string subkey = @"SOFTWARE\Oncology\";
-            RegistryKey hklmkey1 = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64).OpenSubKey(subkey);
-            RegistryKey hklmkey2 = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32).OpenSubKey(subkey);
-            var hklmkey = hklmkey1 ?? hklmkey2;
+            RegistryKey hklmKey64 = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64).OpenSubKey(subkey);
+            RegistryKey hklmKey32 = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32).OpenSubKey(subkey);
+            var hklmkey = hklmKey64 ?? hklmKey32;
             if (hklmkey != null)
             {
                 var value = hklmkey.GetValue("MinoNia");
@@ -102,18 +102,18 @@ namespace DradeRel
                 }
                 if (value != null)
                 {
-                    key = value.ToString();
+                    clientFolder = value.ToString();
                 }
             }
             string parameterString = " " + QuoteArgument("UserName=" + GetUserName()) + " " + QuoteArgument("SessionID=" + GetSessionID()) + " " + QuoteArgument("PatientID=" + GetPatientID()) + " "
       + QuoteArgument("ServerURL=" + GetServerURL()) + " " + QuoteArgument("ExchangeToken=" + GetExchangeToken()) + " " + QuoteArgument("JSONString=" + GetJSONString());
-            if (key != "")
+            if (clientFolder != "")
             {
                 if (LaunchClient())
                 {
-                    key = key.Replace("\"", "");
-                    key = key.Replace("'", "");
-                    Directory.SetCurrentDirectory(key);
+                    clientFolder = clientFolder.Replace("\"", "");
+                    clientFolder = clientFolder.Replace("'", "");
+                    Directory.SetCurrentDirectory(clientFolder);
                     System.Diagnostics.Process.Start("SmartRunner.exe", parameterString);
                 }
                 return true;

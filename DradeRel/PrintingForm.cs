@@ -10,21 +10,21 @@ namespace DradeRel
     public partial class PrintingForm : Form
     {
         public PrintingInformationDto printDto;
-        public PrintingForm(Dictionary<string, string> htb)
+        public PrintingForm(Dictionary<string, string> parameter)
         {
             printDto = new PrintingInformationDto();
-            printDto.MarginTop = Convert.ToDecimal(htb["vtop"].ToString());
-            printDto.MarginBottom = Convert.ToDecimal(htb["vbottom"].ToString());
-            printDto.MarginLeft = Convert.ToDecimal(htb["vleft"].ToString());
-            printDto.MarginRight = Convert.ToDecimal(htb["vright"].ToString());
-            printDto.callBackURL = htb["callbackurl"].ToString();
+            printDto.MarginTop = Convert.ToDecimal(parameter["vtop"]);
+            printDto.MarginBottom = Convert.ToDecimal(parameter["vbottom"]);
+            printDto.MarginLeft = Convert.ToDecimal(parameter["vleft"]);
+            printDto.MarginRight = Convert.ToDecimal(parameter["vright"]);
+            printDto.callBackURL = parameter["callbackurl"];
             printDto.callBackURL = printDto.callBackURL.Replace("&callbackurl=", "");
             printDto.callBackURL = printDto.callBackURL.Replace("undefined", "");
-            printDto.isPotrait = (htb["bOrientation"].ToString() == "0") ? true : false;
-            if(htb.ContainsKey("specimencounter")||htb.ContainsKey("specimenCounter"))
+            printDto.isPotrait = parameter["bOrientation"] == "0";
+            if(parameter.ContainsKey("specimencounter")||parameter.ContainsKey("specimenCounter"))
             {
-                if (htb.ContainsKey("specimencounter")) printDto.specimenCount = Convert.ToInt32(htb["specimencounter"].ToString());
-                else printDto.specimenCount = Convert.ToInt32(htb["specimenCounter"].ToString());
+                if (parameter.ContainsKey("specimencounter")) printDto.specimenCount = Convert.ToInt32(parameter["specimencounter"]);
+                else printDto.specimenCount = Convert.ToInt32(parameter["specimenCounter"]);
                 if (printDto.specimenCount == 0 || printDto.specimenCount == -1)
                 {
                     printDto.specimenCount = 1;
@@ -34,7 +34,7 @@ namespace DradeRel
             {
                 printDto.specimenCount = 1;
             }
-            printDto.PrinterName = htb["printer"].ToString();
+            printDto.PrinterName = parameter["printer"];
             printDto.PrinterName = printDto.PrinterName.Replace("%20", " ");
             printDto.PrinterName = printDto.PrinterName.Replace("^", "\\");
             InitializeComponent();
@@ -83,35 +83,35 @@ namespace DradeRel
                     textControl.PageUnit = MeasuringUnit.Inch;
                     if (printDto.isPotrait)
                     {
-                        textControl.PageMargins.Left = (double)((decimal)100 * printDto.MarginLeft);
-                        textControl.PageMargins.Top = (double)((decimal)100 * printDto.MarginTop);
-                        textControl.PageMargins.Right = (double)((decimal)100 * printDto.MarginRight);
-                        textControl.PageMargins.Bottom = (double)((decimal)100 * printDto.MarginBottom);
+                        textControl.PageMargins.Left = (double)(100 * printDto.MarginLeft);
+                        textControl.PageMargins.Top = (double)(100 * printDto.MarginTop);
+                        textControl.PageMargins.Right = (double)(100 * printDto.MarginRight);
+                        textControl.PageMargins.Bottom = (double)(100 * printDto.MarginBottom);
                     }
                     else
                     {
-                        textControl.PageMargins.Left = (double)((decimal)100 * printDto.MarginTop);
-                        textControl.PageMargins.Top = (double)((decimal)100 * printDto.MarginRight);
-                        textControl.PageMargins.Right = (double)((decimal)100 * printDto.MarginBottom);
-                        textControl.PageMargins.Bottom = (double)((decimal)100 * printDto.MarginLeft);
+                        textControl.PageMargins.Left = (double)(100 * printDto.MarginTop);
+                        textControl.PageMargins.Top = (double)(100 * printDto.MarginRight);
+                        textControl.PageMargins.Right = (double)(100 * printDto.MarginBottom);
+                        textControl.PageMargins.Bottom = (double)(100 * printDto.MarginLeft);
                     }
                     PrintDocument doc = new PrintDocument();
                     doc.PrinterSettings = new PrinterSettings();
                     doc.PrinterSettings.PrinterName = printDto.PrinterName;
-                    PaperSize ps1;
+                    PaperSize paperSize;
                     if (!printDto.isPotrait)
                     {
                         if(printDto.PrinterName.IndexOf("Dymo", StringComparison.CurrentCultureIgnoreCase) > -1)
                         {
-                            textControl.PageSize.Height = (double)doc.DefaultPageSettings.PaperSize.Height;
-                            textControl.PageSize.Width = (double)(doc.DefaultPageSettings.PaperSize.Width - 4);
-                            ps1 = new PaperSize("label", doc.DefaultPageSettings.PaperSize.Width - 4, doc.DefaultPageSettings.PaperSize.Height);
+                            textControl.PageSize.Height = doc.DefaultPageSettings.PaperSize.Height;
+                            textControl.PageSize.Width = doc.DefaultPageSettings.PaperSize.Width - 4;
+                            paperSize = new PaperSize("label", doc.DefaultPageSettings.PaperSize.Width - 4, doc.DefaultPageSettings.PaperSize.Height);
                         }
                         else
                         {
-                            textControl.PageSize.Height = (double)doc.DefaultPageSettings.PaperSize.Height;
-                            textControl.PageSize.Width = (double)doc.DefaultPageSettings.PaperSize.Width;
-                            ps1 = new PaperSize("label", doc.DefaultPageSettings.PaperSize.Width, doc.DefaultPageSettings.PaperSize.Height);
+                            textControl.PageSize.Height = doc.DefaultPageSettings.PaperSize.Height;
+                            textControl.PageSize.Width = doc.DefaultPageSettings.PaperSize.Width;
+                            paperSize = new PaperSize("label", doc.DefaultPageSettings.PaperSize.Width, doc.DefaultPageSettings.PaperSize.Height);
                         }
                         doc.DefaultPageSettings.Landscape = true;
                         textControl.Landscape = true;
@@ -120,22 +120,22 @@ namespace DradeRel
                     {
                         if (printDto.PrinterName.IndexOf("Dymo", StringComparison.CurrentCultureIgnoreCase) > -1)
                         {
-                            textControl.PageSize.Height = (double)(doc.DefaultPageSettings.PaperSize.Height - 4);
-                            textControl.PageSize.Width = (double)doc.DefaultPageSettings.PaperSize.Width;
-                            ps1 = new PaperSize("label", doc.DefaultPageSettings.PaperSize.Width, doc.DefaultPageSettings.PaperSize.Height - 4);
+                            textControl.PageSize.Height = doc.DefaultPageSettings.PaperSize.Height - 4;
+                            textControl.PageSize.Width = doc.DefaultPageSettings.PaperSize.Width;
+                            paperSize = new PaperSize("label", doc.DefaultPageSettings.PaperSize.Width, doc.DefaultPageSettings.PaperSize.Height - 4);
                         }
                         else
                         {
-                            textControl.PageSize.Height = (double)doc.DefaultPageSettings.PaperSize.Height;
-                            textControl.PageSize.Width = (double)doc.DefaultPageSettings.PaperSize.Width;
-                            ps1 = new PaperSize("label", doc.DefaultPageSettings.PaperSize.Width, doc.DefaultPageSettings.PaperSize.Height);
+                            textControl.PageSize.Height = doc.DefaultPageSettings.PaperSize.Height;
+                            textControl.PageSize.Width = doc.DefaultPageSettings.PaperSize.Width;
+                            paperSize = new PaperSize("label", doc.DefaultPageSettings.PaperSize.Width, doc.DefaultPageSettings.PaperSize.Height);
                         }
                         doc.DefaultPageSettings.Landscape = false;
                         textControl.Landscape = false;
                     }
-                    doc.DefaultPageSettings.PaperSize = ps1;
-                    doc.DefaultPageSettings.PaperSize.Width = ps1.Width;
-                    doc.DefaultPageSettings.PaperSize.Height = ps1.Height;
+                    doc.DefaultPageSettings.PaperSize = paperSize;
+                    doc.DefaultPageSettings.PaperSize.Width = paperSize.Width;
+                    doc.DefaultPageSettings.PaperSize.Height = paperSize.Height;
                     doc.PrinterSettings.ToPage = 1;
                     for (int k = 0; k < printDto.specimenCount; k++)
                     {
@@ -150,9 +150,9 @@ namespace DradeRel
         }
         public void TableEventHandler1(object sender, TXTextControl.TableEventArgs e)
         {
-            for (int ii = 1; ii <= e.Table.Cells.Count / 2; ii++)
+            for (int i = 1; i <= e.Table.Cells.Count / 2; i++)
             {
-                e.Table.Cells.GetItem(ii, 1).Width = 500;
+                e.Table.Cells.GetItem(i, 1).Width = 500;
             }
         }
         private void button1_Click(object sender, EventArgs e)

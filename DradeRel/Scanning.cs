@@ -1325,42 +1325,41 @@ namespace DradeRel
         /// <returns>string</returns>
         public String EnCrypt(String textData)
         {
-            char cA, cB;
-            String Encrypted = "";
-            String strKeyCode;
-            String strHex;
-            String strResult = "";
-            strKeyCode = "MinoNia";
-            // The key stream is built from growing prefixes of strKeyCode: with c starting at 0, a
+            char keyChar, textChar;
+            String keyStream = "";
+            String key = "MinoNia";
+            String hex;
+            String result = "";
+            // The key stream is built from growing prefixes of the key: with keyLength starting at 0, a
             // 3-character input gets "" + k0 + k0k1, so it pairs with k0, k0, k1. Inputs of 1 or 2
-            // characters start c at 1 so the stream is never shorter than the text. c wraps to 0
+            // characters start keyLength at 1 so the stream is never shorter than the text. keyLength wraps to 0
             // once it passes the key length.
-            int c = 0;
+            int keyLength = 0;
             if (textData.Length > 2)
-                c = 0;
+                keyLength = 0;
             else
-                c = 1;
+                keyLength = 1;
             for (int i = 0; i < textData.Length; i++)
             {
-                Encrypted = Encrypted + strKeyCode.Substring(0, c);
-                c += 1;
-                if (c > strKeyCode.Length)
-                    c = 0;
+                keyStream = keyStream + key.Substring(0, keyLength);
+                keyLength += 1;
+                if (keyLength > key.Length)
+                    keyLength = 0;
             }
             for (int i = 0; i < textData.Length; i++)
             {
-                cA = Convert.ToChar(Encrypted.Substring(i, 1));
-                cB = Convert.ToChar(textData.Substring(i, 1));
+                keyChar = Convert.ToChar(keyStream.Substring(i, 1));
+                textChar = Convert.ToChar(textData.Substring(i, 1));
                 // Each text character is XORed with its key stream character. Running the same
                 // stream over the decoded bytes again gives the text back.
-                var b = cA ^ cB;
-                strHex = b.ToString("X");
+                var xor = keyChar ^ textChar;
+                hex = xor.ToString("X");
                 // This pads to two hex digits per character, so an XOR result of 5 is written
                 // "05". A 3-character input gives 6 hex characters.
-                strHex = (strHex.Length == 1) ? "0" + strHex : strHex;
-                strResult = strResult + strHex;
+                hex = (hex.Length == 1) ? "0" + hex : hex;
+                result = result + hex;
             }
-            return strResult;
+            return result;
         }
 
         #endregion

@@ -113,47 +113,44 @@ namespace DradeRel
         /// </summary>
         public string EnCrypt(string textData)
         {
-            Char f;
-            Char d;
-            string esk = "";
-            string en;
-            string mr = "";
-            en = "MinoNia";
-            // The key stream appends prefixes of length k, k+1, and so on, wrapping back to length
-            // 0 once past the word's length. Starting at 0 covers inputs of three or more
-            // characters: for three characters the lengths are 0+1+2 = 3.
-            int k = 0;
+            Char keyChar;
+            Char textChar;
+            string keyStream = "";
+            string key = "MinoNia";
+            string result = "";
+            // The key stream appends prefixes of length keyLength, keyLength+1, and so on, wrapping
+            // back to length 0 once past the word's length. Starting at 0 covers inputs of three or
+            // more characters: for three characters the lengths are 0+1+2 = 3.
+            int keyLength = 0;
             // For inputs of one or two characters, starting at 1 makes the stream long enough. For
             // two characters the lengths are 1+2 = 3, and for one character the length is 1.
-            // Starting at 0 would leave too few characters for Substring(j, 1).
+            // Starting at 0 would leave too few characters for Substring(i, 1).
             if (!(textData.Length > 2))
-                k = 1;
-            int j = 0;
+                keyLength = 1;
 
-            for (j = 0; j < textData.Length; j++)
+            for (int i = 0; i < textData.Length; i++)
             {
-                esk += en.Substring(0, k);
-                k++;
-                if (k > en.Length)
-                    k = 0;
+                keyStream += key.Substring(0, keyLength);
+                keyLength++;
+                if (keyLength > key.Length)
+                    keyLength = 0;
             }
-            j = 0;
-            for (j = 0; j < textData.Length; j++)
+            for (int i = 0; i < textData.Length; i++)
             {
-                f = Convert.ToChar(esk.Substring(j, 1));
-                d = Convert.ToChar(textData.Substring(j, 1));
-                var g = (int)f ^ (int)d;
-                string hx = g.ToString("X");
+                keyChar = Convert.ToChar(keyStream.Substring(i, 1));
+                textChar = Convert.ToChar(textData.Substring(i, 1));
+                var xor = keyChar ^ textChar;
+                string hex = xor.ToString("X");
                 // ToString("X") drops the leading zero for values below 16, so it is padded back.
                 // This keeps every character at exactly two hex digits, and the output stays
                 // fixed-width.
-                if (hx.Length == 1)
+                if (hex.Length == 1)
                 {
-                    hx = "0" + hx;
+                    hex = "0" + hex;
                 }
-                mr += hx;
+                result += hex;
             }
-            return mr;
+            return result;
         }
         /// <summary>
         /// Every startup step is logged to the shared status log, so a launch failure shows how far

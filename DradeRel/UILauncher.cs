@@ -55,8 +55,8 @@ public static class UILauncher {
         recorder.ShowDialog();
     }
 
-    public static void LaunchPrinter(Dictionary<string, string> htb) {
-        PrintingForm printingForm = new PrintingForm(htb);
+    public static void LaunchPrinter(Dictionary<string, string> queryString) {
+        PrintingForm printingForm = new PrintingForm(queryString);
         printingForm.TopMost = true;
         Thread.Sleep(1000);
         printingForm.BringToFront();

@@ -56,40 +56,36 @@ namespace DradeRel
 
         public string EnCrypt(string textData)
         {
-            string EnStr;
-            char temp, temp1;
-            string Ch;
+            char keyChar, textChar;
             string key = "ENCRYPTION_KEY";
-            string msg = "";
+            string keyStream = "";
             string result = "";
 
-            EnStr = textData;
-            int j = 0;
+            int keyLength = 0;
 
-            if (EnStr.Length <= 2)
+            if (textData.Length <= 2)
             {
-                j = 1;
+                keyLength = 1;
             }
 
-            for (int i = 0; i < EnStr.Length; i++)
+            for (int i = 0; i < textData.Length; i++)
             {
-                msg += key.Substring(0, j);
-                j++;
-                if (j > key.Length)
-                    j = 0;
+                keyStream += key.Substring(0, keyLength);
+                keyLength++;
+                if (keyLength > key.Length)
+                    keyLength = 0;
             }
-            for (int i = 0; i < EnStr.Length; i++)
+            for (int i = 0; i < textData.Length; i++)
             {
-                temp = Convert.ToChar(msg.Substring(i, 1));
-                temp1 = Convert.ToChar(EnStr.Substring(i, 1));
-                int t = temp ^ temp1;
-                string s = t.ToString("X");
-                if (s.Length == 1)
+                keyChar = Convert.ToChar(keyStream.Substring(i, 1));
+                textChar = Convert.ToChar(textData.Substring(i, 1));
+                int xor = keyChar ^ textChar;
+                string hex = xor.ToString("X");
+                if (hex.Length == 1)
                 {
-                    s = "0" + s;
+                    hex = "0" + hex;
                 }
-                Ch = s;
-                result += Ch;
+                result += hex;
             }
 
             return result;
@@ -143,29 +139,29 @@ namespace DradeRel
         #region Decrypting String...
         public string DeCrypt(string encrypedText)
         {
-            char temp, temp1;
-            int temp2;
-            string Ch = "";
-            string msg = "";
+            char keyChar, textChar;
+            int xor;
+            string result = "";
+            string keyStream = "";
             string key = "ENCRYPTION_KEY";
 
             int len = encrypedText.Length / 2;
-            int j = 1;
+            int keyLength = 1;
             for (int i = 0; i < len; i++)
             {
-                msg += key.Substring(0, j);
-                j++;
-                if (j > key.Length)
-                    j = 0;
+                keyStream += key.Substring(0, keyLength);
+                keyLength++;
+                if (keyLength > key.Length)
+                    keyLength = 0;
             }
             for (int i = 0; i < len; i++)
             {
-                temp = Convert.ToChar(msg.Substring(i, 1));
-                temp1 = Convert.ToChar(int.Parse(encrypedText.Substring(i * 2, 2), NumberStyles.HexNumber));
-                temp2 = temp ^ temp1;
-                Ch = Ch + Convert.ToChar(temp2);
+                keyChar = Convert.ToChar(keyStream.Substring(i, 1));
+                textChar = Convert.ToChar(int.Parse(encrypedText.Substring(i * 2, 2), NumberStyles.HexNumber));
+                xor = keyChar ^ textChar;
+                result = result + Convert.ToChar(xor);
             }
-            return Ch;
+            return result;
         }
         #endregion Decrypting String...
     }

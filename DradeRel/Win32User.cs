@@ -73,7 +73,7 @@ namespace DradeRel
             string ret = "";
             try
             {
-                bool success = WTSQuerySessionInformation(System.IntPtr.Zero, -1, WTS_INFO_CLASS.WTSClientName, out buffer, out readBytes);
+                WTSQuerySessionInformation(System.IntPtr.Zero, -1, WTS_INFO_CLASS.WTSClientName, out buffer, out readBytes);
                 ret = Marshal.PtrToStringAnsi(buffer);
             }
             finally
@@ -91,12 +91,12 @@ namespace DradeRel
 
         public static string DisplayLocalMachineName()
         {
-            return (Convert.ToString(Environment.MachineName));
+            return Environment.MachineName;
         }
 
         public static string DisplayLocalUserName()
         {
-            return (Convert.ToString(Environment.UserName));
+            return Environment.UserName;
         }
 
         /// <summary>
@@ -124,13 +124,13 @@ namespace DradeRel
         /// </summary>
         public static bool IsRDPSession()
         {
-            bool issRDP = false;
+            bool isRDP = false;
             var appType = GetSystemMetrics(0x1000); //#define SM_REMOTESESSION        0x1000
             if (appType>0)
             {
-                issRDP = true;
+                isRDP = true;
             }
-            return issRDP;
+            return isRDP;
         }
 
         /// <summary>
@@ -143,7 +143,6 @@ namespace DradeRel
             string sessionDetail = string.Empty;
             IntPtr buffer = IntPtr.Zero;
             uint bytesReturned = 0;
-            string resultValue = string.Empty;
             if (WTSQuerySessionInformation(server, -1, WTS_INFO_CLASS.WTSWinStationName, out buffer, out bytesReturned))
             {
                 sessionDetail = Marshal.PtrToStringAnsi(buffer);
@@ -177,7 +176,6 @@ namespace DradeRel
             string sessionDetail = string.Empty;
             IntPtr buffer = IntPtr.Zero;
             uint bytesReturned = 0;
-            WTS_CLIENT_ADDRESS objClt = new WTS_CLIENT_ADDRESS();
             if (WTSQuerySessionInformation(server, -1, WTS_INFO_CLASS.WTSDomainName, out buffer, out bytesReturned))
             {
                 sessionDetail = Marshal.PtrToStringAnsi(buffer);

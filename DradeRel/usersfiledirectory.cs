@@ -6,12 +6,12 @@ namespace DradeRel
     /// </summary>
     public class UserFolderDirectory
     {
-        private string _Direcrorypath;
+        private string _Directorypath;
 
         public string DirectoryPath
         {
-            get { return _Direcrorypath; }
-            set { _Direcrorypath = value; }
+            get { return _Directorypath; }
+            set { _Directorypath = value; }
         }
         private string _Childdirectory;
         public string ChildDirectory

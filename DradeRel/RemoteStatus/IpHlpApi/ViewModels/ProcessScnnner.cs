@@ -35,7 +35,7 @@ namespace RemoteStatus.IpHlpApi.ViewModels
                 // pid 40 and the same RemoteAddress text become one. A null in processes or a null
                 // ProcessName throws.
                 collection = collection.Where(x => processes.Select(y => y.ToLower()).Contains(x.ProcessName.ToLower()))
-                    .GroupBy(p => new { pid = p.ProcessId, radd = p.RemoteAddress })
+                    .GroupBy(p => new { pid = p.ProcessId, remoteAddress = p.RemoteAddress })
                     .Select(g => g.First()).ToList();
           
                 if (!ExtendedIpInfo)
@@ -60,14 +60,14 @@ namespace RemoteStatus.IpHlpApi.ViewModels
                 var initCount = collection.Count;
                 for (var i = 0; i < list.Count; i++)
                 {
-                    var k = 0;
+                    var lookups = 0;
                     while (true)
                     {
                         if (IsIpPublic(list[i].RemoteAddress))
                         {
-                            // k counts lookups made for this entry; once k passes 1 the cache is
-                            // no longer read.
-                            if (CacheInfo.ipCountryHash.ContainsKey(list[i].RemoteAddress) && k <= 1)
+                            // lookups counts the lookups made for this entry; once it passes 1 the
+                            // cache is no longer read.
+                            if (CacheInfo.ipCountryHash.ContainsKey(list[i].RemoteAddress) && lookups <= 1)
                             {
                                 var ipCountry = (IpInfo)CacheInfo.ipCountryHash[list[i].RemoteAddress];
                                 if (ipCountry != null)
@@ -94,8 +94,8 @@ namespace RemoteStatus.IpHlpApi.ViewModels
                             else
                             {
                                 FillIPinfo(list[i].RemoteAddress);
-                                k++;
-                                if (k <= 1)
+                                lookups++;
+                                if (lookups <= 1)
                                 {
                                     continue;
                                 }
@@ -211,14 +211,14 @@ namespace RemoteStatus.IpHlpApi.ViewModels
             try
             {
                 Process[] processes = Process.GetProcesses();
-                var processNm = processes.Where(x =>
+                var processNames = processes.Where(x =>
                 {
-                    var pr = GetProcessUserName(x);
-                    if (!string.IsNullOrEmpty(pr) && pr != "SYSTEM")
+                    var userName = GetProcessUserName(x);
+                    if (!string.IsNullOrEmpty(userName) && userName != "SYSTEM")
                         return true;
                     return false;
-                }).Select(x => x.ProcessName).Distinct().ToList(); ;
-                return String.Join(" - ", processNm);
+                }).Select(x => x.ProcessName).Distinct().ToList();
+                return String.Join(" - ", processNames);
             }
             catch (Exception ex)
             {
@@ -231,8 +231,8 @@ namespace RemoteStatus.IpHlpApi.ViewModels
         {
             try
             {
-                var processNm = Process.GetProcesses().Select(x => x.ProcessName).Distinct().ToList();
-                return String.Join(" - ", processNm);
+                var processNames = Process.GetProcesses().Select(x => x.ProcessName).Distinct().ToList();
+                return String.Join(" - ", processNames);
             }
             catch (Exception ex)
             {
@@ -301,7 +301,7 @@ namespace RemoteStatus.IpHlpApi.ViewModels
         {
             Titles = new List<string>();
 
-            List<ProcessThread> threads = process.Threads.Cast<ProcessThread>().Select(entry => entry).ToList();
+            List<ProcessThread> threads = process.Threads.Cast<ProcessThread>().ToList();
             foreach (var entry in threads)
             {
                 // Mono lists a process's threads without their objects (null): the main thread's
@@ -312,8 +312,7 @@ namespace RemoteStatus.IpHlpApi.ViewModels
                     (hWnd, lParam) => EnumThreadCallback(hWnd, lParam), IntPtr.Zero);
             }
 
-            List<string> titles = Titles;
-            return titles;
+            return Titles;
         }
         private List<string> Titles = new List<string>();
         private bool EnumThreadCallback(IntPtr hWnd, IntPtr lParam)
