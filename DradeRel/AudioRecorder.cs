@@ -414,13 +414,12 @@ namespace DradeRel
             try
             {
                 statusobj.methodStatus = "Saving File";
-                string imageFileName = outPutFileName;
-                byte[] fileBytes = ReadFileFromSystem(imageFileName);
+                byte[] fileBytes = ReadFileFromSystem(outPutFileName);
                 _DMWebService.ThrowFileToDMWebService(GetServerName(), GetDBName(), GetImageDBName(), GetPracticeId(), GetUserId(), GetDocumentId(),
-                    GetServiceBaseURL(), GetCurrentDateTime(), fileBytes, imageFileName);
+                    GetServiceBaseURL(), GetCurrentDateTime(), fileBytes, outPutFileName);
                 // The local file is removed only when the upload call returned without throwing.
                 // On failure it stays on disk.
-                File.Delete(imageFileName);
+                File.Delete(outPutFileName);
                 statusobj.methodStatus = "Uploading Complete";
             }
             catch (Exception ee)
@@ -606,12 +605,10 @@ namespace DradeRel
             // A missing or empty folder yields an empty list, and Concatenate then writes nothing.
             if (Directory.Exists(searchPath) && Directory.GetFiles(searchPath).Length > 0)
             {
-                string currentFile;
                 // By piece number (0.wav, 1.wav, ... 10.wav), the order they were recorded in.
                 foreach (string fileName in Directory.GetFiles(searchPath).OrderBy(f => int.Parse(Path.GetFileNameWithoutExtension(f))))
                 {
-                    currentFile = fileName;
-                    files.Add(currentFile);
+                    files.Add(fileName);
                 }
             }
             return files;
@@ -660,7 +657,7 @@ namespace DradeRel
                         {
                             if (reader != null)
                             {
-                                ((IDisposable)reader).Dispose();
+                                reader.Dispose();
                             }
                         }
                     }

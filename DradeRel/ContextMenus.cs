@@ -16,7 +16,7 @@ namespace DradeRel
             // Settings
             menuItem = new ToolStripMenuItem();
             menuItem.Text = "Settings";
-            menuItem.Click += new EventHandler(Explorer_Click);
+            menuItem.Click += new EventHandler(Settings_Click);
             menuItem.Image = global::DradeRel.Properties.Resources.settings;
             contextMenuStrip.Items.Add(menuItem);
 
@@ -34,7 +34,7 @@ namespace DradeRel
         }
 
         private bool isServerConfigurationLoaded = false;
-        private void Explorer_Click(Object sender, EventArgs e)
+        private void Settings_Click(Object sender, EventArgs e)
         {
             if (isServerConfigurationLoaded == false)
             {

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using System.Diagnostics;
-using System.IO;
 namespace DradeRel
 {
     public class HostFile
@@ -12,18 +11,18 @@ namespace DradeRel
             // A relative path resolves against the executable's folder, not the current working
             // directory.
             string filePath = Path.Combine(Application.StartupPath,  filePathR);
-            Process p = new System.Diagnostics.Process();
-            ProcessStartInfo proc = new ProcessStartInfo();
-            proc.WindowStyle = ProcessWindowStyle.Maximized;
-            proc.FileName = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.System), "certutil.exe");
-            proc.Arguments = "-importpfx -p PFX_PASSWORD_PLACEHOLDER \"" + filePath + "\"";
-            proc.Verb = "runas";
-            proc.UseShellExecute = false;
-            proc.RedirectStandardOutput = true;
-            proc.RedirectStandardError = true;
-            p.StartInfo = proc;
+            Process process = new System.Diagnostics.Process();
+            ProcessStartInfo startInfo = new ProcessStartInfo();
+            startInfo.WindowStyle = ProcessWindowStyle.Maximized;
+            startInfo.FileName = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.System), "certutil.exe");
+            startInfo.Arguments = "-importpfx -p PFX_PASSWORD_PLACEHOLDER \"" + filePath + "\"";
+            startInfo.Verb = "runas";
+            startInfo.UseShellExecute = false;
+            startInfo.RedirectStandardOutput = true;
+            startInfo.RedirectStandardError = true;
+            process.StartInfo = startInfo;
             // Returns without waiting for the import to finish.
-            p.Start();
+            process.Start();
         }
 
         public void AppendHostFile()
