@@ -1,5 +1,5 @@
-// Stand-in for the PDF control's type library: the types that 004's event classes and delegates
-// name and nothing defines. The stand-in control raises none of these events.
+// Stand-in for the PDF control's type library: the types that the event classes and delegates of
+// AxACPDFCREACTIVEX/ (004) name and nothing defines. The stand-in control raises none of these events.
 namespace ACPDFCREACTIVEX
 {
     /// <summary>An object on a PDF page.</summary>
