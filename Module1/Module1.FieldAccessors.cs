@@ -1,8 +1,7 @@
 internal partial class Module1 {
     internal static unsafe int ᜀ(ᜅ.u* self, c* text, int mode, int option, g* first, g* second)
     {
-        int result = ᜀ(self, *(int*)((nint)self + 40), text, mode, option, first, second);
-        return result;
+        return ᜀ(self, *(int*)((nint)self + 40), text, mode, option, first, second);
     }
 
     /// <summary>
@@ -20,8 +19,7 @@ internal partial class Module1 {
         {
             handle = 0;
         }
-        s* result = ᜀ(self, handle, index);
-        return result;
+        return ᜀ(self, handle, index);
     }
 
     internal static unsafe bool zw(ᜈ.ag.ᜀ* self)
@@ -35,8 +33,7 @@ internal partial class Module1 {
         {
             value = 0;
         }
-        bool result = value != 0;
-        return result;
+        return value != 0;
     }
 
     /// <summary>
@@ -54,8 +51,7 @@ internal partial class Module1 {
         {
             value = 0;
         }
-        bool result = value != 0;
-        return result;
+        return value != 0;
     }
 
     /// <summary>
@@ -119,8 +115,7 @@ internal partial class Module1 {
     internal static unsafe ᜉ.bd* ᜀ(ᜉ.bd* self, ᜉ.bd* other)
     {
         ᜁ(self, other);
-        ᜉ.bd* result = self;
-        return result;
+        return self;
     }
 
     internal static unsafe ᜉ.bd* adm(ᜉ.bd* self)
@@ -151,8 +146,7 @@ internal partial class Module1 {
     internal static unsafe ᜉ.ខ* ᜀ(ᜉ.ខ* self, ᜉ.ខ* other)
     {
         ᜁ(self, other);
-        ᜉ.ខ* result = self;
-        return result;
+        return self;
     }
 
     internal static unsafe ᜉ.ខ* adw(ᜉ.ខ* self)
@@ -191,8 +185,7 @@ internal partial class Module1 {
     internal static unsafe ᜉ.គ* aek(ᜉ.គ* self, ᜉ.គ* other)
     {
         ᜀ(self, other);
-        ᜉ.គ* result = self;
-        return result;
+        return self;
     }
 
     internal static unsafe void ᜀ(ᜉ.ឃ* self)
@@ -212,8 +205,7 @@ internal partial class Module1 {
     internal static unsafe ᜉ.ឃ* ᜀ(ᜉ.ឃ* self, ᜉ.ឃ* other)
     {
         ᜁ(self, other);
-        ᜉ.ឃ* result = self;
-        return result;
+        return self;
     }
 
     internal static unsafe void ᜂ(ᜉ.ឃ* self)
@@ -279,8 +271,7 @@ internal partial class Module1 {
         {
             value = 0;
         }
-        bool result = value != 0;
-        return result;
+        return value != 0;
     }
 
     internal static unsafe bool ᜁ(ᜉ.az* self)
@@ -294,8 +285,7 @@ internal partial class Module1 {
         {
             value = 0;
         }
-        bool result = value != 0;
-        return result;
+        return value != 0;
     }
 
     /// <summary>
@@ -303,8 +293,7 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe bool ᜂ(ᜉ.az* self)
     {
-        bool result = ᜀ(self, 16640u);
-        return result;
+        return ᜀ(self, 16640u);
     }
 
     /// <summary>
@@ -321,8 +310,7 @@ internal partial class Module1 {
         {
             value = 0;
         }
-        bool result = value != 0;
-        return result;
+        return value != 0;
     }
 
     /// <summary>
@@ -339,8 +327,7 @@ internal partial class Module1 {
         {
             value = 0;
         }
-        bool result = value != 0;
-        return result;
+        return value != 0;
     }
 
     internal static unsafe void ᜀ(ᜉ.ba* self)
@@ -375,8 +362,7 @@ internal partial class Module1 {
         {
             value = 0;
         }
-        bool result = value != 0;
-        return result;
+        return value != 0;
     }
 
     internal static unsafe bool adi(ᜉ.bb.ᜁ* self)
@@ -390,8 +376,7 @@ internal partial class Module1 {
         {
             value = 0;
         }
-        bool result = value != 0;
-        return result;
+        return value != 0;
     }
 
     internal static unsafe void adj(ᜉ.bb.ᜁ* self)
@@ -420,8 +405,7 @@ internal partial class Module1 {
         {
             value = 0;
         }
-        bool result = value != 0;
-        return result;
+        return value != 0;
     }
 
     internal static unsafe void ᜃ(ᜉ.bb.ᜁ* self)
@@ -445,8 +429,7 @@ internal partial class Module1 {
         {
             value = 0;
         }
-        bool result = value != 0;
-        return result;
+        return value != 0;
     }
 
     /// <summary>
@@ -459,8 +442,7 @@ internal partial class Module1 {
 
     internal static unsafe bool afs(ᜉ.bb.ᜁ* self)
     {
-        bool result = ᜀ(self, 6u);
-        return result;
+        return ᜀ(self, 6u);
     }
 
     /// <summary>
@@ -477,14 +459,12 @@ internal partial class Module1 {
         {
             value = 0;
         }
-        bool result = value != 0;
-        return result;
+        return value != 0;
     }
 
     internal static unsafe bool aez(ᜉ.bb* self)
     {
-        bool result = adi((ᜉ.bb.ᜁ*)((nint)self + 8));
-        return result;
+        return adi((ᜉ.bb.ᜁ*)((nint)self + 8));
     }
 
     internal static unsafe void afa(ᜉ.bb* self)
@@ -504,8 +484,7 @@ internal partial class Module1 {
 
     internal static unsafe bool aft(ᜉ.bb* self)
     {
-        bool result = afq((ᜉ.bb.ᜁ*)((nint)self + 8));
-        return result;
+        return afq((ᜉ.bb.ᜁ*)((nint)self + 8));
     }
 
     internal static unsafe void ᜃ(ᜉ.bb* self)
@@ -532,8 +511,7 @@ internal partial class Module1 {
         {
             value = 0;
         }
-        bool result = value != 0;
-        return result;
+        return value != 0;
     }
 
     internal static unsafe void ᜅ(ᜉ.bb* self)
@@ -543,8 +521,7 @@ internal partial class Module1 {
 
     internal static unsafe bool afv(ᜉ.bb* self)
     {
-        bool result = afs((ᜉ.bb.ᜁ*)((nint)self + 8));
-        return result;
+        return afs((ᜉ.bb.ᜁ*)((nint)self + 8));
     }
 
     /// <summary>
@@ -553,8 +530,7 @@ internal partial class Module1 {
     internal static unsafe ᜉ.bb.ᜀ ᜀ(ᜉ.bb.ᜀ* self)
     {
         *(int*)self = *(int*)self + 1;
-        ᜉ.bb.ᜀ result = (ᜉ.bb.ᜀ)(*(int*)self);
-        return result;
+        return (ᜉ.bb.ᜀ)(*(int*)self);
     }
 
     /// <summary>
@@ -591,8 +567,7 @@ internal partial class Module1 {
         {
             value = 0;
         }
-        bool result = value != 0;
-        return result;
+        return value != 0;
     }
 
     internal static unsafe void ᜁ(ᜉ.ង.ᜀ* self)
@@ -611,26 +586,22 @@ internal partial class Module1 {
         {
             value = 0;
         }
-        bool result = value != 0;
-        return result;
+        return value != 0;
     }
 
     internal static unsafe int ᜀ(ᜉ.ង* self)
     {
-        int result = *(int*)((nint)self + 113);
-        return result;
+        return *(int*)((nint)self + 113);
     }
 
     internal static unsafe int ᜁ(ᜉ.ង* self)
     {
-        int result = *(int*)((nint)self + 121);
-        return result;
+        return *(int*)((nint)self + 121);
     }
 
     internal static unsafe ᜉ.bb* agb(ᜉ.ង* self)
     {
-        ᜉ.bb* result = (ᜉ.bb*)((nint)self + 137);
-        return result;
+        return (ᜉ.bb*)((nint)self + 137);
     }
 
     /// <summary>
@@ -638,26 +609,22 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe ᜉ.bb* ᜀ(ᜉ.ង* self, uint index)
     {
-        ᜉ.bb* result = (ᜉ.bb*)((nint)self + 137 + (int)(index * 12u));
-        return result;
+        return (ᜉ.bb*)((nint)self + 137 + (int)(index * 12u));
     }
 
     internal static unsafe ᜉ.bb* agc(ᜉ.ង* self)
     {
-        ᜉ.bb* result = (ᜉ.bb*)((nint)self + 137 + unchecked(12 * 0));
-        return result;
+        return (ᜉ.bb*)((nint)self + 137 + unchecked(12 * 0));
     }
 
     internal static unsafe ᜉ.bb* agj(ᜉ.ង* self)
     {
-        ᜉ.bb* result = (ᜉ.bb*)((nint)self + 149);
-        return result;
+        return (ᜉ.bb*)((nint)self + 149);
     }
 
     internal static unsafe ᜉ.bb* ᜂ(ᜉ.ង* self)
     {
-        ᜉ.bb* result = (ᜉ.bb*)((nint)self + 137 + unchecked(12 * 2));
-        return result;
+        return (ᜉ.bb*)((nint)self + 137 + unchecked(12 * 2));
     }
 
     internal static unsafe void ᜀ(ᜉ.ង* self, int value)
@@ -670,14 +637,12 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe ច* agm(ᜉ.ង* self, uint index)
     {
-        ច* result = (ច*)((nint)self + 225 + (int)(index * 3u));
-        return result;
+        return (ច*)((nint)self + 225 + (int)(index * 3u));
     }
 
     internal static unsafe uint agd(ᜉ.ង* self)
     {
-        uint result = (uint)(*(int*)((nint)self + 267));
-        return result;
+        return (uint)(*(int*)((nint)self + 267));
     }
 
     internal static unsafe bool ᜀ(ᜉ.ឋ.ᜀ* self)
@@ -691,8 +656,7 @@ internal partial class Module1 {
         {
             value = 0;
         }
-        bool result = value != 0;
-        return result;
+        return value != 0;
     }
 
     internal static unsafe void ᜀ(ᜉ.ឋ.ᜁ* self)
@@ -702,20 +666,17 @@ internal partial class Module1 {
 
     internal static unsafe ᜉ.bb* ᜀ(ᜉ.ឋ* self)
     {
-        ᜉ.bb* result = agc((ᜉ.ង*)((nint)self + 2092));
-        return result;
+        return agc((ᜉ.ង*)((nint)self + 2092));
     }
 
     internal static unsafe ᜉ.bb* ᜁ(ᜉ.ឋ* self)
     {
-        ᜉ.bb* result = agj((ᜉ.ង*)((nint)self + 2092));
-        return result;
+        return agj((ᜉ.ង*)((nint)self + 2092));
     }
 
     internal static unsafe ᜉ.bb* ᜂ(ᜉ.ឋ* self)
     {
-        ᜉ.bb* result = ᜂ((ᜉ.ង*)((nint)self + 2092));
-        return result;
+        return ᜂ((ᜉ.ង*)((nint)self + 2092));
     }
 
     /// <summary>
@@ -723,8 +684,7 @@ internal partial class Module1 {
     /// </summary>
     internal static uint ᜀ(ᜉ.bb.ᜀ value)
     {
-        uint result = (uint)(int)value & 255u;
-        return result;
+        return (uint)(int)value & 255u;
     }
 
     /// <summary>
@@ -885,14 +845,12 @@ internal partial class Module1 {
 
     internal static unsafe bool tl(ᜅ.t* self)
     {
-        bool result = ata(self, (uint)(*(int*)((nint)self + 460)));
-        return result;
+        return ata(self, (uint)(*(int*)((nint)self + 460)));
     }
 
     internal static unsafe bool ᜀ(ᜅ.t* self, int* output)
     {
-        bool result = ᜀ(self, (uint)(*(int*)((nint)self + 432)), output);
-        return result;
+        return ᜀ(self, (uint)(*(int*)((nint)self + 432)), output);
     }
 
     internal static unsafe bool tq(ᜅ.t* self, bool useAlternate)
@@ -906,8 +864,7 @@ internal partial class Module1 {
         {
             index = (uint)(*(int*)((nint)self + 460));
         }
-        bool result = atb(self, index);
-        return result;
+        return atb(self, index);
     }
 
     /// <summary>
@@ -916,14 +873,12 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe int tm(ᜅ.t* self)
     {
-        int result = *(int*)((nint)self + 484) - *(int*)((nint)self + 492) - *(int*)((nint)self + 500);
-        return result;
+        return *(int*)((nint)self + 484) - *(int*)((nint)self + 492) - *(int*)((nint)self + 500);
     }
 
     internal static unsafe int wn(ᜅ.t* self)
     {
-        int result = *(int*)((nint)self + 480) - *(int*)((nint)self + 488) - *(int*)((nint)self + 496);
-        return result;
+        return *(int*)((nint)self + 480) - *(int*)((nint)self + 488) - *(int*)((nint)self + 496);
     }
 
     /// <summary>
@@ -941,8 +896,7 @@ internal partial class Module1 {
         {
             extra = 0;
         }
-        int result = extra;
-        return result;
+        return extra;
     }
 
     /// <summary>
@@ -959,8 +913,7 @@ internal partial class Module1 {
         {
             value = 0;
         }
-        bool result = value != 0;
-        return result;
+        return value != 0;
     }
 
     internal static unsafe bool ᜄ(ᜅ.t* self)
@@ -974,8 +927,7 @@ internal partial class Module1 {
         {
             value = 0;
         }
-        bool result = value != 0;
-        return result;
+        return value != 0;
     }
 
     /// <summary>
@@ -984,20 +936,17 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe uint ᜀ(ᜅ.t* self, int length)
     {
-        uint result = (uint)length / (uint)(*(int*)((nint)self + 516) + *(int*)((nint)self + 492) + *(int*)((nint)self + 500) + 567) + 1u;
-        return result;
+        return (uint)length / (uint)(*(int*)((nint)self + 516) + *(int*)((nint)self + 492) + *(int*)((nint)self + 500) + 567) + 1u;
     }
 
     internal static unsafe bool abd(ᜅ.t* self, bool flag)
     {
-        bool result = ᜀ(self, (uint)(*(int*)((nint)self + 460)), flag);
-        return result;
+        return ᜀ(self, (uint)(*(int*)((nint)self + 460)), flag);
     }
 
     internal static unsafe bool ahv(ᜅ.t* self, int value)
     {
-        bool result = ᜀ(self, value, (uint)(*(int*)((nint)self + 460)));
-        return result;
+        return ᜀ(self, value, (uint)(*(int*)((nint)self + 460)));
     }
 
     /// <summary>
@@ -1078,8 +1027,7 @@ internal partial class Module1 {
         {
             value = 0;
         }
-        bool result = value != 0;
-        return result;
+        return value != 0;
     }
 
     internal static unsafe bool ᜅ(ᜉ.az* self)
@@ -1093,7 +1041,6 @@ internal partial class Module1 {
         {
             value = 0;
         }
-        bool result = value != 0;
-        return result;
+        return value != 0;
     }
 }

@@ -9,8 +9,7 @@ static partial class Module1
     /// </summary>
     public static uint MakeDWord(uint HiWord, uint LoWord)
     {
-        uint Result = (uint)(ushort)(HiWord & 0xffff) << 16 | (ushort)(LoWord & 0xffff);
-        return Result;
+        return (uint)(ushort)(HiWord & 0xffff) << 16 | (ushort)(LoWord & 0xffff);
     }
 
     public unsafe static ᜃ.ᜉ.ᜀ* assign___1(ᜃ.ᜉ.ᜀ* left, ᜃ.ᜉ.ᜀ* right)
@@ -111,8 +110,7 @@ static partial class Module1
         else if (h < 8d / 12d)
             HLStoVal = m1 + (m2 - m1) * (8d / 12d - h) * 6d;
         else
-            HLStoVal = m1;
-        return HLStoVal;
+        return m1;
     }
 
     public static uint HLStoRGB(double H, double S, double L)
@@ -140,8 +138,7 @@ static partial class Module1
         // as R. Example: HLStoRGB(0, 1, 0.5) gives m2 = 1 and m1 = 0, so the result is 0xFF, the
         // same value RGBtoHLS(0xFF) starts from. The casts truncate rather than round, so L and S
         // must stay in 0..1.
-        uint Result = (byte)(B * 255d) | ((byte)(G * 255d) & 0xffu) << 8 | ((byte)(R * 255d) & 0xffu) << 16;
-        return Result;
+        return (byte)(B * 255d) | ((byte)(G * 255d) & 0xffu) << 8 | ((byte)(R * 255d) & 0xffu) << 16;
     }
 
     /// <summary>
@@ -161,8 +158,7 @@ static partial class Module1
         color2B = (byte)((uint)color2 >> 16);
         calpha = Range / 2u;
         calpha255 = Range - alpha;
-        uint Result = (byte)((R * alpha + color2R * calpha255 + calpha) / Range) | ((byte)((G * alpha + color2G * calpha255 + calpha) / Range) & 0xffu) << 8 | ((byte)((B3 * alpha + color2B * calpha255 + calpha) / Range) & 0xffu) << 16;
-        return Result;
+        return (byte)((R * alpha + color2R * calpha255 + calpha) / Range) | ((byte)((G * alpha + color2G * calpha255 + calpha) / Range) & 0xffu) << 8 | ((byte)((B3 * alpha + color2B * calpha255 + calpha) / Range) & 0xffu) << 16;
     }
 
     public unsafe static ᜂ.ᜈ* xlAlwaysCompare(ᜂ.ᜈ* xlAlwaysCallAccess)
@@ -202,8 +198,7 @@ static partial class Module1
         if (*(int*)wa != 0)
             Result = VariantToNumber((void*)(*(int*)wa));
         else
-            Result = 0u;
-        return Result;
+        return 0u;
     }
 
     /// <summary>
@@ -221,14 +216,12 @@ static partial class Module1
 
     public unsafe static void* AllocateItems(uint n)
     {
-        void* Result = AllocateChecked(n, 8u);
-        return Result;
+        return AllocateChecked(n, 8u);
     }
 
     public unsafe static void* Allocate(uint n)
     {
-        void* Result = AllocateItems(n);
-        return Result;
+        return AllocateItems(n);
     }
 
     public unsafe static void FreeMemory(void* p)
@@ -249,8 +242,7 @@ static partial class Module1
         void* block = AllocateMemory(n, s);
         if (block == null)
             OutOfMemory();
-        void* Result = block;
-        return Result;
+        return block;
     }
 
     /// <summary>
@@ -311,14 +303,12 @@ static partial class Module1
 
     public unsafe static int FreeVariantString(void* m)
     {
-        int Result = FreeString(m);
-        return Result;
+        return FreeString(m);
     }
 
     public unsafe static uint VariantToNumber(void* m)
     {
-        uint Result = ConvertToNumber(m);
-        return Result;
+        return ConvertToNumber(m);
     }
 
     /// <summary>
@@ -334,8 +324,7 @@ static partial class Module1
                 OutOfMemory();
         }
 
-        byte* Result = (byte*)(*(int*)((nint)wa + 4));
-        return Result;
+        return (byte*)(*(int*)((nint)wa + 4));
     }
 
     /// <summary>
@@ -370,22 +359,19 @@ static partial class Module1
     {
         int Result = 0;
         if (xi != null)
-            Result = length2(xi);
-        return Result;
+        return length2(xi);
     }
 
     public unsafe static int length___2(void* xi)
     {
         int Result = 0;
         if (xi != null)
-            Result = length3(xi);
-        return Result;
+        return length3(xi);
     }
 
     public unsafe static void* index___2(uint xk, void* result)
     {
-        void* Result = result;
-        return Result;
+        return result;
     }
 
     public unsafe static void clear(void* xi, void* xk)
@@ -423,8 +409,7 @@ static partial class Module1
     public unsafe static ᜅ.ᜪ two_level_maze_x1(ᜅ.ᜪ* N1)
     {
         *(int*)N1 = *(int*)N1 + 1;
-        ᜅ.ᜪ Result = (ᜅ.ᜪ)(*(int*)N1);
-        return Result;
+        return (ᜅ.ᜪ)(*(int*)N1);
     }
 
     public unsafe static ᜅ.ᜮ* __assign__(ᜅ.ᜮ* __result, ᜅ.ᜮ* __that)
@@ -447,8 +432,7 @@ static partial class Module1
 
     public unsafe static b* __o_(ᜅ.t* this_object)
     {
-        b* Result = (b*)(*(int*)this_object);
-        return Result;
+        return (b*)(*(int*)this_object);
     }
 
     public unsafe static void set_frx_style(ᜅ.t* this_object, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool value)
@@ -515,8 +499,7 @@ static partial class Module1
     public unsafe static ᜅ.v* assign___17(ᜅ.v* this_object, ᜅ.v* source)
     {
         constructor___6(this_object, source);
-        ᜅ.v* Result = this_object;
-        return Result;
+        return this_object;
     }
 
     /// <summary>
@@ -616,8 +599,7 @@ static partial class Module1
     {
         // The mask 28 keeps bits 2 to 4 without shifting, so a phase compares as 4, 8, 12 and so
         // on.
-        uint Result = (uint)(*(int*)this_object & 28);
-        return Result;
+        return (uint)(*(int*)this_object & 28);
     }
 
     /// <summary>
@@ -721,8 +703,7 @@ static partial class Module1
         if (*(int*)((nint)this_object + 4) != 0)
             Result = CreateWindowExA(GetWindowInstance(*(int*)((nint)this_object + 4)), ExStyle, dwStyle, aiX, Y);
         else
-            Result = false;
-        return Result;
+        return false;
     }
 
     public unsafe static void show_change_notify(ᜅ.y* this_object, b* items)
@@ -818,8 +799,7 @@ static partial class Module1
             Result = state;
         }
 
-        int Result___2 = Result;
-        return Result___2;
+        return Result;
     }
 
     /// <summary>
@@ -839,8 +819,7 @@ static partial class Module1
             Result = state;
         }
 
-        int Result___2 = Result;
-        return Result___2;
+        return Result;
     }
 
     /// <summary>
@@ -852,8 +831,7 @@ static partial class Module1
         c* Parent = GetParent(*(int*)((nint)this_object + 4));
         *(int*)((nint)this_object + 1312) = get_width(Parent, 12);
         get_width2(*(int*)((nint)this_object + 4), Parent);
-        int Result = *(int*)((nint)this_object + 1312);
-        return Result;
+        return *(int*)((nint)this_object + 1312);
     }
 
     /// <summary>
@@ -872,8 +850,7 @@ static partial class Module1
             assign((ᜅ.t*)((nint)this_object + 12), source);
         }
 
-        bool Result___2 = Result;
-        return Result___2;
+        return Result;
     }
 
     public unsafe static void DeferWindowPos(ᜅ.y* this_object, g* rect, uint uFlagsIn)
@@ -941,8 +918,7 @@ static partial class Module1
             *(int*)form_style = *(int*)form_style | 0x80;
         else
             *(int*)form_style = *(int*)form_style & -129;
-        bool Result___2 = Result;
-        return Result___2;
+        return Result;
     }
 
     public unsafe static bool IfSetRemoveMenu(ᜅ.y* this_object, uint* form_style)
@@ -957,14 +933,12 @@ static partial class Module1
         }
 
         *(int*)form_style = *(int*)form_style & -257;
-        bool Result___2 = Result;
-        return Result___2;
+        return Result;
     }
 
     public unsafe static aa* __getData()
     {
-        aa* Result = null;
-        return Result;
+        return null;
     }
 
     public unsafe static void destructor___2(ᜁ.ᝀ* this_object)
@@ -976,15 +950,13 @@ static partial class Module1
     public unsafe static ᜁ.ᝁ* begin(ᜁ.ᝀ* this_object, ᜁ.ᝁ* fresult)
     {
         iterator_constructor(fresult, (g*)(*(int*)this_object), (ᜁ.ᜡ*)this_object);
-        ᜁ.ᝁ* Result = fresult;
-        return Result;
+        return fresult;
     }
 
     public unsafe static ᜁ.ᝁ* __end(ᜁ.ᝀ* this_object, ᜁ.ᝁ* fresult)
     {
         iterator_constructor(fresult, (g*)(*(int*)((nint)this_object + 4)), (ᜁ.ᜡ*)this_object);
-        ᜁ.ᝁ* Result = fresult;
-        return Result;
+        return fresult;
     }
 
     public unsafe static bool empty(ᜁ.ᝀ* this_object)
@@ -1000,8 +972,7 @@ static partial class Module1
     public unsafe static ᜁ.ᝁ* insert(ᜁ.ᝀ* this_object, ᜁ.ᝁ* fresult, ᜁ.ᜫ __pos, g* __x)
     {
         insert2(this_object, fresult, __pos, 1u, __x);
-        ᜁ.ᝁ* Result = fresult;
-        return Result;
+        return fresult;
     }
 
     public unsafe static void clear___3(ᜁ.ᝀ* this_object)
@@ -1014,27 +985,23 @@ static partial class Module1
 
     public unsafe static g* GetRect(ᜁ.ᝁ* this_object)
     {
-        g* Result = operator__ptr((ᜁ.ᜫ*)this_object);
-        return Result;
+        return operator__ptr((ᜁ.ᜫ*)this_object);
     }
 
     public unsafe static g* __o___2(ᜁ.ᝁ* __global_object)
     {
-        g* Result = __object__(GetRect(__global_object));
-        return Result;
+        return __object__(GetRect(__global_object));
     }
 
     public unsafe static ᜁ.ᝁ* operator_(ᜁ.ᝁ* this_object)
     {
         operator_op((ᜁ.ᜫ*)this_object);
-        ᜁ.ᝁ* Result = this_object;
-        return Result;
+        return this_object;
     }
 
     public unsafe static int operator__(ᜁ.ᝁ* left, ᜁ.ᜫ* right)
     {
-        int Result = operator_ci((ᜁ.ᜫ*)left, right);
-        return Result;
+        return operator_ci((ᜁ.ᜫ*)left, right);
     }
 
     public unsafe static bool operator_i(ᜁ.ᜫ* left, ᜁ.ᜫ* right)
@@ -1091,8 +1058,7 @@ static partial class Module1
     public unsafe static ᜁ.ᝄ* constructor___2(ᜁ.ᝃ* this_object, ᜁ.ᝄ* __x)
     {
         constructor___3(__x);
-        ᜁ.ᝄ* Result = __x;
-        return Result;
+        return __x;
     }
 
     public unsafe static ᜁ.ᝁ* iterator_constructor(ᜁ.ᝁ* this_object, g* __x, ᜁ.ᜡ* __set)
@@ -1104,14 +1070,12 @@ static partial class Module1
     public unsafe static ᜁ.ᝁ* __assign___7(ᜁ.ᝁ* this_object, int __Index)
     {
         assign((ᜁ.ᜫ*)this_object, __Index);
-        ᜁ.ᝁ* Result = this_object;
-        return Result;
+        return this_object;
     }
 
     public unsafe static g* operator__ptr(ᜁ.ᜫ* this_object)
     {
-        g* Result = (g*)(*(int*)this_object);
-        return Result;
+        return (g*)(*(int*)this_object);
     }
 
     /// <summary>
@@ -1127,8 +1091,7 @@ static partial class Module1
     {
         diff(this_object, right);
         // The distance is measured in elements.
-        int Result = *(int*)this_object - *(int*)right >> 4;
-        return Result;
+        return *(int*)this_object - *(int*)right >> 4;
     }
 
     public unsafe static bool operator_ce(ᜁ.ᜫ* this_object, ᜁ.ᜫ* right)
@@ -1144,24 +1107,21 @@ static partial class Module1
 
     public unsafe static g* __object__(g* this_object)
     {
-        g* Result = get_object(this_object);
-        return Result;
+        return get_object(this_object);
     }
 
     public unsafe static uint capacity(ᜁ.ᝀ* this_object)
     {
         // This is the room left between end (offset 4) and the storage limit (offset 8), not the
         // total size. Elements are 16 bytes, hence the shift by 4.
-        uint Result = (uint)(*(int*)((nint)this_object + 8) - *(int*)((nint)this_object + 4) >> 4);
-        return Result;
+        return (uint)(*(int*)((nint)this_object + 8) - *(int*)((nint)this_object + 4) >> 4);
     }
 
     public unsafe static uint size(ᜁ.ᝀ* this_object)
     {
         // The words at offsets 0 and 4 are begin and end. Example: begin 0x1000 and end 0x1030
         // give 3 elements.
-        uint Result = (uint)(*(int*)((nint)this_object + 4) - *(int*)this_object >> 4);
-        return Result;
+        return (uint)(*(int*)((nint)this_object + 4) - *(int*)this_object >> 4);
     }
 
     /// <summary>
@@ -1179,8 +1139,7 @@ static partial class Module1
         __len = (uint)grown;
         if (__len < __n)
             __len = __n;
-        uint Result = __len;
-        return Result;
+        return __len;
     }
 
     public unsafe static ᜁ.ᝄ* constructor___3(ᜁ.ᝄ* this_object)

@@ -137,8 +137,7 @@ internal partial class Module1
     internal static unsafe bool ajv(ᜉ.ឋ.ᜀ* flags)
     {
         // True if either 0x800 or 0x2 is set.
-        bool result = ᜀ(flags, 2050u);
-        return result;
+        return ᜀ(flags, 2050u);
     }
 
     /// <summary>
@@ -283,8 +282,7 @@ internal partial class Module1
     internal static unsafe bool akl(ᜉ.ឋ.ᜁ* flags)
     {
         // True if either 0x4 or 0x8 is set.
-        bool result = akn(flags, 12u);
-        return result;
+        return akn(flags, 12u);
     }
 
     /// <summary>
@@ -298,8 +296,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool akm(ᜉ.ឋ.ᜁ* flags)
     {
-        bool result = akn(flags, 60u);
-        return result;
+        return akn(flags, 60u);
     }
 
     /// <summary>
@@ -385,8 +382,7 @@ internal partial class Module1
     internal static unsafe ᜉ.ឋ.ᜁ* ᜀ(ᜉ.ឋ.ᜁ* flags, uint* value)
     {
         *(int*)flags = *(int*)value;
-        ᜉ.ឋ.ᜁ* result = flags;
-        return result;
+        return flags;
     }
 
     /// <summary>
@@ -394,8 +390,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint akp(ᜉ.ឋ.ᜁ* flags, uint* value)
     {
-        uint result = (uint)(*(int*)flags & *(int*)value);
-        return result;
+        return (uint)(*(int*)flags & *(int*)value);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -426,23 +421,20 @@ internal partial class Module1
     internal static unsafe uint ᜀ(ᜉ.ឋ* state, uint index)
     {
         // Slot n is at byte 3124 + 4n; slot 3 is at 3136.
-        uint result = (uint)(*(int*)((byte*)state + 3124L + (index * 4)));
-        return result;
+        return (uint)(*(int*)((byte*)state + 3124L + (index * 4)));
     }
 
     internal static unsafe uint ᜁ(ᜉ.ឋ* state, uint index)
     {
         // Slot n is at byte 3148 + (n + 12) * 4, that is 3196 + 4n, so slot 0 is at 3196.
-        uint result = (uint)(*(int*)((byte*)state + 3148L + ((index + 12) * 4)));
-        return result;
+        return (uint)(*(int*)((byte*)state + 3148L + ((index + 12) * 4)));
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool akr(ᜉ.ឋ* state, uint index)
     {
         // The byte for slot n is at 3232 + n.
-        bool result = *((byte*)state + 3220L + (index + 12)) != 0;
-        return result;
+        return *((byte*)state + 3220L + (index + 12)) != 0;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -460,8 +452,7 @@ internal partial class Module1
             match = 0;
         }
 
-        bool result = match != 0;
-        return result;
+        return match != 0;
     }
 
     internal static unsafe void ᜀ(ᜉ.ឋ* state, uint packed, int targetId)
@@ -487,16 +478,14 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ahf(ᜉ.ឋ* state)
     {
-        bool result = ait(aha(state));
-        return result;
+        return ait(aha(state));
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ahj(ᜉ.ឋ* state)
     {
         ags((ᜉ.ឋ.ᜀ*)((byte*)state + 1880L));
-        bool result = ᜋ(state);
-        return result;
+        return ᜋ(state);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -512,8 +501,7 @@ internal partial class Module1
             isZero = 0;
         }
 
-        bool result = isZero != 0;
-        return result;
+        return isZero != 0;
     }
 
     internal static unsafe void ahk(ᜉ.ឋ* state)
@@ -534,32 +522,27 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ᜄ(ᜉ.ឋ* state)
     {
-        bool result = anc(state, (ᜉ.ឍ.ᜀ)(*(int*)((byte*)state + 2432)));
-        return result;
+        return anc(state, (ᜉ.ឍ.ᜀ)(*(int*)((byte*)state + 2432)));
     }
 
     internal static unsafe ᜉ.bc* aha(ᜉ.ឋ* state)
     {
-        ᜉ.bc* result = agg((ᜉ.ង*)((byte*)state + 2092L));
-        return result;
+        return agg((ᜉ.ង*)((byte*)state + 2092L));
     }
 
     internal static unsafe ᜉ.bc* ahg(ᜉ.ឋ* state)
     {
-        ᜉ.bc* result = agl((ᜉ.ង*)((byte*)state + 2092L));
-        return result;
+        return agl((ᜉ.ង*)((byte*)state + 2092L));
     }
 
     internal static unsafe ᜉ.bc* ahl(ᜉ.ឋ* state)
     {
-        ᜉ.bc* result = agr((ᜉ.ង*)((byte*)state + 2092L));
-        return result;
+        return agr((ᜉ.ង*)((byte*)state + 2092L));
     }
 
     internal static unsafe ᜉ.bc* aky(ᜉ.ឋ* state)
     {
-        ᜉ.bc* result = ajb((ᜉ.ង*)((byte*)state + 2092L));
-        return result;
+        return ajb((ᜉ.ង*)((byte*)state + 2092L));
     }
 
     internal static unsafe void ᜀ(ᜉ.ឋ* state, [MarshalAs(UnmanagedType.U1)] bool enable)
@@ -576,21 +559,18 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ᜆ(ᜉ.ឋ* state)
     {
-        bool result = us((ᜅ.y*)state, (uint*)((byte*)state + 1880L));
-        return result;
+        return us((ᜅ.y*)state, (uint*)((byte*)state + 1880L));
     }
 
     internal static unsafe ᜉ.ឋ.ᜃ ᜀ(ᜉ.ឋ.ᜃ* counter)
     {
         *(int*)counter = *(int*)counter + 1;
-        ᜉ.ឋ.ᜃ result = (ᜉ.ឋ.ᜃ)(*(int*)counter);
-        return result;
+        return (ᜉ.ឋ.ᜃ)(*(int*)counter);
     }
 
     internal static unsafe ᜉ.ឋ* acl(b* host)
     {
-        ᜉ.ឋ* result = atc(host, 0);
-        return result;
+        return atc(host, 0);
     }
 
     internal static unsafe void ᜀ(b* host, ᜉ.ឋ* state)
@@ -826,8 +806,7 @@ internal partial class Module1
         }
 
         // Always true.
-        bool result = true;
-        return result;
+        return true;
     }
 
     internal static unsafe void ᜉ(ᜉ.ឋ* state)

@@ -121,26 +121,22 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint MoveFromStart(ᜉ.ង* tabs, int position, int origin, [MarshalAs(UnmanagedType.U1)] bool redraw)
     {
-        uint result = ᜂ(tabs, position - ᜀ(tabs), origin, redraw);
-        return result;
+        return ᜂ(tabs, position - ᜀ(tabs), origin, redraw);
     }
 
     internal static unsafe uint MoveFromEnd(ᜉ.ង* tabs, int position, int origin, [MarshalAs(UnmanagedType.U1)] bool redraw)
     {
-        uint result = ᜂ(tabs, ᜁ(tabs) - position, origin, redraw);
-        return result;
+        return ᜂ(tabs, ᜁ(tabs) - position, origin, redraw);
     }
 
     internal static unsafe uint MoveFromStart(ᜉ.ឋ* view, ᜉ.ង* tabs, int position, [MarshalAs(UnmanagedType.U1)] bool redraw)
     {
-        uint result = MoveFromStart(tabs, position, FieldAt(view, RulerTabOriginOffset), redraw);
-        return result;
+        return MoveFromStart(tabs, position, FieldAt(view, RulerTabOriginOffset), redraw);
     }
 
     internal static unsafe uint MoveFromEnd(ᜉ.ឋ* view, ᜉ.ង* tabs, int position, [MarshalAs(UnmanagedType.U1)] bool redraw)
     {
-        uint result = MoveFromEnd(tabs, position, FieldAt(view, RulerTabOriginOffset), redraw);
-        return result;
+        return MoveFromEnd(tabs, position, FieldAt(view, RulerTabOriginOffset), redraw);
     }
 
     internal static unsafe void RefreshSecondary(ᜉ.ឋ* view, c* dc)
@@ -151,27 +147,23 @@ internal partial class Module1
 
     internal static unsafe ᜉ.bb* GetFirstEntry(ᜉ.ឋ* view)
     {
-        ᜉ.bb* entry = (ᜉ.bb*)((byte*)view + RulerEntriesOffset + RulerEntrySize * 0);
-        return entry;
+        return (ᜉ.bb*)((byte*)view + RulerEntriesOffset + RulerEntrySize * 0);
     }
 
     internal static unsafe ᜉ.bb* GetSecondEntry(ᜉ.ឋ* view)
     {
-        ᜉ.bb* entry = (ᜉ.bb*)((byte*)view + RulerEntriesOffset + RulerEntrySize * 1);
-        return entry;
+        return (ᜉ.bb*)((byte*)view + RulerEntriesOffset + RulerEntrySize * 1);
     }
 
     internal static unsafe ᜉ.bb* GetThirdEntry(ᜉ.ឋ* view)
     {
-        ᜉ.bb* entry = (ᜉ.bb*)((byte*)view + RulerEntriesOffset + RulerEntrySize * 2);
-        return entry;
+        return (ᜉ.bb*)((byte*)view + RulerEntriesOffset + RulerEntrySize * 2);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool CheckFlags(ᜉ.ឋ* view)
     {
-        bool result = ur((ᜅ.y*)view, (uint*)((byte*)view + RulerFlagsOffset));
-        return result;
+        return ur((ᜅ.y*)view, (uint*)((byte*)view + RulerFlagsOffset));
     }
 
     internal static unsafe void Release(ᜉ.ណ* item)
@@ -330,8 +322,7 @@ internal partial class Module1
                 FieldAt(point, 16) = FieldAt(point, 8);
             }
         }
-        bool result = success;
-        return result;
+        return success;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -351,8 +342,7 @@ internal partial class Module1
             FinishTracking(view);
             ended = true;
         }
-        bool result = ended;
-        return result;
+        return ended;
     }
 
     internal static unsafe void FinishTracking(ᜉ.ឋ* view)
@@ -528,8 +518,7 @@ internal partial class Module1
                 }
             }
         }
-        bool found = hit;
-        return found;
+        return hit;
     }
 
     /// <summary>

@@ -25,8 +25,7 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool attrScrlBarRaised(ᜈ.ah.ᜀ* @this)
 	{
-		bool result = (*(int*)@this & 1024) != 0;
-		return result;
+		return (*(int*)@this & 1024) != 0;
 	}
 
 	internal static void scrlBarVClear(ᜈ.ah.ᜀ* @this)
@@ -42,8 +41,7 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool attrScrlBarVVisible(ᜈ.ah.ᜀ* @this)
 	{
-		bool result = (*(int*)@this & 2048) != 0;
-		return result;
+		return (*(int*)@this & 2048) != 0;
 	}
 
 	internal static void scrlBarVNeeded(ᜈ.ah.ᜀ* @this)
@@ -54,8 +52,7 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool attrScrlBarVNeeded(ᜈ.ah.ᜀ* @this)
 	{
-		bool result = (*(int*)@this & 4096) != 0;
-		return result;
+		return (*(int*)@this & 4096) != 0;
 	}
 
 	internal static void toolTipClear(ᜈ.ah.ᜀ* @this)
@@ -71,8 +68,7 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool attrToolTipSet(ᜈ.ah.ᜀ* @this)
 	{
-		bool result = (*(int*)@this & 8192) != 0;
-		return result;
+		return (*(int*)@this & 8192) != 0;
 	}
 
 	internal static void styleClear(ᜈ.ah.ᜀ* @this)
@@ -88,8 +84,7 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool attrStyleFlatSet(ᜈ.ah.ᜀ* @this)
 	{
-		bool result = attrIsSingle(@this, 2u);
-		return result;
+		return attrIsSingle(@this, 2u);
 	}
 
 	internal static void styleClearDim(ᜈ.ah.ᜀ* @this)
@@ -111,8 +106,7 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool attrIsSingle(ᜈ.ah.ᜀ* @this, uint single)
 	{
-		bool result = (*(int*)@this & (int)single) != 0;
-		return result;
+		return (*(int*)@this & (int)single) != 0;
 	}
 
 	/// <summary>
@@ -126,8 +120,7 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool Get_multiLine(ᜈ.ah.ᜁ* @this)
 	{
-		bool result = (*(int*)@this & 1) != 0;
-		return result;
+		return (*(int*)@this & 1) != 0;
 	}
 
 	internal static void Clear_multiLine(ᜈ.ah.ᜁ* @this)
@@ -138,36 +131,31 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool Get_frame(ᜈ.ah.ᜁ* @this)
 	{
-		bool result = (*(int*)@this & 2) != 0;
-		return result;
+		return (*(int*)@this & 2) != 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool Get_page(ᜈ.ah.ᜁ* @this)
 	{
-		bool result = (*(int*)@this & 4) != 0;
-		return result;
+		return (*(int*)@this & 4) != 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool Get_mask(ᜈ.ah.ᜁ* @this)
 	{
-		bool result = (*(int*)@this & 16) != 0;
-		return result;
+		return (*(int*)@this & 16) != 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool Get_enter(ᜈ.ah.ᜁ* @this)
 	{
-		bool result = (*(int*)@this & 32) != 0;
-		return result;
+		return (*(int*)@this & 32) != 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool Get_synthetic(ᜈ.ah.ᜁ* @this)
 	{
-		bool result = (*(int*)@this & 64) != 0;
-		return result;
+		return (*(int*)@this & 64) != 0;
 	}
 
 	internal static void Clear_view(ᜈ.ah.ᜁ* @this)
@@ -217,34 +205,29 @@ internal unsafe partial class Module1
 	internal static ᜈ.ah.ᜁ* Let_Attrs(ᜈ.ah.ᜁ* @this, ᜈ.ah.ᜁ* RHS)
 	{
 		*(int*)@this = *(int*)RHS;
-		ᜈ.ah.ᜁ* result = @this;
-		return result;
+		return @this;
 	}
 
 	internal static uint Intersect_Attrs(ᜈ.ah.ᜁ* @this, ᜈ.ah.ᜁ* RHS)
 	{
-		uint result = (uint)(*(int*)@this & *(int*)RHS);
-		return result;
+		return (uint)(*(int*)@this & *(int*)RHS);
 	}
 
 	internal static uint Union_Attrs(ᜈ.ah.ᜁ* @this, uint* RHS)
 	{
-		uint result = (uint)(*(int*)@this | *(int*)RHS);
-		return result;
+		return (uint)(*(int*)@this | *(int*)RHS);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool Equal_Attrs(ᜈ.ah.ᜁ* @this, uint* RHS)
 	{
-		bool result = *(int*)@this == *(int*)RHS;
-		return result;
+		return *(int*)@this == *(int*)RHS;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool NotEqual_Attrs(ᜈ.ah.ᜁ* @this, uint* RHS)
 	{
-		bool result = *(int*)@this != *(int*)RHS;
-		return result;
+		return *(int*)@this != *(int*)RHS;
 	}
 
 	internal static void And_Attrs(ᜈ.ah.ᜁ* @this, uint RHS)
@@ -256,8 +239,7 @@ internal unsafe partial class Module1
 	{
 		// The offset is 2060 + (idx + 32) * 4 = 2188 + idx * 4, so idx 0 reads offset 2188 and idx
 		// 1 reads 2192. idx is not range-checked.
-		uint result = (uint)(*(int*)((nint)@this + 2060 + (int)((idx + 32u) * 4u)));
-		return result;
+		return (uint)(*(int*)((nint)@this + 2060 + (int)((idx + 32u) * 4u)));
 	}
 
 	internal static void Let_gAttr(ᜈ.ah* @this, uint idx, uint val)
@@ -269,8 +251,7 @@ internal unsafe partial class Module1
 	internal static bool Valid_gAttrs(ᜈ.ah* @this, uint idx)
 	{
 		// One flag byte per index, at 2284 + idx. A zero byte means the gAttr entry is not valid.
-		bool result = *(byte*)((nint)@this + 2252 + (int)(idx + 32u)) != 0;
-		return result;
+		return *(byte*)((nint)@this + 2252 + (int)(idx + 32u)) != 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -278,16 +259,14 @@ internal unsafe partial class Module1
 	{
 		// The slot at 1596 + 4 * 59 = 1832 must hold exactly 0x40000000 and gAttr 1 must not be
 		// valid.
-		bool result = !Valid_gAttrs(@this, 1u) && *(int*)((nint)@this + 1596 + 4 * 59) == 1073741824;
-		return result;
+		return !Valid_gAttrs(@this, 1u) && *(int*)((nint)@this + 1596 + 4 * 59) == 1073741824;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool attrDefaultStyleExSet(ᜈ.ah* @this)
 	{
 		// Same test as attrDefaultFontSet, using the slot at 1836 and gAttr 0.
-		bool result = !Valid_gAttrs(@this, 0u) && *(int*)((nint)@this + 1596 + 4 * 60) == 1073741824;
-		return result;
+		return !Valid_gAttrs(@this, 0u) && *(int*)((nint)@this + 1596 + 4 * 60) == 1073741824;
 	}
 
 	internal static void Check_gAttr(ᜈ.ah* @this, uint wParam, int lParam)
@@ -319,22 +298,19 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool eatMarkUpTag(ᜈ.ah.ᜃ* @this)
 	{
-		bool result = (*(int*)@this & 1) != 0;
-		return result;
+		return (*(int*)@this & 1) != 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool tagExcitedAt(ᜈ.ah.ᜃ* @this)
 	{
-		bool result = (*(int*)@this & 2) != 0;
-		return result;
+		return (*(int*)@this & 2) != 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool statusRequestResponsed(ᜈ.ah.ᜃ* @this)
 	{
-		bool result = (*(int*)@this & 4) != 0;
-		return result;
+		return (*(int*)@this & 4) != 0;
 	}
 
 	internal static ᜈ.ah.ᜃ* Let_Escape(ᜈ.ah.ᜃ* @this, uint RHS)
@@ -357,36 +333,31 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool Get_ReadOnly(ᜈ.ah* @this)
 	{
-		bool result = peekBytePtr((ᜅ.y*)@this, (uint*)((nint)@this + 1880));
-		return result;
+		return peekBytePtr((ᜅ.y*)@this, (uint*)((nint)@this + 1880));
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool LNewLine(ᜈ.ah* @this)
 	{
-		bool result = attrIsSingle((ᜈ.ae*)((nint)@this + 1876), 72u);
-		return result;
+		return attrIsSingle((ᜈ.ae*)((nint)@this + 1876), 72u);
 	}
 
 	internal static ᜈ.ah.ᜂ PreInc(ᜈ.ah.ᜂ* @this)
 	{
 		*(int*)@this = *(int*)@this + 1;
 		// The value after the increment is returned.
-		ᜈ.ah.ᜂ result = (ᜈ.ah.ᜂ)(*(int*)@this);
-		return result;
+		return (ᜈ.ah.ᜂ)(*(int*)@this);
 	}
 
 	internal static ᜈ.ah* fGetChar(b* @this)
 	{
-		ᜈ.ah* result = getViewAt(@this, 0);
-		return result;
+		return getViewAt(@this, 0);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool attr_IsSingle(ᜈ.ᝰ* @this)
 	{
-		bool result = (*(int*)@this & 1) != 0;
-		return result;
+		return (*(int*)@this & 1) != 0;
 	}
 
 	internal static void Set_openStat(ᜈ.ᝰ* @this)
@@ -397,8 +368,7 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool Get_openStat(ᜈ.ᝰ* @this)
 	{
-		bool result = (*(int*)@this & 2) != 0;
-		return result;
+		return (*(int*)@this & 2) != 0;
 	}
 
 	internal static void Set_findResult(ᜈ.ᝰ* @this)
@@ -420,8 +390,7 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool NotEqual_Attrs(ᜈ.ᝰ* @this, uint* RHS)
 	{
-		bool result = *(int*)@this != *(int*)RHS;
-		return result;
+		return *(int*)@this != *(int*)RHS;
 	}
 
 	internal static int on_cut(ᜈ.ah* @this, int nCount)
@@ -447,8 +416,7 @@ internal unsafe partial class Module1
 			// This is also reached when the first field is 0, with moved left at 0.
 			doCallChangeAttrCallBack(@this, *(int*)@object, (uint)(*(int*)((nint)@object + 8)), moved);
 		}
-		int result = nIn;
-		return result;
+		return nIn;
 	}
 
 	internal static void asertDoColor(ᜈ.ah* @this, c* @out, ᜈ.ah.ᜁ* @in)
@@ -755,8 +723,7 @@ internal unsafe partial class Module1
 		{
 			num = Send_EM_GETFIRSTVISIBLELINE(*(int*)((nint)@this + 4), 307u, inULONG, inINT);
 		}
-		int result = num;
-		return result;
+		return num;
 	}
 
 	internal static int sendMeJustMETH(ᜈ.ah* @this, uint inULONG, int inINT)
@@ -772,8 +739,7 @@ internal unsafe partial class Module1
 		{
 			num = Send_EM_GETFIRSTVISIBLELINE(*(int*)((nint)@this + 4), 308u, inULONG, inINT);
 		}
-		int result = num;
-		return result;
+		return num;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -810,28 +776,24 @@ internal unsafe partial class Module1
 			yield386ProcUIConnectorIgnorantWrapper(*(int*)@this);
 		}
 		*(int*)@this = (int)(nint)media;
-		ᜇ.aj* result = @this;
-		return result;
+		return @this;
 	}
 
 	internal static s* apnicEndOffset(ᜇ.aj* @this)
 	{
-		s* result = (s*)(*(int*)@this);
-		return result;
+		return (s*)(*(int*)@this);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool sAndRPresets(ᜇ.aj* @this)
 	{
-		bool result = *(int*)@this != (nint)getColorTablePtr();
-		return result;
+		return *(int*)@this != (nint)getColorTablePtr();
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool isColorTablePtr(ᜇ.aj* @this)
 	{
-		bool result = (nint)(uint)(*(int*)@this) == (nint)getColorTablePtr();
-		return result;
+		return (nint)(uint)(*(int*)@this) == (nint)getColorTablePtr();
 	}
 
 	internal static int SendAwfulType(ᜅ.u* inst, void* reader, c* buffer, int start, int count, g* from, g* to)
