@@ -133,16 +133,11 @@ namespace EZTwain
             }
         }
 
-        /// <summary>
-        /// The rectangle is given as four edge coordinates rather than as a width and height. For
-        /// example, left 10, top 20, right 110 and bottom 70 describes an area 100 wide and 50
-        /// high.
-        /// </summary>
-        public void RectangleSelected(int left, int top, int right, int bottom)
+        public void RectangleSelected(int x, int y, int w, int h)
         {
             if (m_RectangleSelectedDelegate != null)
             {
-                m_RectangleSelectedDelegate(left, top, right, bottom);
+                m_RectangleSelectedDelegate(x, y, w, h);
                 return;
             }
         }
@@ -175,14 +170,13 @@ namespace EZTwain
         }
 
         /// <summary>
-        /// Forwards the current and total values exactly as received. Any division to get a
-        /// fraction must handle a total of zero.
+        /// Forwards the file and job percentages exactly as received.
         /// </summary>
-        public void UploadProgress(int current, int total)
+        public void UploadProgress(int filePercent, int jobPercent)
         {
             if (m_UploadProgressDelegate != null)
             {
-                m_UploadProgressDelegate(current, total);
+                m_UploadProgressDelegate(filePercent, jobPercent);
                 return;
             }
         }

@@ -7,7 +7,7 @@ namespace EZTwain {
     /// <summary>
     ///     Wraps the automation type library for the OLE control.
     /// </summary>
-    [TypeLibType(((short)(4160)))]
+    [TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     [Guid("D8C8A33A-F336-437A-926B-1A688B18D93C")]
     [ComImport()]
     public interface IEZTwain {
@@ -190,7 +190,7 @@ namespace EZTwain {
         /// </summary>
         [DispId(52)]
         [MethodImpl(MethodImplOptions.InternalCall)]
-        [TypeLibFunc(((short)(1024)))]
+        [TypeLibFunc(TypeLibFuncFlags.FNonBrowsable)]
         [SpecialName]
         int get_BarcodeType(int i);
         
@@ -325,7 +325,7 @@ namespace EZTwain {
         /// </summary>
         [DispId(83)]
         [MethodImpl(MethodImplOptions.InternalCall)]
-        [TypeLibFunc(((short)(1024)))]
+        [TypeLibFunc(TypeLibFuncFlags.FNonBrowsable)]
         void KeepCurrentImages();
         
         /// <summary>
@@ -353,7 +353,7 @@ namespace EZTwain {
         /// <param name="i">Page number.</param>
         [DispId(87)]
         [MethodImpl(MethodImplOptions.InternalCall)]
-        [TypeLibFunc(((short)(1024)))]
+        [TypeLibFunc(TypeLibFuncFlags.FNonBrowsable)]
         [SpecialName]
         [return: MarshalAs(UnmanagedType.Interface)]
         Image get_Image([In()] int i);
