@@ -16,12 +16,11 @@ namespace MidMarkEMRWPF
             {
                 if (e.Args != null && e.Args.Length > 0)
                 {
-                    string strEncrypted = e.Args[0];
-                    string res = CommonFunc.DeCrypt(strEncrypted);
+                    string decrypted = CommonFunc.DeCrypt(e.Args[0]);
                     IQLog.LogInformation(this.GetType().ToString() +
                                          " - Arguments found.");
 
-                    var deviceManager = new DeviceManager(res);
+                    var deviceManager = new DeviceManager(decrypted);
                 }
                 else
                 {
@@ -40,9 +39,8 @@ namespace MidMarkEMRWPF
         {
             try
             {
-                string res = string.Empty;
-                res = CommonFunc.DeCrypt("");
-                DeviceManager deviceManager = new DeviceManager(res);
+                string decrypted = CommonFunc.DeCrypt("");
+                DeviceManager deviceManager = new DeviceManager(decrypted);
             }
             catch (Exception)
             {

@@ -45,7 +45,7 @@ namespace MidMarkEMRWPF
                 var port = httpWebRequestManager.InstallerRunning();
                 var Uri = new System.Uri("https://client.localserver.example:" + port.ToString() + "/midmarkreportstatus?rptId=" + (reportId.HasValue ? reportId: -999));
                 var response = httpWebRequestManager.HTTPWebRequest(Uri, "GET",
-                                                                     "applictaion/json",null);
+                                                                     "application/json",null);
                 
                if(response.StatusCode != System.Net.HttpStatusCode.OK)
                     IQLog.LogInformation(this.GetType().ToString() + " - Request could not be sent to Client Utility. StatusCode = [" + response.StatusCode + "]");
@@ -94,7 +94,7 @@ namespace MidMarkEMRWPF
             EMRSDK.AddListProvider("Physicians", listRetrieverFunc);
         }
 
-        private void AddTechinicanListProvider()
+        private void AddTechnicianListProvider()
         {
             var listRetrieverFunc = new ListProvider.ListRetrieverFunc(GetTechList);
             EMRSDK.AddListProvider("Technicians", listRetrieverFunc);

@@ -18,7 +18,6 @@ namespace MidMarkEMRWPF
 
             try
             {
-                string respbody = string.Empty;
                 var request = (HttpWebRequest)WebRequest.Create(uri);
                 request.Method = Method;
                 if (headers != null && headers.Count > 0) request.Headers = headers;                
@@ -28,14 +27,14 @@ namespace MidMarkEMRWPF
                 {
                     using (var sw = new StreamWriter(request.GetRequestStream()))
                     {
-                        sw.Write(requestBody.ToString());
+                        sw.Write(requestBody);
                     }
                 }
 
                 using (var resp = (HttpWebResponse)request.GetResponse())
                 {
 
-                    RefactorHTTPResponseMessage(resp, ref response);
+                    CopyToHTTPResponseMessage(resp, ref response);
                 }
 
                 return response;
@@ -50,7 +49,7 @@ namespace MidMarkEMRWPF
 
         }
 
-        static void RefactorHTTPResponseMessage(HttpWebResponse resp,
+        static void CopyToHTTPResponseMessage(HttpWebResponse resp,
                                                ref HttpResponseMessage _HttpResponseMessage)
         {
             try
@@ -83,7 +82,7 @@ namespace MidMarkEMRWPF
                 foreach (string port in lPorts)
                 {
                     var endPoint = new Uri("https://client.localserver.example:" + port + "/getstatus");
-                    var result = HTTPWebRequest(endPoint, "GET", "applictaion/json", null);
+                    var result = HTTPWebRequest(endPoint, "GET", "application/json", null);
 
                     if (result.StatusCode == HttpStatusCode.OK) return Convert.ToInt32(port);
                 }

@@ -48,7 +48,7 @@ namespace MidMarkEMRWPF
                 if (!EMRSDK.Initialize())
                     MidmarkReportStatus(-4);
                 else
-                    ToogleWindow(strDecrypt);
+                    ToggleWindow(strDecrypt);
             }
             catch (Exception e)
             {
@@ -151,9 +151,9 @@ namespace MidMarkEMRWPF
             }
         }
 
-        private void ToogleWindow(string strDecrypt)
+        private void ToggleWindow(string strDecrypt)
         {
-            IQLog.LogInformation(this.GetType().ToString() + " - Inside ToogleWindow().");
+            IQLog.LogInformation(this.GetType().ToString() + " - Inside ToggleWindow().");
 
             try
             {
@@ -172,7 +172,7 @@ namespace MidMarkEMRWPF
             }
             catch (Exception e)
             {
-                IQLog.LogInformation(this.GetType().ToString() + ".ToogleWindow() - Entered Catch Block - Exception: " + Convert.ToString(e));
+                IQLog.LogInformation(this.GetType().ToString() + ".ToggleWindow() - Entered Catch Block - Exception: " + Convert.ToString(e));
             }
         }
 
@@ -192,7 +192,7 @@ namespace MidMarkEMRWPF
 
                 AddCommonSettings();
 
-                AddTechinicanListProvider();
+                AddTechnicianListProvider();
                 AddPhysicianListProvider();
 
                 if (objDeviceReportInfo.ElectronicReportId > 0)
@@ -463,9 +463,9 @@ namespace MidMarkEMRWPF
             EMRSDK.AddListProvider("Physicians", ptf);
         }
 
-        private void AddTechinicanListProvider()
+        private void AddTechnicianListProvider()
         {
-            IQLog.LogInformation(this.GetType().ToString() + " - Inside AddTechinicanListProvider().");
+            IQLog.LogInformation(this.GetType().ToString() + " - Inside AddTechnicianListProvider().");
 
             //Technicians
             ListProvider.ListRetrieverFunc ttf = GetTechList;
@@ -594,7 +594,7 @@ namespace MidMarkEMRWPF
                 using (HttpResponseMessage response = objHttpWebRequestManager.HTTPWebRequest(
                                                                                       new Uri(@"https://client.localserver.example:" +
                                                                                               installerPortNumber + "/midmarkreportstatus?rptId=" + reportStatus),
-                                                                                      "GET", "applictaion/json", null, null))
+                                                                                      "GET", "application/json", null, null))
                 {
                     if (response.StatusCode == HttpStatusCode.OK)
                     {
