@@ -112,10 +112,10 @@ namespace MidMarkEMRWPF
 
             try
             {
-                var strIntlcn = GetInstallLocation();
-                string[] arrIntlcn = Path.GetDirectoryName(strIntlcn).Split(Path.DirectorySeparatorChar);
+                var installPath = GetInstallLocation();
+                string[] installFolders = Path.GetDirectoryName(installPath).Split(Path.DirectorySeparatorChar);
 
-                foreach (string splitDir in arrIntlcn)
+                foreach (string splitDir in installFolders)
                 {
                     installLocation = installLocation + splitDir + "\\";
 
