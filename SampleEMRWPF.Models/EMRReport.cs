@@ -40,11 +40,11 @@ namespace SampleEMRWPF.Models
             {
                 //  This is just file from the Data folder of the sample EMR app; you would read your list of PDF reports from storage of your choosing
                 string appFolder = GetApplicationDirectory();
-                string appfolderPath = Path.Combine(appFolder, DATAPATH + DATAFILE);
-                using (Stream stream = File.OpenRead(appfolderPath))
+                string dataFilePath = Path.Combine(appFolder, DATAPATH + DATAFILE);
+                using (Stream stream = File.OpenRead(dataFilePath))
                 {
                     BinaryFormatter formatter = new BinaryFormatter();
-                    return ((List<EMRReport>)formatter.Deserialize(stream));
+                    return (List<EMRReport>)formatter.Deserialize(stream);
                 }
             }
             catch (FileNotFoundException)
@@ -78,20 +78,18 @@ namespace SampleEMRWPF.Models
 
             //  Save the new list back to file (replace the existing file)
             string appFolder = GetApplicationDirectory();
-            string appfolderPath = Path.Combine(appFolder, DATAPATH + DATAFILE);
-            using (Stream stream = File.Open(appfolderPath, FileMode.Create))
+            string dataFilePath = Path.Combine(appFolder, DATAPATH + DATAFILE);
+            using (Stream stream = File.Open(dataFilePath, FileMode.Create))
             {
                 BinaryFormatter formatter = new BinaryFormatter();
-                formatter.Serialize(stream, reportList.ToList());
+                formatter.Serialize(stream, reportList);
             }
         }
 
         public static string GetApplicationDirectory()
         {
             Assembly assembly = Assembly.GetEntryAssembly();
-            string result = Path.GetDirectoryName(assembly.Location);
-
-            return result;
+            return Path.GetDirectoryName(assembly.Location);
         }
         public DeviceReportInfo ToDeviceReportInfo()
         {
