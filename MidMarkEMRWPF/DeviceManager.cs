@@ -46,7 +46,7 @@ namespace MidMarkEMRWPF
             try
             {
                 if (!EMRSDK.Initialize())
-                    MidmarkReportStatus(-4);
+                    MidmarkReportStatus((int)ReportStatus.SDKNotInitialized);
                 else
                     ToggleWindow(strDecrypt);
             }
@@ -391,7 +391,7 @@ namespace MidMarkEMRWPF
             {
                 IQLog.LogInformation(this.GetType().ToString() + ".ParseDeviceInfo() - Entered Catch Block - Exception: " + Convert.ToString(e));
 
-                MidmarkReportStatus(-5);
+                MidmarkReportStatus((int)ReportStatus.InvalidReportParams);
             }
 
             return objDeviceReportInfo;
@@ -409,7 +409,7 @@ namespace MidMarkEMRWPF
                 {
                     IQLog.LogInformation(this.GetType().ToString() + " - Device is not installed. Device Name = [" + objDeviceReportInfo.DeviceName + "]");
 
-                    MidmarkReportStatus(-6);
+                    MidmarkReportStatus((int)ReportStatus.DeviceNotInstalled);
                     return false;
                 }
                     
@@ -550,11 +550,11 @@ namespace MidMarkEMRWPF
                 EMRSDK.evEndTest -= new EMRSDK.EndTest(EMRSDK_evEndTest);
                 EMRSDK.CleanUp();
 
-                reportId = reportId > 0 ? -1 : reportId;
+                reportId = reportId > 0 ? (int)ReportStatus.ReportSaved : reportId;
 
                 IQLog.LogInformation(this.GetType().ToString() + " - Report ID = [" + reportId + "]");
 
-                int rptId = (reportId == null || reportId == 0) ? -12 : reportId.Value;
+                int rptId = (reportId == null || reportId == 0) ? (int)ReportStatus.ReportIDIsNull : reportId.Value;
                 MidmarkReportStatus(rptId);
             }
             catch (Exception e)
