@@ -52,7 +52,7 @@ namespace Melvoria.Utilities.SettingsManager
         {
             // A null SiteID maps to a folder named "Site". Calibration is stored per site, plugin
             // and hardware, never per user.
-            string AppDataPath = string.Format("{0}{1}\\Plugins\\{2}\\{3}\\{4}\\", this.getSettingsRootPah(), SiteID ?? "Site", PluginID, "Calibration", HardwareID);
+            string AppDataPath = string.Format("{0}{1}\\Plugins\\{2}\\{3}\\{4}\\", this.getSettingsRootPath(), SiteID ?? "Site", PluginID, "Calibration", HardwareID);
 
             string filename = "Calibration" + DateTime.Now.ToString("yyyyMMdd_HHmmss") + this.CalibrationFileExt;
 
@@ -80,7 +80,7 @@ namespace Melvoria.Utilities.SettingsManager
 
         public byte[] GetCalibration(string PluginID, string HardwareID, string SiteID = null, string UserID = null)
         {
-            string AppDataPath = string.Format("{0}{1}\\Plugins\\{2}\\{3}\\{4}\\", this.getSettingsRootPah(), SiteID ?? "Site", PluginID, "Calibration", HardwareID);
+            string AppDataPath = string.Format("{0}{1}\\Plugins\\{2}\\{3}\\{4}\\", this.getSettingsRootPath(), SiteID ?? "Site", PluginID, "Calibration", HardwareID);
 
             AppDataPath = this.validatePath(AppDataPath);
 
@@ -93,9 +93,7 @@ namespace Melvoria.Utilities.SettingsManager
                 return null;
             }
 
-            byte[] calData = File.ReadAllBytes(resources[0]);
-
-            return calData;
+            return File.ReadAllBytes(resources[0]);
         }
 
         public T GetCalibration<T>(string PluginID, string HardwareID, string SiteID = null, string UserID = null)
@@ -128,7 +126,7 @@ namespace Melvoria.Utilities.SettingsManager
 
                 // A null UserID maps to "DefaultUser", the same folder that GetSettings falls back
                 // to.
-                string AppDataPath = string.Format("{0}{1}\\{2}\\{3}\\", this.getSettingsRootPah(), SiteID ?? "Site", AppName, UserID ?? "DefaultUser");
+                string AppDataPath = string.Format("{0}{1}\\{2}\\{3}\\", this.getSettingsRootPath(), SiteID ?? "Site", AppName, UserID ?? "DefaultUser");
 
                 string filename = "Settings" + this.SettingsFileExt;
 
@@ -168,7 +166,7 @@ namespace Melvoria.Utilities.SettingsManager
             try
             {
 
-                string AppDataPath = string.Format("{0}{1}\\{2}\\{3}\\", this.getSettingsRootPah(), SiteID ?? "Site", AppName, UserID ?? "DefaultUser");
+                string AppDataPath = string.Format("{0}{1}\\{2}\\{3}\\", this.getSettingsRootPath(), SiteID ?? "Site", AppName, UserID ?? "DefaultUser");
 
                 string filename = "Settings" + this.SettingsFileExt;
 
@@ -196,11 +194,9 @@ namespace Melvoria.Utilities.SettingsManager
             try
             {
 
-                string AppDataPath = string.Format("{0}{1}\\{2}\\{3}\\", this.getSettingsRootPah(), SiteID ?? "Site", AppName, UserID ?? "DefaultUser");
+                string AppDataPath = string.Format("{0}{1}\\{2}\\{3}\\", this.getSettingsRootPath(), SiteID ?? "Site", AppName, UserID ?? "DefaultUser");
 
                 AppDataPath = validatePath(AppDataPath);
-
-                byte[] settingsByte;
 
                 string[] userResources = Directory.GetFiles(AppDataPath);
 
@@ -220,9 +216,7 @@ namespace Melvoria.Utilities.SettingsManager
 
                 // Returns the first top-level file. The History folder is a directory and is not
                 // listed, so after a byte save this is the single Settings.mset file.
-                settingsByte = File.ReadAllBytes(userResources[0]);
-
-                return settingsByte;
+                return File.ReadAllBytes(userResources[0]);
             }
             catch
             {
@@ -252,7 +246,7 @@ namespace Melvoria.Utilities.SettingsManager
         #endregion
 
         #region Private Methods
-        private string getSettingsRootPah()
+        private string getSettingsRootPath()
         {
             return this.validatePath(this.getApplicationRootPath());
         }

@@ -50,7 +50,7 @@ namespace SampleReportManager
             {
                 // The -8 report id marks a failed save.
                 devRpt.Saved = false;
-                devRpt.ReportId = Convert.ToString(-8);
+                devRpt.ReportId = Convert.ToString((int)ZalriDex.Models.ReportStatus.SaveReportException);
                 IQLog.LogInformation(this.GetType().ToString() + ".SaveReport() - Entered Catch Block - Exception: " + Convert.ToString(ex));
             }
 
@@ -92,7 +92,7 @@ namespace SampleReportManager
                         if (objMelvoriaReportByID == null)
                         {
                             IQLog.LogInformation(this.GetType().ToString() + " - Could not get the report.");
-                            devRpt.ReportId = Convert.ToString(-9);
+                            devRpt.ReportId = Convert.ToString((int)ZalriDex.Models.ReportStatus.GetReportHasNoData);
                         }
                         else
                         {
@@ -100,12 +100,12 @@ namespace SampleReportManager
                             if (objMelvoriaReportByID.ElectronicReportId > 0)
                                 devRpt = ConvertToDeviceReport(objMelvoriaReportByID);
                             else
-                                devRpt.ReportId = Convert.ToString(-10);
+                                devRpt.ReportId = Convert.ToString((int)ZalriDex.Models.ReportStatus.GetReportDeviceObjConversionFailed);
                         }
                     }
                     catch (Exception)
                     {
-                        devRpt.ReportId = Convert.ToString(-11);
+                        devRpt.ReportId = Convert.ToString((int)ZalriDex.Models.ReportStatus.GetReportException);
                     }
                 }
             }
@@ -140,7 +140,7 @@ namespace SampleReportManager
             catch (Exception ex)
             {
                 devRpt.Saved = false;
-                devRpt.ReportId = Convert.ToString(-8);
+                devRpt.ReportId = Convert.ToString((int)ZalriDex.Models.ReportStatus.SaveReportException);
                 IQLog.LogInformation(this.GetType().ToString() + ".AddReport() - Entered Catch Block - Exception: " + Convert.ToString(ex));
             }
         }
@@ -207,9 +207,8 @@ namespace SampleReportManager
 
             try
             {
-                DocumentManagerWebService.ReportType reportType = new DocumentManagerWebService.ReportType();
-                reportType = DocumentManagerWebService.ReportType.Unknown;
-                String rptType = devRpt.ReportType.ToLower().ToString();
+                DocumentManagerWebService.ReportType reportType = DocumentManagerWebService.ReportType.Unknown;
+                String rptType = devRpt.ReportType.ToLower();
                 // A null ReportType throws here. Because "spiro" is checked first, a type
                 // containing both "spiro" and "ecg" maps to Spiro. Types matching none of the
                 // three stay Unknown.
@@ -256,7 +255,7 @@ namespace SampleReportManager
                 int updatereportid = documentManagerWebService.MelvoriaReportUpdate(objDeviceReportInfo);
                 // A returned id greater than zero counts as success. ReportId is not replaced on
                 // update, unlike on add.
-                devRpt.Saved = updatereportid > 0 ?  true : false;
+                devRpt.Saved = updatereportid > 0;
 
                 if(devRpt.Saved)
                     isRestrictDuplicate = true;
@@ -292,11 +291,10 @@ namespace SampleReportManager
         {
             try
             {
-                DocumentManagerWebService.ReportType reportType = new DocumentManagerWebService.ReportType();
-                reportType = DocumentManagerWebService.ReportType.Unknown;
+                DocumentManagerWebService.ReportType reportType = DocumentManagerWebService.ReportType.Unknown;
                 // This uses the same type mapping and Pre-BD rule as UpdateReport. An exception
                 // here is swallowed, which leaves the request partly filled.
-                String rptType = devRpt.ReportType.ToLower().ToString();
+                String rptType = devRpt.ReportType.ToLower();
                 if (rptType.IndexOf("spiro", StringComparison.OrdinalIgnoreCase) > -1)
                     reportType = DocumentManagerWebService.ReportType.Spiro;
                 else if (rptType.IndexOf("ecg", StringComparison.OrdinalIgnoreCase) > -1)
@@ -338,7 +336,7 @@ namespace SampleReportManager
                 // so a failed add leaves a non-positive numeric id, which keeps the next save in
                 // add mode.
                 devRpt.ReportId = Convert.ToString(addreportid);
-                devRpt.Saved = (addreportid > 0) ? true : false;
+                devRpt.Saved = addreportid > 0;
 
                 if(devRpt.Saved)
                     isRestrictDuplicate = true;
@@ -414,8 +412,7 @@ namespace SampleReportManager
             { 
                 if(!devRpt.PatientInfo.DiastolicBP.HasValue)
                 {
-                    Object EcgTestObj = null;
-                    EcgTestObj = devRpt.GetType().GetProperty("EcgTest").GetValue(devRpt);
+                    Object EcgTestObj = devRpt.GetType().GetProperty("EcgTest").GetValue(devRpt);
                     DiastolicBP = (Int32)(EcgTestObj.GetType().GetProperty("DiastolicBP").GetValue(EcgTestObj));
                 }
                 else
@@ -425,8 +422,7 @@ namespace SampleReportManager
 
                 if (!devRpt.PatientInfo.SystolicBP.HasValue)
                 {
-                    Object EcgTestObj = null;
-                    EcgTestObj = devRpt.GetType().GetProperty("EcgTest").GetValue(devRpt);
+                    Object EcgTestObj = devRpt.GetType().GetProperty("EcgTest").GetValue(devRpt);
                     SystolicBP = (Int32)(EcgTestObj.GetType().GetProperty("SystolicBP").GetValue(EcgTestObj));
                 }
                 else
@@ -568,7 +564,7 @@ namespace SampleReportManager
                     {
                         // This report object is local, so the -11 code is not visible to the
                         // caller. A failed call just yields an empty or partial list.
-                        devRpt.ReportId = Convert.ToString(-11);
+                        devRpt.ReportId = Convert.ToString((int)ZalriDex.Models.ReportStatus.GetReportException);
                     }
                 }
             }
