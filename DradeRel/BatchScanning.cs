@@ -255,7 +255,6 @@ namespace DradeRel
                     prevblank = false;
                 }
             }
-            int uploadpage = 1;
             for (int i = 1; i <= pdfpage; i++)
             {
                 if (File.Exists(_path + _fileToSave + i + ".pdf"))
@@ -273,7 +272,6 @@ namespace DradeRel
                         Close();
                         return;
                     }
-                    uploadpage++;
                 }
             }
             _scanningStatus.methodStatus = "Scanning Completed";
@@ -295,7 +293,6 @@ namespace DradeRel
                     axEZTwainX1.Images[i].WriteToFile(_path+_fileToSave + pdfpage + ".pdf");
                 }
             }
-            int uploadpage = 1;
             for (int i = 1; i <= pdfpage; i++)
             {
                 if (File.Exists(_path + _fileToSave + i + ".pdf"))
@@ -313,7 +310,6 @@ namespace DradeRel
                         Close();
                         return;
                     }
-                    uploadpage++;
                 }
             }
             _scanningStatus.methodStatus = "Scanning Completed";

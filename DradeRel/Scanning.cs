@@ -436,7 +436,7 @@ namespace DradeRel
         }
 
         /// <summary>
-        /// Sets Resolution
+        /// Sets the paper size
         /// </summary>
         private void SetPaperSize()
         {
@@ -446,9 +446,9 @@ namespace DradeRel
         private void SetResolution()
         {
             // An empty resolution text leaves ScanDPI as it was.
-            if (cmbResolution.Text.ToString() != "")
+            if (cmbResolution.Text != "")
             {
-                axEZTwainX2.ScanDPI = (int.Parse(cmbResolution.Text.ToString()));
+                axEZTwainX2.ScanDPI = int.Parse(cmbResolution.Text);
             }
         }
        
